@@ -1,0 +1,20 @@
+/*
+ * Flashes a label by making its text transparent for 75 ms and then restoring its color.
+ */
+using Microsoft.Maui.Graphics;
+
+namespace LanvaNix.Behaviors
+{
+    public static class GlobalBehaviors
+    {
+        public async static void ButtonFlashLabel(Label label)
+        {
+            // The color is captured first so the restore returns the label's own color.
+            var originalColor = label.TextColor;
+
+            label.TextColor = Colors.Transparent;
+            await Task.Delay(75);
+            label.TextColor = originalColor;
+        }
+    }
+}

@@ -1,0 +1,11 @@
+using System;
+
+namespace LanvaNix.ExtensionMethods;
+
+public static class Strings
+{
+    public static bool EqualsIgnoreCase(string str, string compareWith)
+    {
+        return string.Equals(str, compareWith, StringComparison.InvariantCultureIgnoreCase);
+    }
+}

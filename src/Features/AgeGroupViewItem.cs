@@ -1,0 +1,8 @@
+using LanvaNix.Features;
+
+namespace LanvaNix.Features
+{
+    public class AgeGroupViewItem : CollectionViewItem
+    {
+    }
+}

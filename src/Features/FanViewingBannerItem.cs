@@ -1,0 +1,9 @@
+namespace LanvaNix.Features
+{
+	public class FanViewingBannerItem : TeamDetailOptionItem
+	{
+		public FanViewingBannerItem()
+		{
+		}
+	}
+}

@@ -1,0 +1,8 @@
+using CommunityToolkit.Mvvm.Messaging.Messages;
+
+namespace LanvaNix.Features;
+
+public class ReloadTeamGalleryMessage : ValueChangedMessage<bool>
+{
+    public ReloadTeamGalleryMessage(bool value) : base(value) { }
+}

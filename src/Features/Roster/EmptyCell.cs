@@ -1,0 +1,7 @@
+using LanvaNix._Common.Cells.Models;
+
+namespace LanvaNix.Features.Roster;
+
+public class EmptyCell : BaseCellModel
+{
+}

@@ -1,0 +1,8 @@
+using LanvaNix._Common.Cells.Models;
+
+namespace LanvaNix.Features.Roster;
+
+public class RosterContactInfoSetToPrivateViewItem : ViewItem
+{
+    
+}

@@ -1,0 +1,7 @@
+using LanvaNix._Common.Cells.Models;
+
+namespace LanvaNix.Features.Schedules.ManageEvents;
+
+public class AddSubvenueViewItem : GenericSimpleViewItem
+{
+}

@@ -1,0 +1,12 @@
+/*
+ * What a schedule shows with nothing to list: no events, loading, generic error, no connection.
+ */
+namespace LanvaNix.Features.Schedules;
+
+public enum ScheduleZeroState
+{
+    NoEvents,
+    Loading,
+    GenericError,
+    NoInternetError
+}

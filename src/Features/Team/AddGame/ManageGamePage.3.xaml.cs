@@ -1,0 +1,15 @@
+using CommunityToolkit.Maui.Core.Extensions;
+using CommunityToolkit.Maui.Extensions;
+using CommunityToolkit.Maui.Views;
+using LanvaNix._Common;
+using LanvaNix.Features.AddGame;
+
+namespace LanvaNix.Features.Team.AddGame;
+
+public partial class ManageGamePage : BaseContentPage
+{
+	public ManageGamePage()
+	{
+		InitializeComponent();
+	}
+}

@@ -1,0 +1,14 @@
+using Microsoft.Maui.Controls;
+using Microsoft.Maui.Graphics;
+using LanvaNix.Resources.Translations;
+using LanvaNix.Services.Model;
+
+namespace LanvaNix.Features;
+
+public class TeamHomeOnlyFanItem : TeamHomeItem
+{
+    public TeamHomeOnlyFanItem()
+    {
+
+    }
+}

@@ -1,0 +1,44 @@
+using CommunityToolkit.Maui.Core;
+using CommunityToolkit.Maui.Core.Platform;
+using LanvaNix._Common;
+
+namespace LanvaNix.Features
+{
+    public partial class TeamListPage : BaseContentPage
+    {
+        protected TeamListViewModel ViewModel { get; set; }
+
+        public TeamListPage(TeamListViewModel viewModel)
+        {
+            InitializeComponent();
+            BindingContext = viewModel;
+            ViewModel = viewModel;
+            ViewModel.OnPageLoaded();
+        }
+
+        protected override void OnAppearing()
+        {
+            base.OnAppearing();
+            ViewModel.LoadPage();
+            StatusBar.SetStyle(StatusBarStyle.LightContent);
+        }
+
+        public override CommunityToolkit.Maui.Core.StatusBarStyle GetStatusBarStyle()
+        {
+            return StatusBarStyle.LightContent;
+        }
+
+        public override Color GetStatusBarColor()
+        {
+            return Colors.Transparent;
+        }
+
+        private void CollectionViewScrolled(object sender, ItemsViewScrolledEventArgs e)
+        {
+            if (e?.LastVisibleItemIndex == ViewModel?.Items?.Count - 1 && !ViewModel.IsLoadingMoreItems)
+            {
+                ViewModel.TryLoadMoreItems();
+            }
+        }
+    }
+}

@@ -1,0 +1,9 @@
+namespace LanvaNix.Features.Test;
+
+public partial class ComingSoonPage : ContentPage
+{
+    public ComingSoonPage()
+    {
+        InitializeComponent();
+    }
+}

@@ -1,0 +1,95 @@
+using System;
+using System.Net.Http;
+using System.Text.Json;
+using System.Text.Json.Serialization;
+using Refit;
+using LanvaNix.Services.Auth;
+using LanvaNix.Services.Setup;
+
+namespace LanvaNix.Services
+{
+    public class ApiSetup
+    {
+        private readonly HttpClient oAuthHttpClient, oAuthUserHttpClient, evviriaHttpClient, bossServiceHttpClient, venueHttpClient, googleHttpClient;
+        private readonly RefitSettings refitSettings;
+
+        public ApiSetup()
+        {
+            refitSettings = GetRefitSettings(GetDefaultJsonSerializerOptions());
+
+            oAuthHttpClient = new HttpClient(CreateMessageHandler())
+            {
+                BaseAddress = new Uri("https://user.league-hub.example"),
+            };
+
+            oAuthUserHttpClient = new HttpClient(new OAuthMessageHandler(CreateMessageHandler()))
+            {
+                BaseAddress = new Uri("https://user.league-hub.example"),
+            };
+
+            evviriaHttpClient = new HttpClient(new OAuthMessageHandler(CreateMessageHandler()))
+            {
+                BaseAddress = new Uri("https://api.league-hub.example"),
+            };
+            evviriaHttpClient.DefaultRequestHeaders.Add("Accept", "application/vnd.stat-ngin.v1,application/vnd.ngin-api.v1,application/vnd.ngin-api.v2,application/json");
+
+            bossServiceHttpClient = new HttpClient(new OAuthMessageHandler(CreateMessageHandler()))
+            {
+                BaseAddress = new Uri("https://boss-service.league-hub.example/"),
+            };
+
+            venueHttpClient = new HttpClient(new OAuthMessageHandler(CreateMessageHandler()))
+            {
+                BaseAddress = new Uri("https://venue-service.league-hub.example/"),
+            };
+
+            googleHttpClient = new HttpClient(new OAuthMessageHandler(CreateMessageHandler()))
+            {
+                BaseAddress = new Uri("https://maps.googleapis.com/")
+            };
+        }
+
+        private static HttpMessageHandler CreateMessageHandler()
+        {
+            return new UserAgentHandler(null);
+        }
+
+        private RefitSettings GetRefitSettings(JsonSerializerOptions options)
+        {
+            return new RefitSettings
+            {
+                ContentSerializer = new SystemTextJsonContentSerializer(options)
+            };
+        }
+
+        private static JsonSerializerOptions GetDefaultJsonSerializerOptions() => new()
+        {
+            PropertyNameCaseInsensitive = true,
+            PropertyNamingPolicy = JsonNamingPolicy.CamelCase,
+            DefaultIgnoreCondition = JsonIgnoreCondition.WhenWritingNull,
+            Converters =
+            {
+                new ObjectToInferredTypesConverter(),
+                new JsonStringEnumConverter(JsonNamingPolicy.CamelCase, true)
+            },
+        };
+
+        public IOAuthRefitService OAuthRefitService => RestService.For<IOAuthRefitService>(oAuthHttpClient, refitSettings);
+
+        public IOAuthUserRefitService OAuthUserRefitService => RestService.For<IOAuthUserRefitService>(oAuthUserHttpClient, refitSettings);
+
+        public ISEUserPersonaRefitService SEUserPersonaRefitService => RestService.For<ISEUserPersonaRefitService>(evviriaHttpClient, refitSettings);
+
+        public ISETeamsRefitService SETeamsRefitService => RestService.For<ISETeamsRefitService>(evviriaHttpClient, refitSettings);
+
+        public ISERosterRefitService SERosterRefitService => RestService.For<ISERosterRefitService>(evviriaHttpClient, refitSettings);
+
+        public ISECalendarRefitService SECalendarRefitService => RestService.For<ISECalendarRefitService>(evviriaHttpClient, refitSettings);
+
+        public ISEBossRefitService SEBossRefitService => RestService.For<ISEBossRefitService>(bossServiceHttpClient, refitSettings);
+
+        public ISELocationRefitService SELocationRefitService => RestService.For<ISELocationRefitService>(venueHttpClient, refitSettings);
+
+        public IGoogleRefitService GoogleRefitService => RestService.For<IGoogleRefitService>(googleHttpClient, refitSettings);
+    }
+}

@@ -1,0 +1,9 @@
+/*
+ * Message for msg_type "games_create" or "games_update"; no own fields.
+ */
+namespace LanvaNix.Services.Notifications.Messages
+{
+    public class GamesPushNotificationMessage : EventRelatedPushNotificationMessage
+    {
+    }
+}

@@ -1,0 +1,9 @@
+namespace LanvaNix._Common
+{
+    public class BaseContentPage : MauiContentPage<BaseViewModel>
+    {
+        public BaseContentPage()
+        {
+        }
+    }
+}

@@ -1,0 +1,11 @@
+using Microsoft.Maui.Controls;
+
+namespace LanvaNix._Common
+{
+    public class FeedbackEffect : RoutingEffect
+    {
+        public FeedbackEffect()
+        {
+        }
+    }
+}

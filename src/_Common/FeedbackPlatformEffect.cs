@@ -1,0 +1,33 @@
+using Microsoft.Maui.Controls.Platform;
+using LanvaNix.Platforms.iOS.Schedules.Calendar.Utils;
+using UIKit;
+
+namespace LanvaNix._Common
+{
+    public class FeedbackPlatformEffect : PlatformEffect
+	{
+        protected UITapGestureRecognizer tapGestureRecognizer;
+
+        protected override void OnAttached()
+        {
+            if(Control == null)
+            {
+                return;
+            }
+
+            tapGestureRecognizer = new UITapGestureRecognizer(Tapped);
+            Control.UserInteractionEnabled = true;
+            Control.AddGestureRecognizer(tapGestureRecognizer);
+        }
+
+        protected override void OnDetached()
+        {
+            Control.RemoveGestureRecognizer(tapGestureRecognizer);
+        }
+
+        protected virtual void Tapped()
+        {
+            ScheduleUtil.AddFeedbackEffect(Control);
+        }
+    }
+}

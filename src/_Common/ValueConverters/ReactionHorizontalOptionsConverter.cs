@@ -1,0 +1,25 @@
+using System;
+using System.Globalization;
+using Microsoft.Maui.Controls;
+
+namespace LanvaNix._Common.ValueConverters
+{
+    public class ReactionHorizontalOptionsConverter : BaseValueConverter
+    {
+        public override object Convert(object value, Type targetType, object parameter, CultureInfo culture)
+        {
+            if (value is bool isMyMessage)
+            {
+                if (isMyMessage)
+                {
+                    return LayoutOptions.Start;
+                }
+                else
+                {
+                    return LayoutOptions.End;
+                }
+            }
+            return LayoutOptions.Start;
+        }
+    }
+}

@@ -1,0 +1,13 @@
+using System;
+using System.Globalization;
+
+namespace LanvaNix._Common.ValueConverters
+{
+    public class StringMatchToBoolConverter : BaseValueConverter
+    {
+        public override object Convert(object value, Type targetType, object parameter, CultureInfo culture)
+        {
+            return value;
+        }
+    }
+}
