@@ -1,0 +1,7 @@
+namespace LanvaNix.Services.AppLinks.Models
+{
+	public class AppLink
+	{
+
+	}
+}

@@ -1,0 +1,7 @@
+namespace LanvaNix.Services.Auth.Models
+{
+	public class FirebaseTokenResponse
+	{
+
+	}
+}

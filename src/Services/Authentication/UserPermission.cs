@@ -1,0 +1,7 @@
+namespace LanvaNix.Services.Authentication
+{
+	public class UserPermission
+	{
+
+	}
+}

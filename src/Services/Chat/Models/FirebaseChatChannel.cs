@@ -1,0 +1,10 @@
+namespace LanvaNix.Services.Chat
+{
+	public class FirebaseChatChannel
+	{
+		public DateTime LastMessageTimestamp { get; set; }
+		public string Id { get; set; }
+		public string ChannelName { get; set; }
+		public string SeasonName { get; set; }
+	}
+}

@@ -1,0 +1,11 @@
+namespace LanvaNix.Services.Chat
+{
+	public class FirebaseChatMessage
+	{
+		public string Id { get; set; }
+		public string Text { get; set; }
+		public DateTime Timestamp { get; set; }
+		public string UserId { get; set; }
+		public ContentType ContentType { get; set; }
+	}
+}

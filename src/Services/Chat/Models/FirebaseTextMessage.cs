@@ -1,0 +1,7 @@
+namespace LanvaNix.Services.Chat
+{
+	public class FirebaseTextMessage
+	{
+
+	}
+}

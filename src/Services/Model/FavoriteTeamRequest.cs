@@ -1,0 +1,7 @@
+namespace LanvaNix.Services.Model
+{
+	public class FavoriteTeamRequest
+	{
+		public string OriginatorId { get; set; }
+	}
+}

@@ -1,0 +1,19 @@
+using System.Collections.Generic;
+
+using LanvaNix.Services.Models;
+
+namespace LanvaNix.Services.Model
+{
+	public class Persona
+	{
+		public string FirstName { get; set; }
+		public string FirstLastName { get; set; }
+		public string LastName { get; set; }
+		public string MiddleName { get; set; }
+		public List<EmailAddress> EmailAddresses { get; set; }
+		public int Id { get; set; }
+		public List<PersonaListener> PersonaListeners { get; set; }
+		public List<PhoneNumber> PhoneNumbers { get; set; }
+		public string Gender { get; set; }
+	}
+}

@@ -1,0 +1,7 @@
+namespace LanvaNix.Services.Model
+{
+	public class Roster
+	{
+		public string Id { get; set; }
+	}
+}

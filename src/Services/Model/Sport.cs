@@ -1,0 +1,8 @@
+namespace LanvaNix.Services.Model
+{
+	public class Sport
+	{
+		public string Key { get; set; }
+		public int Id { get; set; }
+	}
+}

@@ -1,0 +1,14 @@
+namespace LanvaNix.Services.Model
+{
+	public class TSTeam
+	{
+		public bool IsAdmin { get; set; }
+		public string Id { get; set; }
+		public string PrimaryColor { get; set; }
+		public List<TriggerRosterPersona> TriggerRosterPersonas { get; set; }
+		public string Name { get; set; }
+		public string ProgramPrimaryText { get; set; }
+		public string ProgramSecondaryText { get; set; }
+		public string OriginatorId { get; set; }
+	}
+}

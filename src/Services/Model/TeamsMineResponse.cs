@@ -1,0 +1,9 @@
+using System.Collections.Generic;
+
+namespace LanvaNix.Services.Model
+{
+	public class TeamsMineResponse
+	{
+		public IList<TSTeam> Result { get; set; }
+	}
+}

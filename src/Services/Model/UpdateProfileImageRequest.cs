@@ -1,0 +1,7 @@
+namespace LanvaNix.Services.Model
+{
+	public class UpdateProfileImageRequest
+	{
+		public ProfileImageRequest ProfileImageRequest { get; set; }
+	}
+}

@@ -1,0 +1,7 @@
+namespace LanvaNix.Services.Models
+{
+	public class AWSSignedUrl
+	{
+		public string SignedUrl { get; set; }
+	}
+}

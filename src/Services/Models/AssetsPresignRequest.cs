@@ -1,0 +1,7 @@
+namespace LanvaNix.Services.Models
+{
+	public class AssetsPresignRequest
+	{
+		public string FileName { get; set; }
+	}
+}

@@ -1,0 +1,7 @@
+namespace LanvaNix.Services.Models
+{
+	public class BaseGalleryMediaRequest
+	{
+
+	}
+}

@@ -1,0 +1,17 @@
+using System.Collections.Generic;
+
+namespace LanvaNix.Services.Models
+{
+	public class Event
+	{
+		public bool TbdTime { get; set; }
+		public bool? AllDayEvent { get; set; }
+		public EventStatus EventStatus { get; set; }
+		public DateTime? StartDateTime { get; set; }
+		public DateTime? EndDateTime { get; set; }
+		public string LocalTimezone { get; set; }
+		public List<EventAttendee> EventAttendees { get; set; }
+		public string EventType { get; set; }
+		public string Title { get; set; }
+	}
+}

@@ -1,0 +1,9 @@
+namespace LanvaNix.Services.Models
+{
+	public class ExtendedAttributes
+	{
+		public string Uniform { get; set; }
+		public string PrivateNotes { get; set; }
+		public int ArrivalTime { get; set; }
+	}
+}

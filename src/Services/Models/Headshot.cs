@@ -1,0 +1,7 @@
+namespace LanvaNix.Services.Models
+{
+	public class Headshot
+	{
+		public ImageUrls ImageUrls { get; set; }
+	}
+}

@@ -1,0 +1,7 @@
+namespace LanvaNix.Services.Models
+{
+	public class ImageUrls
+	{
+		public string Large { get; set; }
+	}
+}

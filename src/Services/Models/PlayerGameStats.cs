@@ -1,0 +1,7 @@
+namespace LanvaNix.Services.Models
+{
+	public class PlayerGameStats
+	{
+		public string StatModuleId { get; set; }
+	}
+}

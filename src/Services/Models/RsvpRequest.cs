@@ -1,0 +1,9 @@
+namespace LanvaNix.Services.Models
+{
+	public class RsvpRequest
+	{
+		public string PersonaId { get; set; }
+		public string Note { get; set; }
+		public string Response { get; set; }
+	}
+}

@@ -1,0 +1,8 @@
+namespace LanvaNix.Services.Models
+{
+	public class SESport
+	{
+		public string SportKey { get; set; }
+		public string Name { get; set; }
+	}
+}

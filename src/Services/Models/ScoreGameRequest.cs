@@ -1,0 +1,7 @@
+namespace LanvaNix.Services.Models
+{
+	public class ScoreGameRequest
+	{
+		public GameDetailRequest GameDetail { get; set; }
+	}
+}

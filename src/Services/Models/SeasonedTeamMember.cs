@@ -1,0 +1,8 @@
+namespace LanvaNix.Services.Models
+{
+	public class SeasonedTeamMember
+	{
+		public string FirstName { get; set; }
+		public int PersonaId { get; set; }
+	}
+}

@@ -1,0 +1,11 @@
+namespace LanvaNix.Services.Models
+{
+	public class SerieEvent
+	{
+		public string Frequency { get; set; }
+		public int Interval { get; set; }
+		public int MonthDay { get; set; }
+		public string Id { get; set; }
+		public Principal Principals { get; set; }
+	}
+}

@@ -1,0 +1,18 @@
+namespace LanvaNix.Services.Models
+{
+	public class SerieEventRequest
+	{
+		public bool WithNotification { get; set; }
+		public string Title { get; set; }
+		public bool AllDayEvent { get; set; }
+		public bool TbdTime { get; set; }
+		public DateTime StartDateTime { get; set; }
+		public DateTime EndDateTime { get; set; }
+		public string LocalTimezone { get; set; }
+		public DateTime InitialStartDateTime { get; set; }
+		public string Type { get; set; }
+		public string Status { get; set; }
+		public string LocationAddress { get; set; }
+		public string LocationDescription { get; set; }
+	}
+}

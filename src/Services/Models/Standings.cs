@@ -1,0 +1,8 @@
+namespace LanvaNix.Services.Models
+{
+	public class Standings
+	{
+		public string TeamInstanceName { get; set; }
+		public string ContainerName { get; set; }
+	}
+}

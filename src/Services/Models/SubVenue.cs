@@ -1,0 +1,8 @@
+namespace LanvaNix.Services.Models
+{
+	public class SubVenue
+	{
+		public string Name { get; set; }
+		public int VenueId { get; set; }
+	}
+}

@@ -1,0 +1,9 @@
+namespace LanvaNix.Services.Models
+{
+	public class TeamGallery
+	{
+		public int Id { get; set; }
+		public string Name { get; set; }
+		public bool Primary { get; set; }
+	}
+}

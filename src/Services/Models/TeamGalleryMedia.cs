@@ -1,0 +1,7 @@
+namespace LanvaNix.Services.Models
+{
+	public class TeamGalleryMedia
+	{
+		public DateTime CreatedAt { get; set; }
+	}
+}

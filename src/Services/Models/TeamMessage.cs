@@ -1,0 +1,13 @@
+namespace LanvaNix.Services.Models
+{
+	public class TeamMessage
+	{
+		public string Id { get; set; }
+		public bool Read { get; set; }
+		public string MailFolderName { get; set; }
+		public DateTime? SentOn { get; set; }
+		public string OriginatorName { get; set; }
+		public string FromUser { get; set; }
+		public string Mode { get; set; }
+	}
+}

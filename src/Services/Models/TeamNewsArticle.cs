@@ -1,0 +1,7 @@
+namespace LanvaNix.Services.Models
+{
+	public class TeamNewsArticle
+	{
+		public string UrlString { get; set; }
+	}
+}

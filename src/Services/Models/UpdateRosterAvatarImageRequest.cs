@@ -1,0 +1,7 @@
+namespace LanvaNix.Services.Models
+{
+	public class UpdateRosterAvatarImageRequest
+	{
+		public string Value { get; set; }
+	}
+}

@@ -1,0 +1,7 @@
+namespace LanvaNix.Services.Models
+{
+	public class UpdateTeamAvatarImageRequest
+	{
+		public string Value { get; set; }
+	}
+}

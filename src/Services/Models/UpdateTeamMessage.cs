@@ -1,0 +1,7 @@
+namespace LanvaNix.Services.Models
+{
+	public class UpdateTeamMessage
+	{
+		public bool Read { get; set; }
+	}
+}
