@@ -1,6 +1,5 @@
-using CommunityToolkit.Maui.Core.Extensions;
 using Microsoft.Extensions.DependencyInjection;
-using LanvaNix.Features.TeamHomeItem;
+using LanvaNix.Features;
 using LanvaNix.Services;
 using LanvaNix.Services.Authentication;
 using LanvaNix.Services.Model;

@@ -1,3 +1,4 @@
+using LanvaNix.Services.Models;
 namespace LanvaNix.Services.Model
 {
 	public class TSTeam
@@ -10,5 +11,10 @@ namespace LanvaNix.Services.Model
 		public string ProgramPrimaryText { get; set; }
 		public string ProgramSecondaryText { get; set; }
 		public string OriginatorId { get; set; }
+		public string OriginatorSystem { get; set; }
+		public string OriginatorType { get; set; }
+		public List<string> UserTeamRoles { get; set; }
+		public OrgDetails OrgDetails { get; set; }
+		public Logo Logo { get; set; }
 	}
 }

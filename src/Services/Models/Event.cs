@@ -13,5 +13,7 @@ namespace LanvaNix.Services.Models
 		public List<EventAttendee> EventAttendees { get; set; }
 		public string EventType { get; set; }
 		public string Title { get; set; }
+		public List<Principal> Principals { get; set; }
+		public GameDetails GameDetails { get; set; }
 	}
 }

@@ -6,5 +6,10 @@ namespace LanvaNix.Services.Models
 		public string Response { get; set; }
 		public string Name { get; set; }
 		public bool IsMyPersona { get; set; }
+		public string Id { get; set; }
+		public string EventId { get; set; }
+		public int PersonaId { get; set; }
+		public string PrincipalId { get; set; }
+		public Headshot Headshot { get; set; }
 	}
 }

@@ -5,5 +5,7 @@ namespace LanvaNix.Services.Models
 		public string Uniform { get; set; }
 		public string PrivateNotes { get; set; }
 		public int ArrivalTime { get; set; }
+		public string Name { get; set; }
+		public string PrimaryColor { get; set; }
 	}
 }

@@ -1,6 +1,6 @@
 namespace LanvaNix.Services.Models
 {
-	public class GalleryPhotoMediaRequest
+	public class GalleryPhotoMediaRequest : BaseGalleryMediaRequest
 	{
 		public GalleryMedia GalleryPhoto { get; set; }
 		public string PhotoGalleryId { get; set; }

@@ -1,6 +1,6 @@
 namespace LanvaNix.Services.Models
 {
-	public class GalleryUploadedVideo
+	public class GalleryUploadedVideo : TeamGalleryMedia
 	{
 		public TeamGalleryVideo UploadedVideo { get; set; }
 	}

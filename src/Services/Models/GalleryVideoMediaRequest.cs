@@ -1,6 +1,6 @@
 namespace LanvaNix.Services.Models
 {
-	public class GalleryVideoMediaRequest
+	public class GalleryVideoMediaRequest : BaseGalleryMediaRequest
 	{
 		public GalleryMedia UploadedVideo { get; set; }
 		public string VideoGalleryId { get; set; }

@@ -3,5 +3,6 @@ namespace LanvaNix.Services.Models
 	public class StatModules
 	{
 
+		public string Id { get; set; }
 	}
 }

@@ -1,6 +1,6 @@
 namespace LanvaNix.Services.Models
 {
-	public class TeamGalleryPhoto
+	public class TeamGalleryPhoto : TeamGalleryMedia
 	{
 		public DateTime CreatedOn { get; set; }
 		public string Description { get; set; }

@@ -1,6 +1,6 @@
 namespace LanvaNix.Services.Chat
 {
-	public class FirebaseGifMessage
+	public class FirebaseGifMessage : FirebaseChatMessage
 	{
 		public string ContentUrl { get; set; }
 	}

@@ -1,6 +1,6 @@
 namespace LanvaNix.Services.Chat
 {
-	public class FirebasePhotoMessage
+	public class FirebasePhotoMessage : FirebaseChatMessage
 	{
 		public string ContentUrl { get; set; }
 		public string ThumbnailUrl { get; set; }

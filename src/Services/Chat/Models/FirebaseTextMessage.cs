@@ -1,6 +1,6 @@
 namespace LanvaNix.Services.Chat
 {
-	public class FirebaseTextMessage
+	public class FirebaseTextMessage : FirebaseChatMessage
 	{
 
 	}
