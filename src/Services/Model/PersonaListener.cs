@@ -1,3 +1,4 @@
+using LanvaNix.Services.Models;
 namespace LanvaNix.Services.Model
 {
 	public class PersonaListener
@@ -5,5 +6,7 @@ namespace LanvaNix.Services.Model
 		public string ListeneeEmailAddress { get; set; }
 		public int Id { get; set; }
 		public string Status { get; set; }
+		public Persona User { get; set; }
+		public EmailAddress EmailAddress { get; set; }
 	}
 }

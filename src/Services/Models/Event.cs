@@ -15,5 +15,10 @@ namespace LanvaNix.Services.Models
 		public string Title { get; set; }
 		public List<Principal> Principals { get; set; }
 		public GameDetails GameDetails { get; set; }
+		public string Status { get; set; }
+		public string VenueId { get; set; }
+		public string LocationDescription { get; set; }
+		public string LocationName { get; set; }
+		public bool IsAffiliated { get; set; }
 	}
 }

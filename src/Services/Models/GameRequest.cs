@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 namespace LanvaNix.Services.Models
 {
 	public class GameRequest
@@ -12,5 +13,10 @@ namespace LanvaNix.Services.Models
 		public string LocationAddress { get; set; }
 		public string LocationName { get; set; }
 		public string VenueId { get; set; }
+		public string Status { get; set; }
+		public string LocationDescription { get; set; }
+		public string SubvenueId { get; set; }
+		public List<Principal> Principals { get; set; }
+		public GameDetailRequest GameDetails { get; set; }
 	}
 }

@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 namespace LanvaNix.Services.Models
 {
 	public class RosterPersona
@@ -11,5 +12,8 @@ namespace LanvaNix.Services.Models
 		public string FirstName { get; set; }
 		public string LastName { get; set; }
 		public string JerseyNumber { get; set; }
+		public Headshot Headshot { get; set; }
+		public List<string> Positions { get; set; }
+		public List<ExtendedAttribute> ExtendedAttributes { get; set; }
 	}
 }

@@ -14,5 +14,9 @@ namespace LanvaNix.Services.Models
 		public string Status { get; set; }
 		public string LocationAddress { get; set; }
 		public string LocationDescription { get; set; }
+		public string Description { get; set; }
+		public string LocationName { get; set; }
+		public string VenueId { get; set; }
+		public string SubvenueId { get; set; }
 	}
 }

@@ -7,5 +7,7 @@ namespace LanvaNix.Services.Models
 		public string PostalCode { get; set; }
 		public string Address1 { get; set; }
 		public string Country { get; set; }
+		public double Lat { get; set; }
+		public double Lng { get; set; }
 	}
 }

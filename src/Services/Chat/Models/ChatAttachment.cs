@@ -7,5 +7,7 @@ namespace LanvaNix.Services.Chat
 		public AttachmentType FileType { get; set; }
 		public Stream Stream { get; set; }
 		public string FileExtension { get; set; }
+		public string PreviewImage { get; set; }
+		public DateTime Timestamp { get; set; }
 	}
 }

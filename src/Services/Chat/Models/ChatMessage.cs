@@ -11,5 +11,6 @@ namespace LanvaNix.Services.Chat
 		public string SenderId { get; set; }
 		public List<Reaction> Reactions { get; set; }
 		public string ChannelId { get; set; }
+		public List<ChatUser> HiddenForUsers { get; set; }
 	}
 }

@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 namespace LanvaNix.Services.Chat
 {
 	public class FirebaseChatMessage
@@ -7,5 +8,7 @@ namespace LanvaNix.Services.Chat
 		public DateTime Timestamp { get; set; }
 		public string UserId { get; set; }
 		public ContentType ContentType { get; set; }
+		public Dictionary<string, bool> Reactions { get; set; }
+		public Dictionary<string, bool> Hide { get; set; }
 	}
 }

@@ -6,5 +6,6 @@ namespace LanvaNix.Services.Chat
 		public string FirstName { get; set; }
 		public string LastName { get; set; }
 		public string ProfileThumbnailUrl { get; set; }
+		public DateTime? LastSignInTimestamp { get; set; }
 	}
 }

@@ -4,5 +4,6 @@ namespace LanvaNix.Services.Chat
 	{
 		public string ContentUrl { get; set; }
 		public string ThumbnailUrl { get; set; }
+		public string PreviewImage { get; set; }
 	}
 }

@@ -5,5 +5,6 @@ namespace LanvaNix.Services.Chat
 		public string UserId { get; set; }
 		public Emoji Emoji { get; set; }
 		public DateTime Timestamp { get; set; }
+		public string MessageId { get; set; }
 	}
 }
