@@ -5,5 +5,6 @@ namespace LanvaNix.Services.Models
 		public string Large { get; set; }
 		public string Medium { get; set; }
 		public string LargeSquare { get; set; }
+		public string Small { get; set; }
 	}
 }

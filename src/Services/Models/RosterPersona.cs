@@ -1,3 +1,4 @@
+using LanvaNix.Services.Model;
 using System.Collections.Generic;
 namespace LanvaNix.Services.Models
 {
@@ -15,5 +16,6 @@ namespace LanvaNix.Services.Models
 		public Headshot Headshot { get; set; }
 		public List<string> Positions { get; set; }
 		public List<ExtendedAttribute> ExtendedAttributes { get; set; }
+		public TSTeam Team { get; set; }
 	}
 }

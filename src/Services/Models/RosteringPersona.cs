@@ -1,4 +1,6 @@
 using System.Collections.Generic;
+using LanvaNix.Services.Model;
+using System.Collections.Generic;
 
 namespace LanvaNix.Services.Models
 {
@@ -9,5 +11,9 @@ namespace LanvaNix.Services.Models
 		public string OwnerFullName { get; set; }
 		public string OwnerPrimaryEmail { get; set; }
 		public IList<Guardian> Guardians { get; set; }
+		public int OwnerPersonaId { get; set; }
+		public List<PhoneNumber> OwnerPhoneNumbers { get; set; }
+		public List<ProfileImage> OwnerProfileImages { get; set; }
+		public List<PendingGuardian> PendingGuardians { get; set; }
 	}
 }

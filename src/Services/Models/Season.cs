@@ -8,5 +8,6 @@ namespace LanvaNix.Services.Models
 		public IEnumerable<Subseason> Subseasons { get; set; }
 		public int SeasonTeamId { get; set; }
 		public int Id { get; set; }
+		public string Name { get; set; }
 	}
 }

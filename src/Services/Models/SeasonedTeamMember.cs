@@ -4,5 +4,6 @@ namespace LanvaNix.Services.Models
 	{
 		public string FirstName { get; set; }
 		public int PersonaId { get; set; }
+		public string UserInit { get; set; }
 	}
 }

@@ -7,5 +7,9 @@ namespace LanvaNix.Services.Models
 		public int MonthDay { get; set; }
 		public string Id { get; set; }
 		public Principal Principals { get; set; }
+		public DateTime? EndDateTime { get; set; }
+		public Day Day { get; set; }
+		public DateTime? CreatedAt { get; set; }
+		public string OrgId { get; set; }
 	}
 }

@@ -1,8 +1,17 @@
+using System.Collections.Generic;
 namespace LanvaNix.Services.Models
 {
 	public class StatModules
 	{
 
 		public string Id { get; set; }
+		public List<StatType> StatTypes { get; set; }
+	}
+
+	public class StatType
+	{
+		public string Key { get; set; }
+		public string Name { get; set; }
+		public string Abbrev { get; set; }
 	}
 }

@@ -4,5 +4,6 @@ namespace LanvaNix.Services.Models
 	{
 		public string Name { get; set; }
 		public int VenueId { get; set; }
+		public int Id { get; set; }
 	}
 }

@@ -5,5 +5,6 @@ namespace LanvaNix.Services.Models
 		public int Id { get; set; }
 		public string Name { get; set; }
 		public bool Primary { get; set; }
+		public string GalleryConnectionId { get; set; }
 	}
 }

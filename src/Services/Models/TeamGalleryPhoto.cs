@@ -6,5 +6,8 @@ namespace LanvaNix.Services.Models
 		public string Description { get; set; }
 		public string SelfLocation { get; set; }
 		public int PhotoGalleryId { get; set; }
+		public int Id { get; set; }
+		public ImageUrls Thumbnails { get; set; }
+		public string UserName { get; set; }
 	}
 }

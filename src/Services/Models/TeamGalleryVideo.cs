@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 namespace LanvaNix.Services.Models
 {
 	public class TeamGalleryVideo
@@ -5,5 +6,8 @@ namespace LanvaNix.Services.Models
 		public string Description { get; set; }
 		public string SelfLocation { get; set; }
 		public int VideoGalleryId { get; set; }
+		public int Id { get; set; }
+		public List<string> Links { get; set; }
+		public string UserName { get; set; }
 	}
 }

@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 namespace LanvaNix.Services.Models
 {
 	public class TeamMessage
@@ -9,5 +10,13 @@ namespace LanvaNix.Services.Models
 		public string OriginatorName { get; set; }
 		public string FromUser { get; set; }
 		public string Mode { get; set; }
+		public List<MessageRecipient> Recipients { get; set; }
+		public string Subject { get; set; }
+		public List<int> FromPersonaIds { get; set; }
+	}
+
+	public class MessageRecipient
+	{
+		public string Name { get; set; }
 	}
 }

@@ -3,5 +3,6 @@ namespace LanvaNix.Services.Models
 	public class UpdateTeamMessage
 	{
 		public bool Read { get; set; }
+		public string MailFolderName { get; set; }
 	}
 }

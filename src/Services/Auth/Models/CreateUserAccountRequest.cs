@@ -3,5 +3,15 @@ namespace LanvaNix.Services.Auth.Models
 	public class CreateUserAccountRequest
 	{
 
+		public NewUserAccount User { get; set; }
+	}
+
+	public class NewUserAccount
+	{
+		public string Email { get; set; }
+		public string Password { get; set; }
+		public string DateOfBirth { get; set; }
+		public string FirstName { get; set; }
+		public string LastName { get; set; }
 	}
 }

@@ -6,5 +6,6 @@ namespace LanvaNix.Services.Chat
 		public string Name { get; set; }
 		public string ProgramPrimaryText { get; set; }
 		public string ImageUrl { get; set; }
+		public string Color { get; set; }
 	}
 }
