@@ -7,6 +7,8 @@ namespace LanvaNix.Services.Model
 {
 	public class Persona
 	{
+		public string Type { get; set; }
+
 		public string FirstName { get; set; }
 		public string FirstLastName { get; set; }
 		public string LastName { get; set; }
@@ -16,6 +18,7 @@ namespace LanvaNix.Services.Model
 		public List<PersonaListener> PersonaListeners { get; set; }
 		public List<PhoneNumber> PhoneNumbers { get; set; }
 		public string Gender { get; set; }
+		public ProfileImageRequest ProfileImageRequest { get; set; }
 		public string DateOfBirth { get; set; }
 		public List<ProfileImage> ProfileImages { get; set; }
 		public OAuthUser User { get; set; }
