@@ -1,0 +1,191 @@
+/*
+ * ApiServer routes for the calendar on the "api" host: team and personal event lists over a date
+ * range, single events and games (create, edit, score, delete), repeating series (which expand into
+ * events), RSVPs and RSVP reminders.
+ */
+using System.Text.Json.Nodes;
+
+namespace LanvaNix.ApiServer;
+
+public static class CalendarRoutes
+{
+	private static DateTime? Start(JsonObject e) => J.Date(J.S(e, "startDateTime"));
+
+	/// <summary>Applies the calendar query (date_time + past, start_date/end_date, games_only) and pages the result.</summary>
+	private static IResult List(IEnumerable<JsonObject> events, HttpContext c)
+	{
+		var from = J.Date(J.Q(c, "start_date"));
+		var to = J.Date(J.Q(c, "end_date"));
+		var at = J.Date(J.Q(c, "date_time"));
+		var past = J.Flag(J.Q(c, "past"));
+		var found = events.Where(e => (from is null || Start(e) >= from) && (to is null || Start(e) <= to)
+			&& (at is null || (past ? Start(e) < at : Start(e) >= at))
+			&& (!J.Flag(J.Q(c, "games_only")) || J.Eq(e, "eventType", "game")));
+		return J.Paged(past ? found.OrderByDescending(Start) : found.OrderBy(Start), c, 25);
+	}
+
+	private static JsonObject NewEvent(Store store, JsonObject team, JsonObject body)
+	{
+		var ev = Store.Merge(new JsonObject(), body);
+		var teamId = J.S(team, "id");
+		ev["teamId"] = teamId;
+		ev["eventType"] = J.S(body, "eventType") ?? J.S(body, "type") ?? "event";
+		ev["principals"] = new JsonArray(new JsonObject { ["type"] = "team", ["id"] = teamId, ["team"] = team.DeepClone() });
+		ev["eventAttendees"] = new JsonArray();
+		return store.Add("events", ev);
+	}
+
+	/// <summary>Changes an event from any of the bodies sharing the route (event, game, score: gameDetail lands in gameDetails).</summary>
+	private static JsonObject Change(JsonObject ev, JsonObject body)
+	{
+		if (J.Get(body, "gameDetail") is JsonObject score)
+		{
+			var details = ev["gameDetails"] as JsonObject ?? new JsonObject();
+			ev["gameDetails"] = Store.Merge(details, score);
+			body.Remove("gameDetail");
+		}
+		return Store.Merge(ev, body);
+	}
+
+	/// <summary>The start times of a series: every interval days/weeks/months from its start up to its end (at most 500).</summary>
+	private static IEnumerable<DateTime> Occurrences(JsonObject series)
+	{
+		var start = J.Date(J.S(series, "startDateTime")) ?? DateTime.UtcNow;
+		var seriesEnd = new[] { "seriesEndDate", "untilDate", "endDate", "repeatUntil" }.Select(k => J.Date(J.S(series, k))).FirstOrDefault(d => d is not null) ?? start;
+		var interval = Math.Max(1, int.TryParse(J.S(series, "interval"), out var n) ? n : 1);
+		var frequency = (J.S(series, "frequency") ?? "never").ToLowerInvariant();
+		Func<DateTime, DateTime> step = frequency.StartsWith("day") || frequency.StartsWith("daily") ? d => d.AddDays(interval)
+			: frequency.StartsWith("week") ? d => d.AddDays(7 * interval)
+			: frequency.StartsWith("month") ? d => d.AddMonths(interval)
+			: frequency.StartsWith("year") ? d => d.AddYears(interval) : null;
+		for (var (d, i) = (start, 0); i < 500 && (i == 0 || step is not null && d.Date <= seriesEnd.Date); d = step?.Invoke(d) ?? d, i++)
+			yield return d;
+	}
+
+	private static JsonObject SeriesView(Store store, JsonObject series, bool withEvents)
+	{
+		var copy = series.DeepClone().AsObject();
+		if (withEvents)
+			copy["events"] = J.Arr(store.Where("events", "eventSeriesId", J.S(series, "id")).OrderBy(Start));
+		return copy;
+	}
+
+	private static void Expand(Store store, JsonObject team, JsonObject series)
+	{
+		var first = J.Date(J.S(series, "startDateTime")) ?? DateTime.UtcNow;
+		var length = (J.Date(J.S(series, "endDateTime")) ?? first) - first;
+		if (length < TimeSpan.Zero || length > TimeSpan.FromDays(1)) length = TimeSpan.FromHours(1);
+		foreach (var start in Occurrences(series))
+		{
+			var body = series.DeepClone().AsObject();
+			foreach (var key in new[] { "id", "frequency", "interval", "day", "monthDay", "createdAt" }) body.Remove(key);
+			body["startDateTime"] = start;
+			body["endDateTime"] = start + length;
+			body["eventSeriesId"] = J.S(series, "id");
+			NewEvent(store, team, body);
+		}
+	}
+
+	private static IResult OnTeam(Store store, string teamId, HttpContext c, Func<JsonObject, IResult> act) =>
+		J.OrNotFound(store.Find("teams", teamId), act);
+
+	private static IResult OnEvent(Store store, string teamId, string eventId, Func<JsonObject, IResult> act) =>
+		J.OrNotFound(store.Find("events", eventId) is { } ev && J.S(ev, "teamId") == teamId ? ev : null, act);
+
+	public static void Map(RouteGroupBuilder g, Store store)
+	{
+		g.MapGet("/v3/calendar/mine", (HttpContext c) =>
+		{
+			var teams = TeamRoutes.TeamIdsOf(store, J.UserId(c));
+			return List(store.All("events").Where(e => teams.Contains(J.S(e, "teamId"))), c);
+		});
+		g.MapGet("/v3/calendar/team/{id}", (string id, HttpContext c) => OnTeam(store, id, c, _ => List(store.Where("events", "teamId", id), c)));
+		g.MapGet("/v3/calendar/team/{id}/event/{eventId}", (string id, string eventId) => OnEvent(store, id, eventId, J.Wrap));
+
+		g.MapPost("/v3/calendar/team/{id}/event", async (string id, HttpContext c) =>
+		{
+			var body = await J.Body(c);
+			return OnTeam(store, id, c, team => J.Wrap(NewEvent(store, team, body)));
+		});
+		g.MapPut("/v3/calendar/team/{id}/event/{eventId}", async (string id, string eventId, HttpContext c) =>
+		{
+			var body = await J.Body(c);
+			return OnEvent(store, id, eventId, ev => J.Wrap(Change(ev, body)));
+		});
+		g.MapDelete("/v3/calendar/team/{id}/event/{eventId}", (string id, string eventId) =>
+			OnEvent(store, id, eventId, ev => store.Remove("events", ev) ? Results.NoContent() : Results.NotFound()));
+
+		g.MapPost("/v3/calendar/team/{id}/event_series", async (string id, HttpContext c) =>
+		{
+			var body = await J.Body(c);
+			return OnTeam(store, id, c, team =>
+			{
+				var series = store.Add("event_series", Store.Merge(new JsonObject { ["teamId"] = id }, body));
+				Expand(store, team, series);
+				return J.Wrap(SeriesView(store, series, true));
+			});
+		});
+
+		g.MapGet("/v3/calendar/team/{teamId}/event_series/{seriesId}", (string teamId, string seriesId, HttpContext c) =>
+			J.OrNotFound(store.Find("event_series", seriesId), s => J.Wrap(SeriesView(store, s, J.Flag(J.Q(c, "show_events"))))));
+
+		g.MapPut("/v3/calendar/team/{id}/event_series/{seriesId}", async (string id, string seriesId, HttpContext c) =>
+		{
+			var body = await J.Body(c);
+			return OnTeam(store, id, c, team => J.OrNotFound(store.Find("event_series", seriesId), series =>
+			{
+				RemoveSeriesEvents(store, seriesId, J.Q(c, "event_id"));
+				Store.Merge(series, body);
+				Expand(store, team, series);
+				return J.Wrap(SeriesView(store, series, J.Flag(J.Q(c, "show_events"))));
+			}));
+		});
+
+		g.MapDelete("/v3/calendar/team/{id}/event_series/{seriesId}", (string id, string seriesId, HttpContext c) =>
+			J.OrNotFound(store.Find("event_series", seriesId), series =>
+			{
+				RemoveSeriesEvents(store, seriesId, J.Q(c, "event_id"));
+				if (!store.Where("events", "eventSeriesId", seriesId).Any())
+					store.Remove("event_series", series);
+				return J.Wrap(new JsonObject());
+			}));
+
+		g.MapPost("/v3/rsvp", async (HttpContext c) =>
+		{
+			var body = await J.Body(c);
+			return J.OrNotFound(store.Find("events", J.S(body, "eventId")), ev =>
+			{
+				var attendees = ev["eventAttendees"] as JsonArray ?? [];
+				ev["eventAttendees"] = attendees;
+				var persona = store.Find("personas", J.S(body, "personaId"));
+				var attendee = attendees.OfType<JsonObject>().FirstOrDefault(a => J.S(a, "personaId") == J.S(body, "personaId"));
+				if (attendee is null)
+					attendees.Add(attendee = new JsonObject { ["id"] = store.Add("rsvps", new JsonObject())["id"]!.DeepClone() });
+				Store.Merge(attendee, body);
+				attendee["eventId"] = ev["id"]!.DeepClone();
+				attendee["personaId"] = J.Num(J.S(body, "personaId"));
+				attendee["principalId"] = J.Num(J.S(body, "personaId"));
+				attendee["name"] = persona is null ? null : $"{J.S(persona, "firstName")} {J.S(persona, "lastName")}".Trim();
+				attendee["isMyPersona"] = persona is not null && J.S(persona, "userId") == J.UserId(c);
+				return J.Send(attendee);
+			});
+		});
+
+		g.MapPost("/v3/rsvp/remind", async (HttpContext c) =>
+		{
+			var body = await J.Body(c);
+			return J.OrNotFound(store.Find("events", J.S(body, "eventId")), _ =>
+			{
+				store.Add("rsvp_reminders", Store.Merge(new JsonObject { ["sentBy"] = J.Num(J.UserId(c)) }, body));
+				return Results.NoContent();
+			});
+		});
+	}
+
+	/// <summary>Removes a series' events, all of them or those from the given event on.</summary>
+	private static void RemoveSeriesEvents(Store store, string seriesId, string fromEventId)
+	{
+		var from = Start(store.Find("events", fromEventId) ?? new JsonObject());
+		store.All("events").RemoveAll(e => J.S(e, "eventSeriesId") == seriesId && (from is null || Start(e) >= from));
+	}
+}

@@ -1,0 +1,193 @@
+/*
+ * ApiServer routes for rosters and personas on the "api" host: team rosters, roster personas
+ * (add, edit, delete, invitations and reminders), rostering-persona details, positions, sports,
+ * personas and guardians (persona_listenees).
+ */
+using System.Text.Json.Nodes;
+
+namespace LanvaNix.ApiServer;
+
+public static class RosterRoutes
+{
+	private static string FullName(JsonObject o) => $"{J.S(o, "firstName")} {J.S(o, "lastName")}".Trim();
+
+	private static JsonArray Listeners(Store store, string personaId) => J.Arr(store.Where("persona_listenees", "personaId", personaId));
+
+	private static JsonObject PersonaView(Store store, JsonObject persona)
+	{
+		var copy = persona.DeepClone().AsObject();
+		copy["firstLastName"] = FullName(persona);
+		copy["personaListeners"] = Listeners(store, J.S(persona, "id"));
+		return copy;
+	}
+
+	/// <summary>The roster of a team: its id is the team's id, its members the roster personas naming it.</summary>
+	private static JsonObject Roster(Store store, string teamId) => new()
+	{
+		["id"] = teamId,
+		["teamId"] = teamId,
+		["rosterPersonas"] = J.Arr(store.Where("roster_personas", "rosterId", teamId)),
+	};
+
+	private static string PrimaryEmail(JsonObject persona) =>
+		(J.Get(persona, "emailAddresses") as JsonArray)?.OfType<JsonObject>().Select(e => J.S(e, "address")).FirstOrDefault();
+
+	/// <summary>The persona behind a new roster member: the invited user's own persona, else a new one.</summary>
+	private static JsonObject PersonaFor(Store store, JsonObject body, string firstName, string lastName)
+	{
+		var email = J.S(J.Get(body, "invitation") as JsonObject, "emailAddress");
+		var user = email is null ? null : store.Where("users", "email", email).FirstOrDefault();
+		return (user is null ? null : store.Where("personas", "userId", J.S(user, "id")).FirstOrDefault(p => J.Eq(p, "type", "self")))
+			?? store.Add("personas", new JsonObject
+			{
+				["firstName"] = firstName,
+				["lastName"] = lastName,
+				["emailAddresses"] = new JsonArray(email is null ? [] : [new JsonObject { ["address"] = email, ["isPrimary"] = true }]),
+			});
+	}
+
+	private static IResult Invitation(Store store, string id, JsonObject body, bool remind)
+	{
+		var member = store.Find("roster_personas", id);
+		if (member is null) return J.Error(404, "roster persona not found");
+		var invitation = member["invitation"] as JsonObject ?? new JsonObject();
+		if (J.S(body, "emailAddress") is { } email)
+			invitation["emailAddress"] = email;
+		if (J.S(invitation, "emailAddress") is null) return J.Error(422, "no invitation address");
+		invitation["status"] = "pending";
+		invitation["sentCount"] = (int.TryParse(J.S(invitation, "sentCount"), out var n) ? n : 0) + 1;
+		invitation["remindedAt"] = remind ? DateTime.UtcNow : invitation["remindedAt"]?.DeepClone();
+		member["invitation"] = invitation;
+		return J.Wrap(new JsonObject { ["emailAddress"] = J.S(invitation, "emailAddress") });
+	}
+
+	public static void Map(RouteGroupBuilder g, Store store)
+	{
+		g.MapGet("/v3/rosters/{id}/public", (string id) => J.OrNotFound(store.Find("teams", id), _ => J.Wrap(Roster(store, id))));
+
+		g.MapGet("/rosters/show", (HttpContext c) => J.Send(new JsonObject
+		{
+			["teamInstanceId"] = J.Num(J.Q(c, "team_instance_id")),
+			["rosterPlayers"] = J.Arr(store.Where("roster_personas", "rosterId", J.Q(c, "team_instance_id")).Where(rp => !J.Eq(rp, "rosterRole", "staff"))),
+		}));
+
+		g.MapPost("/v3/roster_personas", async (HttpContext c) =>
+		{
+			var body = await J.Body(c);
+			var teamId = J.S(body, "rosterId");
+			if (store.Find("teams", teamId) is null) return J.Error(404, "roster not found");
+			var names = (J.S(body, "name") ?? "").Trim().Split(' ', 2);
+			var firstName = J.S(body, "firstName") ?? names[0];
+			var lastName = J.S(body, "lastName") ?? (names.Length > 1 ? names[1] : "");
+			var persona = PersonaFor(store, body, firstName, lastName);
+			var member = store.Add("roster_personas", Store.Merge(new JsonObject(), body));
+			member["rosterId"] = teamId;
+			member["team"] = new JsonObject { ["id"] = teamId };
+			member["personaId"] = J.Num(J.S(persona, "id"));
+			member["firstName"] = firstName;
+			member["lastName"] = lastName;
+			member["name"] = $"{firstName} {lastName}".Trim();
+			if (member["invitation"] is JsonObject inv)
+				inv["status"] = persona["userId"] is null ? "pending" : "accepted";
+			return J.Wrap(member);
+		});
+
+		g.MapPut("/v3/roster_personas/{id}", async (string id, HttpContext c) =>
+		{
+			var member = store.Find("roster_personas", id);
+			return member is null ? J.Error(404, "roster persona not found") : J.Wrap(Store.Merge(member, await J.Body(c)));
+		});
+
+		g.MapDelete("/v3/roster_personas/{id}", (string id) =>
+		{
+			var member = store.Find("roster_personas", id);
+			store.Remove("roster_personas", member);
+			return J.OrNotFound(member, m => J.Wrap(Roster(store, J.S(m, "rosterId"))));
+		});
+
+		g.MapPost("/v3/roster_personas/{id}/invitations", async (string id, HttpContext c) => Invitation(store, id, await J.Body(c), false));
+		g.MapPut("/v3/roster_personas/{id}/invitations", async (string id, HttpContext c) => Invitation(store, id, await J.Body(c), false));
+		g.MapPut("/v3/roster_personas/{id}/invitations/remind", (string id) => Invitation(store, id, new JsonObject(), true));
+
+		g.MapGet("/ngin/v2/rostering_personas/{id}", (string id) => J.OrNotFound(store.Find("personas", id), persona =>
+		{
+			var listeners = store.Where("persona_listenees", "personaId", id).ToList();
+			return J.Wrap(new JsonObject
+			{
+				["id"] = persona["id"]!.DeepClone(),
+				["ownerPersonaId"] = persona["id"]!.DeepClone(),
+				["ownerFullName"] = FullName(persona),
+				["ownerPrimaryEmail"] = PrimaryEmail(persona),
+				["ownerPhoneNumbers"] = J.Get(persona, "phoneNumbers")?.DeepClone() ?? new JsonArray(),
+				["ownerProfileImages"] = J.Get(persona, "profileImages")?.DeepClone() ?? new JsonArray(),
+				["showContactInformation"] = true,
+				["guardians"] = J.Arr(listeners.Where(l => J.Eq(l, "status", "accepted")).Select(l => (JsonNode)new JsonObject
+				{
+					["primaryEmail"] = J.S(l, "listeneeEmailAddress"),
+					["phoneNumbers"] = J.Get(J.Get(l, "user") as JsonObject, "phoneNumbers")?.DeepClone() ?? new JsonArray(),
+					["profileImages"] = new JsonArray(),
+					["showContactInformation"] = true,
+				})),
+				["pendingGuardians"] = J.Arr(listeners.Where(l => J.Eq(l, "status", "pending")).Select(l => (JsonNode)new JsonObject
+				{
+					["primaryEmail"] = J.S(l, "listeneeEmailAddress"),
+					["personaListenerId"] = l["id"]!.DeepClone(),
+				})),
+			});
+		}));
+
+		g.MapGet("/positions", (HttpContext c) => J.WrapList(store.Where("positions", "sportId", J.Q(c, "sport_id"))));
+		g.MapGet("/sports", () => J.Send(J.Arr(store.All("sports"))));
+		g.MapGet("/time_zones", () => J.WrapList(store.All("time_zones")));
+
+		MapPersonas(g, store);
+	}
+
+	private static void MapPersonas(RouteGroupBuilder g, Store store)
+	{
+		g.MapGet("/personas/mine", (HttpContext c) => J.WrapList(store.Where("personas", "userId", J.UserId(c))
+			.Where(p => J.Q(c, "type") is not { } type || J.Eq(p, "type", type)).Select(p => PersonaView(store, p))));
+		g.MapGet("/personas/{id}", (string id) => J.OrNotFound(store.Find("personas", id), p => J.Wrap(PersonaView(store, p))));
+		g.MapGet("/users/{id}/personas", (string id) => J.WrapList(store.Where("personas", "userId", id).Select(p => PersonaView(store, p))));
+
+		g.MapPut("/user_personas/{id}", async (string id, HttpContext c) =>
+		{
+			var persona = store.Find("personas", id);
+			if (persona is null) return J.Error(404, "persona not found");
+			var body = await J.Body(c);
+			body.Remove("personaListeners");
+			return J.Wrap(PersonaView(store, Store.Merge(persona, body)));
+		});
+
+		g.MapPost("/persona_listenees", async (HttpContext c) =>
+		{
+			var body = await J.Body(c);
+			var personaId = J.S(body, "personaId") ?? J.S(store.Find("roster_personas", J.S(body, "rosterPersonaId")), "personaId");
+			var email = J.S(body, "email") ?? J.S(body, "emailAddress");
+			if (store.Find("personas", personaId) is null || string.IsNullOrWhiteSpace(email))
+				return J.Error(422, "persona and email are required");
+			var guardian = store.Where("users", "email", email).FirstOrDefault();
+			return J.Wrap(store.Add("persona_listenees", new JsonObject
+			{
+				["personaId"] = J.Num(personaId),
+				["listeneeEmailAddress"] = email,
+				["emailAddress"] = new JsonObject { ["address"] = email },
+				["status"] = guardian is null ? "pending" : "accepted",
+				["user"] = guardian is null ? null : new JsonObject { ["id"] = guardian["id"]!.DeepClone(), ["firstLastName"] = FullName(guardian), ["emailAddresses"] = new JsonArray(new JsonObject { ["address"] = email }) },
+				["invitesSent"] = 1,
+			}));
+		});
+
+		g.MapDelete("/persona_listenees/{id}", (string id) =>
+		{
+			var listener = store.Find("persona_listenees", id);
+			return store.Remove("persona_listenees", listener) ? J.Wrap(new JsonObject()) : J.Error(404, "not found");
+		});
+
+		g.MapPut("/persona_listenees/{id}/resend_invite", (string id) => J.OrNotFound(store.Find("persona_listenees", id), listener =>
+		{
+			listener["invitesSent"] = (int.TryParse(J.S(listener, "invitesSent"), out var n) ? n : 0) + 1;
+			return J.OrNotFound(store.Find("personas", J.S(listener, "personaId")), p => J.Wrap(PersonaView(store, p)));
+		}));
+	}
+}
