@@ -68,7 +68,7 @@ public partial class CalendarSubscriptionViewModel : BaseViewModel
     [RelayCommand]
     protected virtual async Task SubscribeToCalendarAsync(string selectedCalendar)
     {
-        string baseUrl = "webcal://ical.teamcalendar.example/v3/calendar/ical";
+        string baseUrl = ServerRoot.For("webcal://ical.teamcalendar.example/v3/calendar/ical", "ical");
         var queryString = "?team_ids=" + Team?.Id;
 
         if (!isTeamCalendar)
@@ -89,7 +89,7 @@ public partial class CalendarSubscriptionViewModel : BaseViewModel
                 await Launcher.OpenAsync(url);
                 break;
             case "Device Calendar":
-                var newUrl = "https://ical.teamcalendar.example/v3/calendar/ical" + queryString;
+                var newUrl = ServerRoot.For("https://ical.teamcalendar.example/v3/calendar/ical", "ical") + queryString;
                 await Launcher.OpenAsync(newUrl);
                 break;
             case "Google Calendar":

@@ -7,19 +7,19 @@ namespace LanvaNix.Services;
 
 public static class BossApiConstants
 {
-    public const string BaseUrl = "https://boss-service.example";
+    public static readonly string BaseUrl = ServerRoot.For("https://boss-service.example", "boss-service");
 }
 /// <summary>
 /// Same root as BossApiConstants, but ending in a slash.
 /// </summary>
 public static class BossServiceApiConstants
 {
-    public const string BaseUrl = "https://boss-service.example/";
+    public static readonly string BaseUrl = ServerRoot.For("https://boss-service.example/", "boss-service");
 }
 
 public static class CalendarApiConstants
 {
-    public const string BaseUrl = "https://calendar.example";
+    public static readonly string BaseUrl = ServerRoot.For("https://calendar.example", "ical");
 }
 
 public static class DatabaseConstants
@@ -34,6 +34,6 @@ public static class FirebaseStorageConstants
 
 public static class GoogleAPIConstants
 {
-    public const string BaseUrl = "https://maps.googleapis.com/";
+    public static readonly string BaseUrl = ServerRoot.For("https://maps.googleapis.com/", "google");
     public const string GoogleAPIKey = "YOUR_GOOGLE_API_KEY";
 }

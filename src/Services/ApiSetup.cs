@@ -19,33 +19,33 @@ namespace LanvaNix.Services
 
             oAuthHttpClient = new HttpClient(CreateMessageHandler())
             {
-                BaseAddress = new Uri("https://user.league-hub.example"),
+                BaseAddress = new Uri(ServerRoot.For("https://user.league-hub.example", "user")),
             };
 
             oAuthUserHttpClient = new HttpClient(new OAuthMessageHandler(CreateMessageHandler()))
             {
-                BaseAddress = new Uri("https://user.league-hub.example"),
+                BaseAddress = new Uri(ServerRoot.For("https://user.league-hub.example", "user")),
             };
 
             evviriaHttpClient = new HttpClient(new OAuthMessageHandler(CreateMessageHandler()))
             {
-                BaseAddress = new Uri("https://api.league-hub.example"),
+                BaseAddress = new Uri(ServerRoot.For("https://api.league-hub.example", "api")),
             };
             evviriaHttpClient.DefaultRequestHeaders.Add("Accept", "application/vnd.stat-ngin.v1,application/vnd.ngin-api.v1,application/vnd.ngin-api.v2,application/json");
 
             bossServiceHttpClient = new HttpClient(new OAuthMessageHandler(CreateMessageHandler()))
             {
-                BaseAddress = new Uri("https://boss-service.league-hub.example/"),
+                BaseAddress = new Uri(ServerRoot.For("https://boss-service.league-hub.example/", "boss-service")),
             };
 
             venueHttpClient = new HttpClient(new OAuthMessageHandler(CreateMessageHandler()))
             {
-                BaseAddress = new Uri("https://venue-service.league-hub.example/"),
+                BaseAddress = new Uri(ServerRoot.For("https://venue-service.league-hub.example/", "venue-service")),
             };
 
             googleHttpClient = new HttpClient(new OAuthMessageHandler(CreateMessageHandler()))
             {
-                BaseAddress = new Uri("https://maps.googleapis.com/")
+                BaseAddress = new Uri(ServerRoot.For("https://maps.googleapis.com/", "google"))
             };
         }
 

@@ -9,17 +9,17 @@ namespace LanvaNix.Services
     /// </summary>
     public static class EvviriaApiConstants
     {
-        public const string BaseUrl = "https://api.team-platform.example";
+        public static readonly string BaseUrl = ServerRoot.For("https://api.team-platform.example", "api");
     }
 
     public static class VenueServicesApiConstants
     {
-        public const string BaseUrl = "https://venue-service.team-platform.example/";
+        public static readonly string BaseUrl = ServerRoot.For("https://venue-service.team-platform.example/", "venue-service");
     }
 
     public static class UsersApiConstants
     {
-        public const string BaseUrl = "https://user.team-platform.example";
+        public static readonly string BaseUrl = ServerRoot.For("https://user.team-platform.example", "user");
         /// <summary>
         /// Default value of the auth-client-id header on the activation, magic-link, user-status
         /// and account-creation calls in IOAuthUserRefitService.
@@ -33,6 +33,6 @@ namespace LanvaNix.Services
     /// </summary>
     public static class VenueApiConstants
     {
-        public const string BaseUrl = "https://venue-service.team-platform.example";
+        public static readonly string BaseUrl = ServerRoot.For("https://venue-service.team-platform.example", "venue-service");
     }
 }

@@ -182,6 +182,23 @@ public static class CalendarRoutes
 		});
 	}
 
+	/// <summary>The calendar subscription feed (/ical/v3/calendar/ical?team_ids=... or ?uuid=...): the events as iCalendar text.</summary>
+	public static void MapFeed(IEndpointRouteBuilder app, Store store)
+	{
+		app.MapGet("/ical/v3/calendar/ical", (HttpContext c) =>
+		{
+			var user = store.Where("users", "uuid", J.Q(c, "uuid")).FirstOrDefault();
+			var teams = user is null ? J.QList(c, "team_ids").ToHashSet() : TeamRoutes.TeamIdsOf(store, J.S(user, "id"));
+			static string Stamp(DateTime? d) => (d ?? DateTime.UtcNow).ToUniversalTime().ToString("yyyyMMdd'T'HHmmss'Z'");
+			var lines = new List<string> { "BEGIN:VCALENDAR", "VERSION:2.0", "PRODID:-//LanvaNix ApiServer//EN" };
+			foreach (var e in store.All("events").Where(e => teams.Contains(J.S(e, "teamId"))).OrderBy(Start))
+				lines.AddRange(["BEGIN:VEVENT", $"UID:{J.S(e, "id")}@lanvanix", $"DTSTAMP:{Stamp(null)}", $"DTSTART:{Stamp(Start(e))}",
+					$"DTEND:{Stamp(J.Date(J.S(e, "endDateTime")) ?? Start(e))}", $"SUMMARY:{J.S(e, "title")}", $"LOCATION:{J.S(e, "locationName")}", "END:VEVENT"]);
+			lines.Add("END:VCALENDAR");
+			return Results.Text(string.Join("\r\n", lines) + "\r\n", "text/calendar");
+		});
+	}
+
 	/// <summary>Removes a series' events, all of them or those from the given event on.</summary>
 	private static void RemoveSeriesEvents(Store store, string seriesId, string fromEventId)
 	{

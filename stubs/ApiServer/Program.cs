@@ -2,7 +2,7 @@
  * Stand-in for the app's REST backend, which can't be had here: the user/OAuth service, the team
  * platform API (teams, rosters, calendar, personas), the boss service (sports), the venue service and
  * the Google Places calls, each under its own path prefix (/user, /api, /boss-service, /venue-service,
- * /google) of one ASP.NET Core minimal API. Everything lives in memory and comes from what clients send,
+ * /google; the calendar feed under /ical) of one ASP.NET Core minimal API. Everything lives in memory and comes from what clients send,
  * or from a JSON seed file of reference data: dotnet run --project stubs/ApiServer -- --urls
  * http://127.0.0.1:5080 [--seed stubs/ApiServer/seed.example.json]. Point the app at it with
  * LANVANIX_SERVER=http://127.0.0.1:5080.
@@ -16,7 +16,7 @@ namespace LanvaNix.ApiServer;
 public static class ApiServerHost
 {
 	/// <summary>Paths that need no Bearer token: the token grant, the auth-key calls, Google (key in the query) and presigned files.</summary>
-	private static readonly string[] OpenPaths = ["/user/oauth/token", "/user/users.json", "/user/users/status", "/user/magic_links", "/user/account/", "/google/", "/files/"];
+	private static readonly string[] OpenPaths = ["/user/oauth/token", "/user/users.json", "/user/users/status", "/user/magic_links", "/user/account/", "/google/", "/files/", "/ical/"];
 
 	public static void Main(string[] args) => Build(args).Run();
 
@@ -53,6 +53,7 @@ public static class ApiServerHost
 		TeamRoutes.Map(app.MapGroup("/api"), store);
 		RosterRoutes.Map(app.MapGroup("/api"), store);
 		CalendarRoutes.Map(app.MapGroup("/api"), store);
+		CalendarRoutes.MapFeed(app, store);
 		MapReference(app, store);
 		return app;
 	}

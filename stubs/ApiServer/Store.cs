@@ -78,6 +78,7 @@ public static class J
 	{
 		null => null,
 		JsonValue v when v.TryGetValue<string>(out var s) => s,
+		JsonValue v when v.GetValueKind() == JsonValueKind.String => JsonSerializer.Deserialize<string>(v.ToJsonString()),
 		_ => n.ToJsonString(),
 	};
 

@@ -22,21 +22,36 @@ public static class TeamRoutes
 			.ToHashSet();
 	}
 
-	/// <summary>A team as the signed-in user sees it (admin flag, roles, favourite flag).</summary>
+	/// <summary>A team as the signed-in user sees it: admin flag, roles ("admin", "roster member", "fan"), the user's roster personas on it.</summary>
 	public static JsonObject View(Store store, JsonObject team, string userId)
 	{
 		var copy = team.DeepClone().AsObject();
 		var id = J.S(team, "id");
+		var personaIds = store.Where("personas", "userId", userId).Select(p => J.S(p, "id")).ToHashSet();
+		var mine = store.Where("roster_personas", "rosterId", id).Where(rp => personaIds.Contains(J.S(rp, "personaId"))).ToList();
 		var admin = IsAdmin(store, userId, id);
+		var favorite = store.Where("favorites", "userId", userId).Any(f => J.S(f, "teamId") == id);
 		copy["isAdmin"] = admin;
-		copy["userTeamRoles"] = new JsonArray(admin ? [JsonValue.Create("admin")] : []);
-		copy["isFavorite"] = store.Where("favorites", "userId", userId).Any(f => J.S(f, "teamId") == id);
+		copy["isFavorite"] = favorite;
+		copy["userTeamRoles"] = J.Arr(new[] { (admin, "admin"), (mine.Count > 0, "roster member"), (favorite, "fan") }.Where(r => r.Item1).Select(r => JsonValue.Create(r.Item2)));
+		copy["triggerRosterPersonas"] = J.Arr(mine);
 		return copy;
 	}
 
-	private static IEnumerable<JsonNode> Views(Store store, IEnumerable<JsonObject> teams, HttpContext c) => teams.Select(t => (JsonNode)View(store, t, J.UserId(c)));
+	/// <summary>The teams as the user sees them, kept to the originator_system(s) the query names, if any.</summary>
+	private static IEnumerable<JsonNode> Views(Store store, IEnumerable<JsonObject> teams, HttpContext c)
+	{
+		var systems = J.QList(c, "originator_system").Concat(J.QList(c, "originator_systems")).ToList();
+		return teams.Where(t => systems.Count == 0 || systems.Any(s => J.Eq(t, "originatorSystem", s))).Select(t => (JsonNode)View(store, t, J.UserId(c)));
+	}
 
-	private static IEnumerable<JsonObject> ByIds(Store store, List<string> ids) => store.All("teams").Where(t => ids.Count == 0 || ids.Contains(J.S(t, "id")));
+	/// <summary>The teams named by t_ids, or without t_ids the user's own.</summary>
+	private static IEnumerable<JsonObject> ByIds(Store store, HttpContext c)
+	{
+		var ids = J.QList(c, "t_ids");
+		var own = ids.Count == 0 ? TeamIdsOf(store, J.UserId(c)) : ids.ToHashSet();
+		return store.All("teams").Where(t => own.Contains(J.S(t, "id")));
+	}
 
 	private static IResult WithTeam(Store store, string teamId, HttpContext c, bool adminOnly, Func<JsonObject, IResult> act)
 	{
@@ -60,7 +75,7 @@ public static class TeamRoutes
 		});
 
 		g.MapGet("/v3/teams/mine/admin", (HttpContext c) =>
-			J.WrapList(Views(store, ByIds(store, J.QList(c, "t_ids")).Where(t => IsAdmin(store, J.UserId(c), J.S(t, "id"))), c)));
+			J.WrapList(Views(store, ByIds(store, c).Where(t => IsAdmin(store, J.UserId(c), J.S(t, "id"))), c)));
 
 		g.MapGet("/v3/teams/search", (HttpContext c) =>
 		{
@@ -70,7 +85,7 @@ public static class TeamRoutes
 			return J.Paged(Views(store, found, c), c, 100);
 		});
 
-		g.MapGet("/v3/teams", (HttpContext c) => J.WrapList(Views(store, ByIds(store, J.QList(c, "t_ids")), c)));
+		g.MapGet("/v3/teams", (HttpContext c) => J.WrapList(Views(store, ByIds(store, c), c)));
 
 		g.MapGet("/v3/teams/{id}", (string id, HttpContext c) => WithTeam(store, id, c, false, team =>
 		{
@@ -89,10 +104,10 @@ public static class TeamRoutes
 			var id = J.S(team, "id");
 			team["originatorId"] = id;
 			team["originatorSystem"] ??= "TeamService";
-			team["originatorType"] ??= "team";
+			team["originatorType"] ??= "independent_team";
 			team["nginTeamId"] = J.Num(id);
 			var userId = J.User(c)["id"]!.DeepClone();
-			store.Add("role_assignments", new JsonObject { ["userId"] = userId, ["roleName"] = "admin", ["resourceType"] = "team", ["resourceId"] = J.Num(id), ["teamId"] = id });
+			store.Add("role_assignments", new JsonObject { ["userId"] = userId, ["roleName"] = "admin", ["isAdmin"] = true, ["resourceType"] = "team", ["resourceId"] = J.Num(id), ["teamId"] = id });
 			if (J.Flag(J.S(body, "addFavorites")))
 				store.Add("favorites", new JsonObject { ["userId"] = userId.DeepClone(), ["teamId"] = id });
 			return J.Wrap(View(store, team, J.UserId(c)));
