@@ -1,11 +1,11 @@
 /*
  * Stand-in for the app's REST backend, which can't be had here: the user/OAuth service, the team
- * platform API (teams, rosters, calendar, personas), the boss service (sports), the venue service and
- * the Google Places calls, each under its own path prefix (/user, /api, /boss-service, /venue-service,
- * /google; the calendar feed under /ical) of one ASP.NET Core minimal API. Everything lives in memory and comes from what clients send,
- * or from a JSON seed file of reference data: dotnet run --project stubs/ApiServer -- --urls
- * http://127.0.0.1:5080 [--seed stubs/ApiServer/seed.example.json]. Point the app at it with
- * LANVANIX_SERVER=http://127.0.0.1:5080.
+ * platform API (teams, rosters, calendar, personas), the boss service (sports), the venue service,
+ * the Google Places calls and the calendar feed, each under its own path prefix (/user, /api,
+ * /boss-service, /venue-service, /google, /ical) of one ASP.NET Core minimal API. Everything lives in
+ * memory and comes from what clients send, or from a JSON seed file of reference data:
+ *   dotnet run --project stubs/ApiServer -- --urls http://127.0.0.1:5080 [--seed stubs/ApiServer/seed.example.json]
+ * The app is pointed at it by LANVANIX_SERVER=http://127.0.0.1:5080 (see src/Services/ServerRoot.cs).
  */
 using System.Security.Cryptography;
 using System.Text;
@@ -144,8 +144,9 @@ public static class ApiServerHost
 				user = UserByEmail(store, J.S(body, "username") ?? J.S(body, "email"));
 				user = user is not null && J.S(user, "password") == password ? user : null;
 			}
-			else if (J.S(body, "deviceToken") is { Length: > 0 })
-				user = store.Find("users", J.S(body, "userId"));
+			else if (J.S(body, "deviceToken") is { Length: > 0 } device)
+				user = store.Where("tokens", "userId", J.S(body, "userId")).Any(t => J.S(t, "refreshToken") == device || J.S(t, "accessToken") == device)
+					? store.Find("users", J.S(body, "userId")) : null;
 			else
 				user = Redeem(store, "magic_links", StringValues(body));
 			return user is null ? J.Send(new JsonObject { ["error"] = "invalid_grant" }, 401) : Issue(store, user);

@@ -159,10 +159,12 @@ public static class TeamRoutes
 			string.IsNullOrWhiteSpace(J.Q(c, "name")) ? J.Error(422, "name is required")
 				: J.Wrap(store.Add("opponents", new JsonObject { ["name"] = J.Q(c, "name"), ["teamId"] = id }))));
 
-		g.MapGet("/v3/teams/{teamId}/menu_items", (string teamId, HttpContext c) => WithTeam(store, teamId, c, false, _ =>
+		g.MapGet("/v3/teams/{teamId}/menu_items", (string teamId, HttpContext c) => WithTeam(store, teamId, c, false, team =>
 		{
-			var fan = !TeamIdsOf(store, J.UserId(c)).Contains(teamId) || !IsAdmin(store, J.UserId(c), teamId) && J.Flag(J.Q(c, "hide_for_fans"));
-			return J.WrapList(store.All("menu_items").Where(m => (J.S(m, "teamId") ?? teamId) == teamId && !(fan && J.Flag(J.S(m, "hideForFans")))));
+			var view = View(store, team, J.UserId(c));
+			var fan = !J.Flag(J.S(view, "isAdmin")) && J.S(view, "triggerRosterPersonas") == "[]";
+			var hide = fan && J.Flag(J.Q(c, "hide_for_fans") ?? "1");
+			return J.WrapList(store.All("menu_items").Where(m => (J.S(m, "teamId") ?? teamId) == teamId && !(hide && J.Flag(J.S(m, "hideForFans")))));
 		}));
 
 		g.MapGet("/teams/{nginTeamId}", (string nginTeamId, HttpContext c) =>
@@ -173,7 +175,7 @@ public static class TeamRoutes
 				["id"] = J.Num(J.S(t, "id")),
 				["name"] = J.S(t, "name"),
 				["sportId"] = J.Get(t, "sportId")?.DeepClone() ?? J.Num(J.S(store.Where("sports", "key", J.S(t, "sport")).FirstOrDefault(), "id")),
-				["seasons"] = J.Get(t, "seasons")?.DeepClone() ?? new JsonArray(),
+				["seasons"] = J.Get(t, "seasons")?.DeepClone() ?? J.Arr(store.Where("seasons", "teamId", J.S(t, "id"))),
 			}));
 		});
 
