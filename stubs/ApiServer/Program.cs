@@ -239,8 +239,7 @@ public static class ApiServerHost
 		{
 			var body = await J.Body(c);
 			var mine = store.Where("user_preferences", "userId", J.UserId(c));
-			var key = J.S(body, "key") ?? J.S(body, "name");
-			var pref = mine.FirstOrDefault(p => J.S(p, "key") == key && J.S(p, "name") == J.S(body, "name"))
+			var pref = mine.FirstOrDefault(p => J.S(p, "key") == J.S(body, "key") && J.S(p, "name") == J.S(body, "name"))
 				?? store.Add("user_preferences", new JsonObject { ["userId"] = J.User(c)["id"]!.DeepClone() });
 			return J.Send(Store.Merge(pref, body));
 		});

@@ -32,9 +32,11 @@ public static class RosterRoutes
 	private static string PrimaryEmail(JsonObject persona) =>
 		(J.Get(persona, "emailAddresses") as JsonArray)?.OfType<JsonObject>().Select(e => J.S(e, "address")).FirstOrDefault();
 
-	/// <summary>The persona behind a new roster member: the invited user's own persona, else a new one.</summary>
+	/// <summary>The persona behind a new roster member: the one named by personaId, the invited user's own persona, else a new one.</summary>
 	private static JsonObject PersonaFor(Store store, JsonObject body, string firstName, string lastName)
 	{
+		if (store.Find("personas", J.S(body, "personaId")) is { } named)
+			return named;
 		var email = J.S(J.Get(body, "invitation") as JsonObject, "emailAddress");
 		var user = email is null ? null : store.Where("users", "email", email).FirstOrDefault();
 		return (user is null ? null : store.Where("personas", "userId", J.S(user, "id")).FirstOrDefault(p => J.Eq(p, "type", "self")))

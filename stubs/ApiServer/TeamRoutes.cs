@@ -106,6 +106,7 @@ public static class TeamRoutes
 			team["originatorSystem"] ??= "TeamService";
 			team["originatorType"] ??= "independent_team";
 			team["nginTeamId"] = J.Num(id);
+			team["rosters"] = new JsonArray(new JsonObject { ["id"] = id });
 			var userId = J.User(c)["id"]!.DeepClone();
 			store.Add("role_assignments", new JsonObject { ["userId"] = userId, ["roleName"] = "admin", ["isAdmin"] = true, ["resourceType"] = "team", ["resourceId"] = J.Num(id), ["teamId"] = id });
 			if (J.Flag(J.S(body, "addFavorites")))
