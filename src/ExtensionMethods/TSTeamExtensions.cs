@@ -1,4 +1,3 @@
-using CommunityToolkit.Maui.Core.Extensions;
 using Microsoft.Extensions.DependencyInjection;
 using LanvaNix.Features.TeamHomeItem;
 using LanvaNix.Services;

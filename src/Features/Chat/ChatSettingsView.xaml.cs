@@ -1,4 +1,3 @@
-using CommunityToolkit.Maui.Layouts;
 using CommunityToolkit.Maui.Views;
 using LanvaNix._Common;
 using LanvaNix.Behaviors;

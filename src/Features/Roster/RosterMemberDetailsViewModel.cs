@@ -4,7 +4,6 @@ using CommunityToolkit.Mvvm.ComponentModel;
 using CommunityToolkit.Mvvm.Input;
 using CommunityToolkit.Mvvm.Messaging;
 
-using Maui.Tabs.Components.Models;
 
 using LanvaNix._Common;
 using LanvaNix._Common.Cells;

@@ -1,5 +1,3 @@
-using Maui.CoreAlertBoard.Controls.Popup;
-using Maui.CoreAlertBoard.Services;
 
 using Microsoft.Extensions.Logging;
 
@@ -14,9 +12,6 @@ using LanvaNix.Models;
 using LanvaNix;
 using LanvaNix.Services;
 using Microsoft.Maui.Media;
-using Maui.CoreAlertBoard.Services.Popup;
-using Maui.CoreAlertBoard.Classes;
-using Maui.CoreAlertBoard.Enums;
 using MetadataExtractor;
 
 namespace LanvaNix.Features.Roster

@@ -1,5 +1,3 @@
-using CommunityToolkit.Maui.Core.Extensions;
-using CommunityToolkit.Maui.Extensions;
 using CommunityToolkit.Maui.Views;
 using LanvaNix._Common;
 using LanvaNix.Features.AddGame;

@@ -1,0 +1,18 @@
+// Stands in for CommunityToolkit.Maui's IconTintColorBehavior: holds the tint colour of the image it is attached to (nothing is drawn here).
+using Microsoft.Maui.Controls;
+using Microsoft.Maui.Graphics;
+
+namespace CommunityToolkit.Maui.Behaviors
+{
+	public class IconTintColorBehavior : Behavior<View>
+	{
+		public static readonly BindableProperty TintColorProperty =
+			BindableProperty.Create(nameof(TintColor), typeof(Color), typeof(IconTintColorBehavior));
+
+		public Color TintColor
+		{
+			get => (Color)GetValue(TintColorProperty);
+			set => SetValue(TintColorProperty, value);
+		}
+	}
+}
