@@ -4,3 +4,5 @@ global using CommunityToolkit.Mvvm.ComponentModel;
 global using CommunityToolkit.Mvvm.Input;
 global using CommunityToolkit.Mvvm.Messaging;
 global using Microsoft.Maui.LifecycleEvents;
+global using System.Reactive.Linq;
+global using Akavache;
