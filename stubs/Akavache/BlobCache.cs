@@ -13,8 +13,6 @@ namespace Akavache
 		IObservable<byte[]> Get(string key);
 
 		IObservable<Unit> Invalidate(string key);
-
-		IObservable<Unit> InvalidateAll();
 	}
 
 	public interface ISecureBlobCache : IBlobCache
@@ -77,15 +75,6 @@ namespace Akavache
 			lock (entries)
 			{
 				entries.Remove(key);
-			}
-			return Observable.Return(Unit.Default);
-		}
-
-		public IObservable<Unit> InvalidateAll()
-		{
-			lock (entries)
-			{
-				entries.Clear();
 			}
 			return Observable.Return(Unit.Default);
 		}

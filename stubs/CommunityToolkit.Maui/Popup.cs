@@ -12,10 +12,6 @@ namespace CommunityToolkit.Maui.Views
 		TaskCompletionSource<object> result;
 		Page page;
 
-		public event EventHandler Opened;
-
-		public event EventHandler Closed;
-
 		public Task CloseAsync(object result = null, CancellationToken token = default)
 		{
 			token.ThrowIfCancellationRequested();
@@ -30,7 +26,6 @@ namespace CommunityToolkit.Maui.Views
 			page = null;
 			Parent = null;
 			Console.WriteLine($"[popup] closed {GetType().Name}");
-			Closed?.Invoke(this, EventArgs.Empty);
 			var pending = this.result;
 			this.result = null;
 			pending?.TrySetResult(result);
@@ -49,7 +44,6 @@ namespace CommunityToolkit.Maui.Views
 			Parent = page;
 			page.SetValue(CurrentPopupProperty, this);
 			Console.WriteLine($"[popup] shown {GetType().Name} on {page.GetType().Name}");
-			Opened?.Invoke(this, EventArgs.Empty);
 			return result.Task;
 		}
 	}

@@ -19,19 +19,21 @@ namespace CommunityToolkit.Maui.Alerts
 
 	public class Toast : IToast
 	{
-		string text;
-		ToastDuration duration;
-		double textSize;
+		public string Text { get; init; }
+
+		public ToastDuration Duration { get; init; }
+
+		public double TextSize { get; init; }
 
 		public static IToast Make(string message, ToastDuration duration = ToastDuration.Short, double textSize = 14)
 		{
-			return new Toast { text = message, duration = duration, textSize = textSize };
+			return new Toast { Text = message, Duration = duration, TextSize = textSize };
 		}
 
 		public Task Show(CancellationToken token = default)
 		{
 			token.ThrowIfCancellationRequested();
-			Console.WriteLine($"[toast] {text}");
+			Console.WriteLine($"[toast] {Text}");
 			return Task.CompletedTask;
 		}
 	}

@@ -16,9 +16,9 @@ namespace Firebase.Storage
 			Options = options ?? new FirebaseStorageOptions();
 		}
 
-		public string StorageBucket { get; }
+		internal string StorageBucket { get; }
 
-		public FirebaseStorageOptions Options { get; }
+		internal FirebaseStorageOptions Options { get; }
 
 		internal string Folder => Path.Combine(Path.GetTempPath(), "FirebaseStorage", StorageBucket);
 
