@@ -4,3 +4,4 @@ global using CommunityToolkit.Mvvm.ComponentModel;
 global using CommunityToolkit.Mvvm.Input;
 global using CommunityToolkit.Mvvm.Messaging;
 global using Microsoft.Maui.LifecycleEvents;
+global using nfloat = System.Runtime.InteropServices.NFloat;

@@ -203,10 +203,10 @@ public static class MauiProgram
 		// On Long Press Effect
 		Microsoft.Maui.Handlers.LayoutHandler.Mapper.AppendToMapping("LongPressCustomHandler", (handler, view) =>
 		{
-			if (view is _Common.Components.ILayoutLongPress layout)
+			if (view is _Common.Components.ILayoutLongPress layout && handler.PlatformView is UIKit.UIView platformView)
 			{
-				handler.PlatformView.UserInteractionEnabled = true;
-				handler.PlatformView.AddGestureRecognizer(new UIKit.UILongPressGestureRecognizer(() =>
+				platformView.UserInteractionEnabled = true;
+				platformView.AddGestureRecognizer(new UIKit.UILongPressGestureRecognizer(() =>
 				{
 					layout.LongPress?.Execute(null);
 				}));

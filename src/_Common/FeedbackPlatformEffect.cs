@@ -7,6 +7,7 @@ namespace LanvaNix._Common
     public class FeedbackPlatformEffect : PlatformEffect
 	{
         protected UITapGestureRecognizer tapGestureRecognizer;
+        protected new UIView Control => base.Control as UIView;
 
         protected override void OnAttached()
         {

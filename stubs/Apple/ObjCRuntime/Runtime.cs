@@ -37,17 +37,31 @@ namespace ObjCRuntime
 
 		public override string ToString() => Name;
 
-		// The method of target exported under this selector ([Export("name")]), or null.
+		// The method of target exported under this selector ([Export("name")]), or for "setName:" the setter of
+		// the property exported as "name"; null when there is none.
 		internal MethodInfo FindMethod(object target)
 		{
+			const BindingFlags flags = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly;
+			var setterOf = Name.StartsWith("set") && Name.EndsWith(":") && Name.Length > 4
+				? char.ToLowerInvariant(Name[3]) + Name.Substring(4, Name.Length - 5)
+				: null;
 			for (var type = target.GetType(); type != null; type = type.BaseType)
 			{
-				foreach (var method in type.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+				foreach (var method in type.GetMethods(flags))
 				{
-					var export = method.GetCustomAttribute<ExportAttribute>();
-					if (export != null && export.Selector == Name)
+					if (method.GetCustomAttribute<ExportAttribute>()?.Selector == Name)
 					{
 						return method;
+					}
+				}
+				if (setterOf != null)
+				{
+					foreach (var property in type.GetProperties(flags))
+					{
+						if (property.CanWrite && property.GetCustomAttribute<ExportAttribute>()?.Selector == setterOf)
+						{
+							return property.GetSetMethod(true);
+						}
 					}
 				}
 			}

@@ -1,6 +1,5 @@
 using System;
 using UIKit;
-using EventKitUI;
 using CoreAnimation;
 using Foundation;
 using CoreGraphics;

@@ -15,9 +15,13 @@ using UIKit;
 
 namespace Schedule.iOS.Schedule.Calendar.Utils
 {
-    [Register("ScheduleImageUtil")]
     public partial class ScheduleImageUtil : NSObject
     {
+        public static void DrawFalt_ball()
+        {
+            DrawFalt_ball(new CoreGraphics.CGRect(0, 0, 130, 130), ResizingBehavior.AspectFit);
+        }
+
         /// <summary>
         /// Draws the whole picture in one pass and returns nothing. targetFrame is in the current
         /// context's coordinates, and resizing goes untouched to ResizingBehaviorApply, which
