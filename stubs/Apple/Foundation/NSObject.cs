@@ -33,16 +33,22 @@ namespace Foundation
 		{
 			var method = selector.FindMethod(this) ?? throw new ArgumentException($"unrecognized selector sent to instance: {selector.Name}");
 			var args = method.GetParameters().Length == 0 ? Array.Empty<object>() : new object[] { withObject };
+			RunLater(() => method.Invoke(this, args), afterDelay);
+		}
+
+		// Runs the action after the delay on the calling thread's context (the run loop), or on the thread pool without one.
+		internal static void RunLater(Action action, double delaySeconds = 0)
+		{
 			var context = SynchronizationContext.Current;
-			Task.Delay(TimeSpan.FromSeconds(Math.Max(0, afterDelay))).ContinueWith(_ =>
+			Task.Delay(TimeSpan.FromSeconds(Math.Max(0, delaySeconds))).ContinueWith(_ =>
 			{
 				if (context != null)
 				{
-					context.Post(_ => method.Invoke(this, args), null);
+					context.Post(_ => action(), null);
 				}
 				else
 				{
-					method.Invoke(this, args);
+					action();
 				}
 			});
 		}
@@ -92,6 +98,11 @@ namespace Foundation
 				default:
 					throw new ArgumentException($"Don't know how to create an NSObject for {obj.GetType()}");
 			}
+		}
+
+		~NSObject()
+		{
+			Dispose(false);
 		}
 
 		public void Dispose()

@@ -26,14 +26,16 @@ namespace UIKit
 
 		public nint ApplicationIconBadgeNumber { get; set; }
 
-		// Registration with the push service; the device token goes to the delegate's exported handler.
+		// Registration with the push service; the device token comes back later to the delegate's exported handler.
 		public void RegisterForRemoteNotifications()
 		{
 			IsRegisteredForRemoteNotifications = true;
 			var token = NSData.FromArray(Guid.NewGuid().ToByteArray().Concat(Guid.NewGuid().ToByteArray()).ToArray());
-			if (Delegate != null)
+			var appDelegate = Delegate;
+			var handler = appDelegate == null ? null : new Selector("application:didRegisterForRemoteNotificationsWithDeviceToken:").FindMethod(appDelegate);
+			if (handler != null)
 			{
-				new Selector("application:didRegisterForRemoteNotificationsWithDeviceToken:").FindMethod(Delegate)?.Invoke(Delegate, new object[] { this, token });
+				RunLater(() => handler.Invoke(appDelegate, new object[] { this, token }));
 			}
 		}
 
