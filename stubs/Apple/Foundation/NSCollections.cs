@@ -283,11 +283,12 @@ namespace Foundation
 
 		public nuint Length => (nuint)indexes.Length;
 
-		public nint Section => indexes.Length > 0 ? indexes[0] : 0;
+		// int, as the app's callers index lists with them directly.
+		public int Section => indexes.Length > 0 ? (int)indexes[0] : 0;
 
-		public nint Row => indexes.Length > 1 ? indexes[1] : 0;
+		public int Row => indexes.Length > 1 ? (int)indexes[1] : 0;
 
-		public nint Item => Row;
+		public int Item => Row;
 
 		public nint[] GetIndexes() => (nint[])indexes.Clone();
 

@@ -147,23 +147,20 @@ public class ScheduleView : UIView, IScheduleViewManager
 
     public virtual void IsBusy(bool isBusy)
     {
-        InvokeActionOnMainThread(() =>
+        if (isBusy)
         {
-            if (isBusy)
-            {
-                loadingIndicator.StartAnimating();
-            }
-            else
-            {
-                loadingIndicator.StopAnimating();
-            }
-        });
+            loadingIndicator.StartAnimating();
+        }
+        else
+        {
+            loadingIndicator.StopAnimating();
+        }
     }
 
     public virtual void OnLoadingError(Exception ex)
     {
         LoadingError = ex;
-        IsBusy(false);
+        loadingIndicator.StopAnimating();
     }
 
     public virtual void ReloadMonthCalendar(IList<CalendarDay> monthDays, int midMonthIndex, bool forceRefresh)
