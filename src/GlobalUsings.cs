@@ -6,3 +6,4 @@ global using CommunityToolkit.Mvvm.Messaging;
 global using Microsoft.Maui.LifecycleEvents;
 global using System.Reactive.Linq;
 global using Akavache;
+global using nfloat = System.Runtime.InteropServices.NFloat;
