@@ -1,5 +1,4 @@
 using Microsoft.Maui.Controls;
-using LanvaNix.Resources.Translations;
 using LanvaNix._Common;
 using LanvaNix._Common.Cells.Models;
 

@@ -3,7 +3,6 @@ using Microsoft.Maui.Controls;
 using Microsoft.Maui.Graphics;
 using LanvaNix._Common.Cells.Models;
 using LanvaNix.ExtensionMethods;
-using LanvaNix.Resources.Translations;
 using LanvaNix.Services.Model;
 
 namespace LanvaNix.Features;

@@ -1,6 +1,5 @@
 using Microsoft.Maui.Controls;
 using Microsoft.Maui.Graphics;
-using LanvaNix.Resources.Translations;
 using LanvaNix.Services.Model;
 
 namespace LanvaNix.Features;
