@@ -7,7 +7,7 @@ using LanvaNix._Common.Cells.Models;
 using LanvaNix._Common.Components;
 using LanvaNix._Common.Utils;
 using LanvaNix.Features;
-using LanvaNix.Features.Frequency;
+using static LanvaNix.Features.Frequency;
 using LanvaNix.Resources.Strings;
 using LanvaNix.Services;
 using LanvaNix.Services.Model;

@@ -1,6 +1,6 @@
 using CommunityToolkit.Maui.Core.Extensions;
 using Microsoft.Extensions.DependencyInjection;
-using LanvaNix.Features.TeamHomeItem;
+using static LanvaNix.Features.TeamHomeItem;
 using LanvaNix.Services;
 using LanvaNix.Services.Authentication;
 using LanvaNix.Services.Model;

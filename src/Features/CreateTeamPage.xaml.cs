@@ -1,6 +1,5 @@
 using CommunityToolkit.Mvvm.DependencyInjection;
 using Microsoft.Maui.Layouts;
-using LanvaNix._Common.Cells.BottomSheets;
 using LanvaNix._Common.Cells.Models;
 
 namespace LanvaNix.Features;

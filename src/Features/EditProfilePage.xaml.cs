@@ -1,8 +1,6 @@
 using CommunityToolkit.Mvvm.ComponentModel;
 using Microsoft.Maui.ApplicationModel;
 using Microsoft.Maui.Controls;
-using LanvaNix.Controls;
-using LanvaNix.DTOs;
 using LanvaNix.Features;
 using LanvaNix.Resources.Strings;
 using LanvaNix.Services;

@@ -5,13 +5,8 @@ using Microsoft.Maui;
 using Microsoft.Maui.Controls;
 using Microsoft.Maui.Graphics;
 using LanvaNix._Common;
-using LanvaNix._Common.Features.Base.Models.Responses;
-using LanvaNix._Common.Features.Base.Services.Events;
 using LanvaNix._Common.Utils;
-using LanvaNix.Features.Schedules.UI;
-using LanvaNix.Features.Tournaments.UI;
 using LanvaNix.Services;
-using LanvaNix.Services.Messages;
 using LanvaNix.Services.Models;
 using Colors = Microsoft.Maui.Graphics.Colors;
 

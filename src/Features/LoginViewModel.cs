@@ -9,7 +9,6 @@ using Microsoft.Maui.Authentication;
 using LanvaNix._Common;
 using LanvaNix._Common.Cells;
 using LanvaNix._Common.Cells.Models;
-using LanvaNix._Common.Cells.Models.Enums;
 using LanvaNix._Common.Utils;
 using LanvaNix.Common;
 using LanvaNix.Features.WebView;

@@ -6,7 +6,6 @@ using CommunityToolkit.Mvvm.ComponentModel;
 using CommunityToolkit.Mvvm.Messaging;
 using LanvaNix._Common;
 using LanvaNix._Common.Components;
-using LanvaNix._Common.Controls;
 using LanvaNix.Common;
 using LanvaNix.ExtensionMethods;
 using LanvaNix.Features.AddGame;
@@ -17,7 +16,6 @@ using LanvaNix.Services.Model;
 using LanvaNix.Services.Models;
 using LanvaNix._Common.Utils;
 using Event = LanvaNix.Services.Models.Event;
-using LanvaNix._Controls;
 
 namespace LanvaNix.Features
 {

@@ -8,7 +8,6 @@ using CommunityToolkit.Mvvm.Input;
 using LanvaNix._Common;
 using LanvaNix._Common.Cells.Models;
 using LanvaNix._Common.Utils;
-using LanvaNix.Features.TeamDetails;
 using LanvaNix.Library.Exceptions;
 using LanvaNix.Resources.Strings;
 using LanvaNix.Services;

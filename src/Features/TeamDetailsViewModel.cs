@@ -8,11 +8,8 @@ using Microsoft.Maui.Graphics;
 using Microsoft.Maui.Storage;
 using LanvaNix.Common;
 using LanvaNix.ExtensionMethods;
-using LanvaNix.Features.Profile;
 using LanvaNix.Features.Roster;
-using LanvaNix.Features.Sample;
 using LanvaNix.Features.Schedules.Model;
-using LanvaNix.Features.Teams;
 using LanvaNix.Resources.Strings;
 using LanvaNix.Services;
 using LanvaNix.Services.AppLinks;
@@ -23,9 +20,7 @@ using LanvaNix.Services.Models;
 using LanvaNix._Common;
 using LanvaNix._Common.Cells.Models;
 using LanvaNix._Common.Components;
-using LanvaNix._Common.Config;
 using LanvaNix._Common.Utils;
-using LanvaNix._Common.Validation;
 
 namespace LanvaNix.Features;
 

@@ -1,6 +1,5 @@
 using LanvaNix._Common.Cells.Models;
 using CommunityToolkit.Mvvm.ComponentModel;
-using LanvaNix._Common.Cells.Views;
 
 namespace LanvaNix.Features;
 

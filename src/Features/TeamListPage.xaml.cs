@@ -1,6 +1,8 @@
 using CommunityToolkit.Maui.Core;
 using CommunityToolkit.Maui.Core.Platform;
+using CommunityToolkit.Mvvm.Messaging.Messages;
 using LanvaNix._Common;
+using LanvaNix.Services.Model;
 
 namespace LanvaNix.Features
 {
@@ -41,4 +43,36 @@ namespace LanvaNix.Features
             }
         }
     }
+
+    #region Messages
+
+    public class TeamListDeleteItemMessage : ValueChangedMessage<TSTeam>
+    {
+        public TeamListDeleteItemMessage(TSTeam value) : base(value)
+        {
+        }
+    }
+
+    public class TeamListAddItemMessage : ValueChangedMessage<TSTeam>
+    {
+        public TeamListAddItemMessage(TSTeam value) : base(value)
+        {
+        }
+    }
+
+    public class TeamListUpdateItemMessage : ValueChangedMessage<TSTeam>
+    {
+        public TeamListUpdateItemMessage(TSTeam value) : base(value)
+        {
+        }
+    }
+
+    public class UserAvatarUpdateItemMessage : ValueChangedMessage<string>
+    {
+        public UserAvatarUpdateItemMessage(string value) : base(value)
+        {
+        }
+    }
+
+    #endregion Messages
 }

@@ -14,7 +14,7 @@ using LanvaNix.Services.Model;
 
 namespace LanvaNix.Features
 {
-    public class TeamSearchViewModel : BaseViewModel
+    public partial class TeamSearchViewModel : BaseViewModel
     {
         protected string query;
         protected const int ResultsPerPage = 50;

@@ -1,6 +1,5 @@
 using LanvaNix.ExtensionMethods;
 using LanvaNix.Services.Models;
-using LanvaNix.Services.Root;
 using LanvaNix.Services.Authentication;
 
 namespace LanvaNix.Services

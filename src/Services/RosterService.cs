@@ -10,7 +10,7 @@ using LanvaNix.Services;
 using Refit;
 using LanvaNix.Services.Model;
 using LanvaNix.Services.Models;
-using LanvaNix._Common.RemoteConfigs;
+using static LanvaNix._Common.RemoteConfigs;
 
 namespace LanvaNix.Services
 {

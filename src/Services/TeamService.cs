@@ -9,8 +9,7 @@ using Akavache;
 using LanvaNix.Services.Authentication;
 using LanvaNix.Services.Model;
 using LanvaNix.Services.Models;
-using LanvaNix._Common.ExtensionMethods;
-using LanvaNix._Common.RemoteConfigs;
+using static LanvaNix._Common.RemoteConfigs;
 
 namespace LanvaNix.Services
 {

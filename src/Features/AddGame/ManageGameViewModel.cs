@@ -1,3 +1,5 @@
+using LanvaNix.Features.Team.AddGame;
+
 namespace LanvaNix.Features.AddGame;
 
 [QueryProperty(nameof(Team), "TSTeam")]
@@ -148,7 +150,7 @@ public partial class ManageGameViewModel : BaseViewModel
 
     public Venue Venue { get; set; }
 
-    public Models.SubVenue Subvenue { get; set; }
+    public Services.Models.SubVenue Subvenue { get; set; }
 
     public Event Event { get; set; }
 

@@ -25,7 +25,7 @@ using System.Collections.ObjectModel;
 namespace LanvaNix.Features.Chat;
 
 [QueryProperty("Channel", "ChannelViewItem")]
-public class ChatPageViewModel : BaseViewModel
+public partial class ChatPageViewModel : BaseViewModel
 {
     private const int PageSize = 20;
 

@@ -2,7 +2,6 @@ using CommunityToolkit.Maui.Layouts;
 using CommunityToolkit.Maui.Views;
 using LanvaNix._Common;
 using LanvaNix.Behaviors;
-using LanvaNix.Features.Chat.ViewModels;
 
 
 namespace LanvaNix.Features.Chat;

@@ -1,6 +1,5 @@
 using Microsoft.Maui.Controls;
 using LanvaNix._Common.Cells.Models;
-using LanvaNix._Common.Views.Cells;
 
 namespace LanvaNix.Features.Roster;
 

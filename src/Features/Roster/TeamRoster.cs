@@ -6,11 +6,8 @@ using Microsoft.Extensions.Logging;
 using CommunityToolkit.Mvvm.Input;
 using System.Text.Json;
 
-using LanvaNix.Components;
 using LanvaNix.Services.Model;
 using LanvaNix.Services.Models;
-using LanvaNix.Services.Models.JsonOptions;
-using LanvaNix.Models;
 using LanvaNix;
 using LanvaNix.Services;
 using Microsoft.Maui.Media;

@@ -111,7 +111,7 @@ public partial class ScoreGameViewModel : BaseViewModel
     }
 }
 
-public partial class TeamViewItem : _Common.Cells.Models.ViewItem<Team>
+public partial class TeamViewItem : _Common.Cells.Models.ViewItem<Services.Models.Team>
 {
     [ObservableProperty]
     public int score;
@@ -120,7 +120,7 @@ public partial class TeamViewItem : _Common.Cells.Models.ViewItem<Team>
     public string Name => Value?.Name ?? string.Empty;
     public Color Color => Value?.PrimaryColor?.GetTeamAvatarColor() ?? Colors.Gray;
 
-    public TeamViewItem(Team value)
+    public TeamViewItem(Services.Models.Team value)
     {
         Value = value;
 

@@ -7,7 +7,6 @@ using LanvaNix._Common;
 using LanvaNix._Common.Cells.Models;
 using LanvaNix._Common.Components;
 using LanvaNix.ExtensionMethods;
-using LanvaNix.Features.Settings.ViewModels;
 using LanvaNix.Services;
 using LanvaNix.Services.Auth.Models;
 using LanvaNix.Services.Authentication;

@@ -1,5 +1,4 @@
 using Microsoft.Maui.ApplicationModel;
-using LanvaNix._Common.Controls;
 using LanvaNix.Resources.Strings;
 
 namespace LanvaNix._Common.Utils

@@ -10,7 +10,7 @@ namespace LanvaNix._Common.ViewHandler
 	public class CustomEditorViewHandler : ViewHandler<ICustomEditor, Platforms.Views.PlaceholderTextView>
 	{
 		public static new IPropertyMapper<ICustomEditor, CustomEditorViewHandler> PropertyMapper =
-			new PropertyMapper<ICustomEditor, CustomEditorViewHandler>(ViewHandler.ViewMapper)
+			new PropertyMapper<ICustomEditor, CustomEditorViewHandler>(Microsoft.Maui.Handlers.ViewHandler.ViewMapper)
 			{
 				[nameof(ICustomEditor.Text)] = MapTextProperty,
 				[nameof(ICustomEditor.FontSizeValue)] = MapFontSizeValueProperty,
@@ -19,7 +19,7 @@ namespace LanvaNix._Common.ViewHandler
 			};
 
 		public static new CommandMapper<ICustomEditor, CustomEditorViewHandler> CommandMapper =
-			new (ViewHandler.ViewCommandMapper) { };
+			new (Microsoft.Maui.Handlers.ViewHandler.ViewCommandMapper) { };
 
 
 		public CustomEditorViewHandler ()

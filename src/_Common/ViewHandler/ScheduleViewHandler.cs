@@ -8,13 +8,13 @@ namespace LanvaNix._Common.ViewHandler
 	public class ScheduleViewHandler : ViewHandler<INativeScheduleView, PlatformView>
 	{
 		public static new IPropertyMapper<INativeScheduleView, ScheduleViewHandler> PropertyMapper =
-			new PropertyMapper<INativeScheduleView, ScheduleViewHandler>(ViewHandler.ViewMapper)
+			new PropertyMapper<INativeScheduleView, ScheduleViewHandler>(Microsoft.Maui.Handlers.ViewHandler.ViewMapper)
 			{
 				[nameof(INativeScheduleView.PageViewManager)] = MapPageManager
 			};
 
 		public static new CommandMapper<INativeScheduleView, ScheduleViewHandler> CommandMapper =
-			new (ViewHandler.ViewCommandMapper) { };
+			new (Microsoft.Maui.Handlers.ViewHandler.ViewCommandMapper) { };
 
 
 		public ScheduleViewHandler ()

@@ -9,10 +9,8 @@ using LanvaNix._Common;
 using LanvaNix._Common.Cells.Models;
 using LanvaNix._Common.Utils;
 using LanvaNix.ExtensionMethods;
-using LanvaNix.Features.Schedules.Models;
 using LanvaNix.Services;
 using LanvaNix.Services.Models;
-using LanvaNix.Utils;
 
 namespace LanvaNix.Features.Schedules.ManageEvents;
 

@@ -6,4 +6,4 @@ namespace LanvaNix.Features.Schedules.Model;
 
 public enum DayType { Previous, Current, Next }
 
-public enum ScrollDirection { Backwards, Reset, Forward }
+public enum ScrollDirection { Back, Reset, Forward }

@@ -1,7 +1,6 @@
 using CommunityToolkit.Mvvm.Input;
 using LanvaNix._Common;
 using LanvaNix.Features.AddGame;
-using LanvaNix.Features.Locations;
 using LanvaNix.Services;
 using LanvaNix.Services.Models;
 using Event = LanvaNix.Services.Models.Event;

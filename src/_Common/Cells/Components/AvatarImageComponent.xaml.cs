@@ -1,6 +1,4 @@
 using LanvaNix._Common.Cells.Models;
-using LanvaNix._Infrastructure.Helpers;
-using LanvaNix._Resources;
 
 namespace LanvaNix._Common.Cells.Components;
 

@@ -5,8 +5,6 @@ using Microsoft.Maui.Graphics;
 
 using LanvaNix._Common.Components;
 using LanvaNix._Common.Utils;
-using LanvaNix.Popup;
-using LanvaNix.UI.Views.Popup;
 
 using System.Windows.Input;
 

@@ -2,9 +2,7 @@ using CommunityToolkit.Mvvm.ComponentModel;
 using Microsoft.Maui;
 using Microsoft.Maui.Controls;
 using Microsoft.Maui.Devices;
-using LanvaNix._Resources;
 using LanvaNix.Features;
-using LanvaNix.Features.Media;
 
 namespace LanvaNix._Common.Cells.Models;
 

@@ -1,6 +1,5 @@
 using CommunityToolkit.Mvvm.ComponentModel;
 
-using LanvaNix.Services.Extensions;
 using LanvaNix.Services.Model;
 
 namespace LanvaNix._Common.Cells.Models

@@ -3,7 +3,6 @@ using Foundation;
 using Schedule.iOS.Schedule.Calendar.Utils;
 using LanvaNix.ExtensionMethods;
 using LanvaNix.Features;
-using LanvaNix.Features.Schedules.ViewModel;
 using LanvaNix.Platforms.iOS.Schedules.Calendar.Utils;
 using LanvaNix.Resources.Strings;
 using LanvaNix.Services.Models;

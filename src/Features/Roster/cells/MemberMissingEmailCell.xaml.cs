@@ -1,0 +1,9 @@
+namespace LanvaNix.Features.Roster.cells;
+
+public partial class MemberMissingEmailCell : ContentView
+{
+    public MemberMissingEmailCell()
+    {
+        InitializeComponent();
+    }
+}

@@ -1,0 +1,9 @@
+namespace LanvaNix.Features.Schedules.Cells;
+
+public partial class EventAttendeeComponent : ContentView
+{
+    public EventAttendeeComponent()
+    {
+        InitializeComponent();
+    }
+}

@@ -1,0 +1,9 @@
+namespace LanvaNix.Features.Schedules.Cells;
+
+public partial class TimeZone2Cell : ContentView
+{
+    public TimeZone2Cell()
+    {
+        InitializeComponent();
+    }
+}

@@ -1,0 +1,9 @@
+namespace LanvaNix.Features.Team;
+
+public partial class TeamDetailsEmptySectionCell : ContentView
+{
+    public TeamDetailsEmptySectionCell()
+    {
+        InitializeComponent();
+    }
+}

@@ -1,0 +1,9 @@
+namespace LanvaNix.Features.Team;
+
+public partial class TeamDetailsOption2Cell : ContentView
+{
+    public TeamDetailsOption2Cell()
+    {
+        InitializeComponent();
+    }
+}

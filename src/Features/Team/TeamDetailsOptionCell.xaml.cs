@@ -1,0 +1,9 @@
+namespace LanvaNix.Features.Team;
+
+public partial class TeamDetailsOptionCell : ContentView
+{
+    public TeamDetailsOptionCell()
+    {
+        InitializeComponent();
+    }
+}

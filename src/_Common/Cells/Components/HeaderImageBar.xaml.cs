@@ -1,0 +1,9 @@
+namespace LanvaNix._Common.Cells.Components;
+
+public partial class HeaderImageBar : ContentView
+{
+    public HeaderImageBar()
+    {
+        InitializeComponent();
+    }
+}

@@ -1,0 +1,9 @@
+namespace LanvaNix._Common.Cells;
+
+public partial class GenericSimpleCell : ContentView
+{
+    public GenericSimpleCell()
+    {
+        InitializeComponent();
+    }
+}

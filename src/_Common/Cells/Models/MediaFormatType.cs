@@ -1,0 +1,8 @@
+namespace LanvaNix._Common.Cells.Models
+{
+    public enum MediaFormatType
+    {
+        Photo,
+        Video
+    }
+}

@@ -1,0 +1,9 @@
+namespace LanvaNix._Common.Components;
+
+public partial class SeparatorComponent : BoxView
+{
+	public SeparatorComponent()
+	{
+		InitializeComponent();
+	}
+}

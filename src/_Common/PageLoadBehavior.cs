@@ -1,0 +1,8 @@
+namespace LanvaNix._Common
+{
+    public enum PageLoadBehavior
+    {
+        LoadOnFirstAppearance,
+        ReloadOnEveryAppearance
+    }
+}
