@@ -11,7 +11,7 @@ namespace LanvaNix.Services.Firebase
 			var eventName = analyticsEvent?.EventName ?? "unknown_event";
 			var eventParameters = analyticsEvent?.Parameters?.ToDictionary(kvp => kvp.Key as object, kvp => kvp.Value);
 
-			Analytics.LogEvent(eventName, eventParameters as System.Collections.Generic.Dictionary<object, object>);
+			global::Firebase.Analytics.Analytics.LogEvent(eventName, eventParameters as System.Collections.Generic.Dictionary<object, object>);
 		}
 	}
 }
