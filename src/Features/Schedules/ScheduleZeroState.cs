@@ -1,5 +1,6 @@
 /*
- * What a schedule shows with nothing to list: no events, loading, generic error, no connection.
+ * What a schedule shows with nothing to list: no events, loading, generic error, no connection,
+ * loading the next week.
  */
 namespace LanvaNix.Features.Schedules;
 
@@ -8,5 +9,6 @@ public enum ScheduleZeroState
     NoEvents,
     Loading,
     GenericError,
-    NoInternetError
+    NoInternetError,
+    LoadingForNextWeek
 }
