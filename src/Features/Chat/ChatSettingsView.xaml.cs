@@ -1,7 +1,6 @@
 using CommunityToolkit.Maui.Views;
 using LanvaNix._Common;
 using LanvaNix.Behaviors;
-using LanvaNix.Features.Chat.ViewModels;
 
 
 namespace LanvaNix.Features.Chat;
