@@ -31,7 +31,7 @@ public static class JsonExtensions
         return null;
     }
     
-    public static Dictionary<object, object> ToJsonDictionary<T>(T value) where T : class
+    public static Dictionary<object, object> ToJsonDictionary<T>(this T value) where T : class
     {
         var json = JsonSerializer.Serialize(value);
         var document = JsonDocument.Parse(json);
