@@ -4,7 +4,7 @@ namespace LanvaNix.ExtensionMethods;
 
 public static class Strings
 {
-    public static bool EqualsIgnoreCase(string str, string compareWith)
+    public static bool EqualsIgnoreCase(this string str, string compareWith)
     {
         return string.Equals(str, compareWith, StringComparison.InvariantCultureIgnoreCase);
     }

@@ -1,6 +1,6 @@
 /*
  * Defines the chat contract: listing a user's channels or fetching one, reading history in pages
- * from newest to oldest, and adding, updating and removing messages, along with typing status and
+ * from newest to oldest, and adding, updating and removing messages, along with
  * last-read markers. Changes made by anyone in a channel arrive through the five events, not
  * through return values, once ListenForMessagesInChannel has been called for that channel. Each
  * channel's listener is ended by StopListeningForMessagesInChannel, or all of them at once by
@@ -17,7 +17,7 @@ namespace LanvaNix.Services.Chat
 	/// To read history, call GetChatMessagesByIdAsync without oldestMessageId for the first page.
 	/// Then pass the id of the oldest message already loaded to continue further back. With
 	/// pageSize 20, the first call yields up to 20 of the newest messages and each later call moves
-	/// back from the given id. Typing status and last-read calls take both channelId and userId, so
+	/// back from the given id. Last-read calls take both channelId and userId, so
 	/// they record state per user within a channel.
 	/// </summary>
 	public interface IChatService
@@ -98,15 +98,6 @@ namespace LanvaNix.Services.Chat
 		/// <param name="message">The message to remove</param>
 		/// <returns></returns>
 		Task RemoveMessageAsync(string channelId, ChatMessage message);
-
-		/// <summary>
-		/// Updates the users typing status for a given channel
-		/// </summary>
-		/// <param name="channelId">The channel id</param>
-		/// <param name="userId">The user that is updating the type status</param>
-		/// <param name="isTyping">The users typing status</param>
-		/// <returns></returns>
-		Task SetUserTypingStatusAsync(string channelId, string userId, bool isTyping);
 
 		/// <summary>
 		/// Set the last read message id. Sets the last known read message id to mark subsequent messages as unread.
