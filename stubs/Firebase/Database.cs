@@ -239,7 +239,9 @@ namespace Firebase.Database
 	sealed class DataTree
 	{
 		readonly object gate = new();
+		readonly object deliveryGate = new();
 		readonly List<Observer> observers = new();
+		readonly Queue<(Observer Observer, DataSnapshot Snapshot, string PreviousKey)> pending = new();
 		object root;
 		nuint lastHandle;
 
@@ -251,6 +253,7 @@ namespace Firebase.Database
 			public Action<DataSnapshot, string> Callback;
 			public bool Once;
 			public QueryView Last;
+			public volatile bool Removed;
 		}
 
 		public object Read(string[] path)
@@ -267,7 +270,7 @@ namespace Firebase.Database
 			return new QueryView(value, value is ImmutableSortedDictionary<string, object> node ? query.spec.Apply(node) : new());
 		}
 
-		// Applies the writes at once, then tells the observers what changed for them (in write order; callbacks may write again).
+		// Applies the writes at once, then tells the observers what changed for them.
 		public void Write(IEnumerable<(string[] Path, object Value)> writes)
 		{
 			lock (gate)
@@ -278,34 +281,38 @@ namespace Firebase.Database
 				}
 				foreach (var observer in observers.ToArray())
 				{
-					if (!observers.Contains(observer))
-					{
-						continue;
-					}
 					var old = observer.Last;
 					observer.Last = View(observer.Query);
-					Fire(observer, old, observer.Last, initial: false);
+					Queue(observer, old, observer.Last, initial: false);
 				}
 			}
+			Deliver();
 		}
 
 		public nuint Observe(DatabaseQuery query, DataEventType eventType, Action<DataSnapshot, string> callback, bool once)
 		{
+			nuint handle;
 			lock (gate)
 			{
 				var observer = new Observer { Handle = ++lastHandle, Query = query, EventType = eventType, Callback = callback, Once = once, Last = View(query) };
 				observers.Add(observer);
 				// A new observer is told the present state: the value, or each child there as added.
-				Fire(observer, new QueryView(null, new()), observer.Last, initial: true);
-				return observer.Handle;
+				Queue(observer, new QueryView(null, new()), observer.Last, initial: true);
+				handle = observer.Handle;
 			}
+			Deliver();
+			return handle;
 		}
 
 		public void RemoveObserver(nuint handle)
 		{
 			lock (gate)
 			{
-				observers.RemoveAll(o => o.Handle == handle);
+				foreach (var observer in observers.Where(o => o.Handle == handle).ToArray())
+				{
+					observer.Removed = true;
+					observers.Remove(observer);
+				}
 			}
 		}
 
@@ -313,24 +320,53 @@ namespace Firebase.Database
 		{
 			lock (gate)
 			{
-				observers.RemoveAll(o => o.Query.path.SequenceEqual(path));
+				foreach (var observer in observers.Where(o => o.Query.path.SequenceEqual(path)).ToArray())
+				{
+					observer.Removed = true;
+					observers.Remove(observer);
+				}
 			}
 		}
 
-		void Fire(Observer observer, QueryView old, QueryView now, bool initial)
+		// Runs the queued callbacks in the order the changes were made, outside the tree's lock (a callback may read or
+		// write again; its events follow in turn).
+		void Deliver()
+		{
+			lock (deliveryGate)
+			{
+				while (true)
+				{
+					(Observer Observer, DataSnapshot Snapshot, string PreviousKey) next;
+					lock (gate)
+					{
+						if (!pending.TryDequeue(out next))
+						{
+							return;
+						}
+					}
+					if (next.Observer.Once || !next.Observer.Removed)
+					{
+						next.Observer.Callback(next.Snapshot, next.PreviousKey);
+					}
+				}
+			}
+		}
+
+		void Queue(Observer observer, QueryView old, QueryView now, bool initial)
 		{
 			var reference = observer.Query.Reference;
-			bool Deliver(DataSnapshot snapshot, string previousKey)
+			bool Add(DataSnapshot snapshot, string previousKey)
 			{
-				if (!observers.Contains(observer))
+				if (observer.Removed)
 				{
 					return false;
 				}
+				pending.Enqueue((observer, snapshot, previousKey));
 				if (observer.Once)
 				{
+					observer.Removed = true;
 					observers.Remove(observer);
 				}
-				observer.Callback(snapshot, previousKey);
 				return !observer.Once;
 			}
 			if (observer.EventType == DataEventType.Value)
@@ -338,7 +374,7 @@ namespace Firebase.Database
 				var value = now.SnapshotValue;
 				if (initial || !DataValues.Same(old.SnapshotValue, value))
 				{
-					Deliver(new DataSnapshot(reference, value, now.Children), null);
+					Add(new DataSnapshot(reference, value, now.Children), null);
 				}
 				return;
 			}
@@ -346,45 +382,22 @@ namespace Firebase.Database
 			var oldPrevious = PreviousKeys(old.Children);
 			var newChildren = now.Children.ToDictionary(c => c.Key, c => c.Value);
 			var newPrevious = PreviousKeys(now.Children);
-			switch (observer.EventType)
+			IEnumerable<KeyValuePair<string, object>> children = observer.EventType switch
 			{
-				case DataEventType.ChildRemoved:
-					foreach (var child in old.Children.Where(c => !newChildren.ContainsKey(c.Key)))
-					{
-						if (!Deliver(new DataSnapshot(reference.GetChild(child.Key), child.Value, null), null))
-						{
-							return;
-						}
-					}
-					break;
-				case DataEventType.ChildAdded:
-					foreach (var child in now.Children.Where(c => !oldChildren.ContainsKey(c.Key)))
-					{
-						if (!Deliver(new DataSnapshot(reference.GetChild(child.Key), child.Value, null), newPrevious[child.Key]))
-						{
-							return;
-						}
-					}
-					break;
-				case DataEventType.ChildChanged:
-					foreach (var child in now.Children.Where(c => oldChildren.TryGetValue(c.Key, out var was) && !DataValues.Same(was, c.Value)))
-					{
-						if (!Deliver(new DataSnapshot(reference.GetChild(child.Key), child.Value, null), newPrevious[child.Key]))
-						{
-							return;
-						}
-					}
-					break;
-				case DataEventType.ChildMoved:
-					foreach (var child in now.Children.Where(c => oldChildren.TryGetValue(c.Key, out var was) && !DataValues.Same(was, c.Value)
-						&& !string.Equals(Previous(oldPrevious, c.Key, newChildren), newPrevious[c.Key], StringComparison.Ordinal)))
-					{
-						if (!Deliver(new DataSnapshot(reference.GetChild(child.Key), child.Value, null), newPrevious[child.Key]))
-						{
-							return;
-						}
-					}
-					break;
+				DataEventType.ChildRemoved => old.Children.Where(c => !newChildren.ContainsKey(c.Key)),
+				DataEventType.ChildAdded => now.Children.Where(c => !oldChildren.ContainsKey(c.Key)),
+				DataEventType.ChildChanged => now.Children.Where(c => oldChildren.TryGetValue(c.Key, out var was) && !DataValues.Same(was, c.Value)),
+				// A changed child whose place among the others is not what it was.
+				_ => now.Children.Where(c => oldChildren.TryGetValue(c.Key, out var was) && !DataValues.Same(was, c.Value)
+					&& !string.Equals(Previous(oldPrevious, c.Key, k => newChildren.ContainsKey(k)), Previous(newPrevious, c.Key, k => oldChildren.ContainsKey(k)), StringComparison.Ordinal)),
+			};
+			foreach (var child in children)
+			{
+				var previousKey = observer.EventType == DataEventType.ChildRemoved ? null : newPrevious[child.Key];
+				if (!Add(new DataSnapshot(reference.GetChild(child.Key), child.Value, null), previousKey))
+				{
+					return;
+				}
 			}
 		}
 
@@ -400,13 +413,13 @@ namespace Firebase.Database
 			return result;
 		}
 
-		// The key before key in the old order, skipping children that are gone now.
-		static string Previous(Dictionary<string, string> oldPrevious, string key, Dictionary<string, object> present)
+		// The key before key in an order, skipping children that are not in both the old and the new one.
+		static string Previous(Dictionary<string, string> previousKeys, string key, Func<string, bool> inOther)
 		{
-			var previous = oldPrevious[key];
-			while (previous != null && !present.ContainsKey(previous))
+			var previous = previousKeys[key];
+			while (previous != null && !inOther(previous))
 			{
-				previous = oldPrevious[previous];
+				previous = previousKeys[previous];
 			}
 			return previous;
 		}
