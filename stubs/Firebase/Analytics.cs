@@ -5,7 +5,6 @@ namespace Firebase.Analytics
 	{
 		public static void LogEvent(string name, Dictionary<object, object> parameters)
 		{
-			ArgumentException.ThrowIfNullOrEmpty(name);
 		}
 	}
 }

@@ -19,7 +19,6 @@ namespace Firebase.Crashlytics
 
 		public void RecordExceptionModel(ExceptionModel exceptionModel)
 		{
-			ArgumentNullException.ThrowIfNull(exceptionModel);
 		}
 	}
 

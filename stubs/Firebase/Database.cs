@@ -185,8 +185,6 @@ namespace Firebase.Database
 		// No ordering asked for: children in key order (the stand-in keeps no priorities).
 		public static readonly QuerySpec Default = new(QueryOrder.Key, null, null, false, null, false, 0, true);
 
-		public bool IsDefault => this == Default;
-
 		// The children of node that this query gives, in its order.
 		public List<KeyValuePair<string, object>> Apply(ImmutableSortedDictionary<string, object> node)
 		{
