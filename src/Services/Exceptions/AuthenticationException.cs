@@ -1,10 +1,11 @@
+using System;
+
 namespace LanvaNix.Services.Exceptions
 {
-	/// <summary>Signing in to a backing service failed.</summary>
-	public class AuthenticationException : Exception
-	{
-		public AuthenticationException(string message) : base(message)
-		{
-		}
-	}
+    public class AuthenticationException : Exception
+    {
+        public AuthenticationException(string message) : base(message)
+        {
+        }
+    }
 }
