@@ -7,3 +7,5 @@ global using Microsoft.Maui.LifecycleEvents;
 global using System.Reactive.Linq;
 global using Akavache;
 global using nfloat = System.Runtime.InteropServices.NFloat;
+global using LanvaNix.Services.Model;
+global using LanvaNix.Services.Models;
