@@ -1,5 +1,5 @@
 using Microsoft.Extensions.DependencyInjection;
-using LanvaNix.Features;
+using static LanvaNix.Features.TeamHomeItem;
 using LanvaNix.Services;
 using LanvaNix.Services.Authentication;
 using LanvaNix.Services.Model;
