@@ -352,7 +352,7 @@ namespace LanvaNix.Services.Authentication
 			{
 				TeamPermissions = list
 					.Where(a => string.Equals(a.ResourceType, "team", StringComparison.OrdinalIgnoreCase) || !string.IsNullOrEmpty(a.TeamId))
-					.GroupBy(a => a.TeamId ?? a.ResourceId.ToString())
+					.GroupBy(a => a.TeamId ?? a.ResourceId?.ToString())
 					.Select(g => new TeamPermission
 					{
 						TeamId = g.Key,
@@ -363,7 +363,7 @@ namespace LanvaNix.Services.Authentication
 					.ToList(),
 				OrganizationPermissions = list
 					.Where(a => string.Equals(a.ResourceType, "organization", StringComparison.OrdinalIgnoreCase))
-					.GroupBy(a => a.ResourceId.ToString())
+					.GroupBy(a => a.ResourceId?.ToString())
 					.Select(g => new OrganizationPermission
 					{
 						OrgId = g.Key,
