@@ -4,3 +4,8 @@ global using CommunityToolkit.Mvvm.ComponentModel;
 global using CommunityToolkit.Mvvm.Input;
 global using CommunityToolkit.Mvvm.Messaging;
 global using Microsoft.Maui.LifecycleEvents;
+global using System.Reactive.Linq;
+global using Akavache;
+global using nfloat = System.Runtime.InteropServices.NFloat;
+global using LanvaNix.Services.Model;
+global using LanvaNix.Services.Models;

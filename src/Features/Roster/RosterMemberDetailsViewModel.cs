@@ -4,18 +4,15 @@ using CommunityToolkit.Mvvm.ComponentModel;
 using CommunityToolkit.Mvvm.Input;
 using CommunityToolkit.Mvvm.Messaging;
 
-using Maui.Tabs.Components.Models;
 
 using LanvaNix._Common;
 using LanvaNix._Common.Cells;
 using LanvaNix._Common.Cells.Models;
 using LanvaNix._Common.Components;
 using LanvaNix._Common.Utils;
-using LanvaNix._Common.Utils.EventArgs;
 using LanvaNix.Common;
 using LanvaNix.ExtensionMethods;
 using LanvaNix.Resources.Strings;
-using LanvaNix.ResourceProviders;
 using LanvaNix.Services;
 using LanvaNix.Services.Model;
 using LanvaNix.Services.Models;
