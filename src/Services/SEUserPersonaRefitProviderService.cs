@@ -31,6 +31,21 @@ namespace LanvaNix.Services
 			return GetHttpRequestResultAsync(async () => (await api.UpdateUserPersonaProfileByIdAsync(userProfileId, persona))?.Result);
 		}
 
+		/// <summary>
+		/// Sends a new profile image for the persona: the persona as it is, with the image request.
+		/// </summary>
+		public virtual async Task<Persona> UpdateUserPersonaProfileByIdAsync(string userProfileId, UpdateProfileImageRequest request)
+		{
+			var persona = await GetPersonaByIdAsync(userProfileId);
+			if (persona is null)
+			{
+				return null;
+			}
+
+			persona.ProfileImageRequest = request?.ProfileImageRequest;
+			return await UpdateUserPersonaProfileByIdAsync(userProfileId, persona);
+		}
+
 		public virtual Task<PersonaListener> PostPersonaListeneesAsync(AddGuardianRequest request)
 		{
 			return GetHttpRequestResultAsync(async () => (await api.PostPersonaListeneesAsync(request))?.Result);

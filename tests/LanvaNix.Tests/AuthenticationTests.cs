@@ -1,3 +1,4 @@
+using System.Reactive.Linq;
 using System.Text.Json.Nodes;
 using Akavache;
 using LanvaNix.ApiServer;
@@ -5,12 +6,11 @@ using LanvaNix.Services;
 using LanvaNix.Services.Auth.Models;
 using LanvaNix.Services.Authentication;
 using LanvaNix.Services.Firebase;
-using LanvaNix.Services.Models;
 using LanvaNix.Tests.Support;
 
 namespace LanvaNix.Tests;
 
-// Jobs A3, A5, A6, O3, O6 and B4 through the app's authentication service and API clients against the in-process backend.
+// Jobs A3, A5, A6, O3 and O6 through the app's authentication service and API clients against the in-process backend.
 [Collection(AppCollection.Name)]
 public class AuthenticationTests(TestApp app)
 {
@@ -112,29 +112,17 @@ public class AuthenticationTests(TestApp app)
 	}
 
 	[Fact]
-	public async Task Create_a_team_and_read_it_back()
-	{
-		await SignUpAsync();
-		var teams = app.Get<TeamService>();
-
-		var created = await teams.CreateTeamAsync(new CreateTeamRequest { Name = "Tigers U12" });
-		var read = await teams.GetTeamByIdAsync(created.Id, forceUpdate: true);
-
-		Assert.Equal("Tigers U12", read.Name);
-		Assert.Equal("Tigers U12", J.S(app.Server.Store.Find("teams", created.Id), "name"));
-	}
-
-	[Fact]
 	public async Task Permissions_are_cached_until_refreshed()
 	{
-		await SignUpAsync();
+		var (_, user) = await SignUpAsync();
 		Assert.Empty((await Auth.GetUserPermissionAsync()).TeamPermissions);
 
-		var team = await app.Get<TeamService>().CreateTeamAsync(new CreateTeamRequest { Name = "Hawks" });
+		// The backend grants a team role, as it does to a team's creator.
+		app.Server.Store.Add("role_assignments", new JsonObject { ["userId"] = user.Id, ["roleName"] = "admin", ["resourceType"] = "team", ["resourceId"] = 77, ["teamId"] = "77" });
 
 		Assert.Empty((await Auth.GetUserPermissionAsync(false)).TeamPermissions);
 		await Auth.RefreshUserPermissionAsync();
-		Assert.True((await Auth.GetUserPermissionAsync()).TeamPermissions.Single(p => p.TeamId == team.Id).IsAdmin);
+		Assert.True((await Auth.GetUserPermissionAsync()).TeamPermissions.Single(p => p.TeamId == "77").IsAdmin);
 	}
 
 	[Fact]

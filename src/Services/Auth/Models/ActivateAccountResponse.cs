@@ -1,6 +1,6 @@
 namespace LanvaNix.Services.Auth.Models
 {
-	public class ActivateAccountResponse
+	public class ActivateAccountResponse : OAuthTokenResponse
 	{
 
 	}

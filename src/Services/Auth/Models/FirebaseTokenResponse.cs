@@ -2,6 +2,6 @@ namespace LanvaNix.Services.Auth.Models
 {
 	public class FirebaseTokenResponse
 	{
-
+		public string Token { get; set; }
 	}
 }

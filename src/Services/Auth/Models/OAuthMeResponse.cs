@@ -2,6 +2,6 @@ namespace LanvaNix.Services.Auth.Models
 {
 	public class OAuthMeResponse
 	{
-
+		public OAuthUser User { get; set; }
 	}
 }
