@@ -2,10 +2,11 @@ namespace LanvaNix.Services.Auth.Models
 {
 	public class CreateUserAccountRequest
 	{
-		public CreateUserAccount User { get; set; }
+
+		public NewUserAccount User { get; set; }
 	}
 
-	public class CreateUserAccount
+	public class NewUserAccount
 	{
 		public string Email { get; set; }
 		public string Password { get; set; }
