@@ -7,7 +7,7 @@ namespace LanvaNix.Services.Model
 	public class Persona
 	{
 		public string Type { get; set; }
-		public ProfileImageRequest ProfileImageRequest { get; set; }
+
 		public string FirstName { get; set; }
 		public string FirstLastName { get; set; }
 		public string LastName { get; set; }
@@ -17,5 +17,6 @@ namespace LanvaNix.Services.Model
 		public List<PersonaListener> PersonaListeners { get; set; }
 		public List<PhoneNumber> PhoneNumbers { get; set; }
 		public string Gender { get; set; }
+		public ProfileImageRequest ProfileImageRequest { get; set; }
 	}
 }

@@ -2,11 +2,10 @@ namespace LanvaNix.Services.Auth.Models
 {
 	public class CreateUserAccountRequest
 	{
-
-		public NewUserAccount User { get; set; }
+		public CreateUserAccount User { get; set; }
 	}
 
-	public class NewUserAccount
+	public class CreateUserAccount
 	{
 		public string Email { get; set; }
 		public string Password { get; set; }
