@@ -1,3 +1,4 @@
+using LanvaNix.Services.Auth.Models;
 using System.Collections.Generic;
 
 using LanvaNix.Services.Models;
@@ -18,5 +19,8 @@ namespace LanvaNix.Services.Model
 		public List<PhoneNumber> PhoneNumbers { get; set; }
 		public string Gender { get; set; }
 		public ProfileImageRequest ProfileImageRequest { get; set; }
+		public string DateOfBirth { get; set; }
+		public List<ProfileImage> ProfileImages { get; set; }
+		public OAuthUser User { get; set; }
 	}
 }
