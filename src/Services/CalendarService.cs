@@ -68,7 +68,7 @@ namespace LanvaNix.Services
             try
             {
                 var eventsResponse = await CalendarProviderServices
-                     .GetTeamCalendarEventsAsync(teamId: teamId, affiliationDate: null, startDate: startDate, endDate: endDate);
+                     .GetTeamCalendarEventsAsync(teamId: teamId, dateTime: null, startDate: startDate, endDate: endDate);
                 if (eventsResponse?.Result?.Count > 0)
                 {
                     List<Event> events = await this.FetchEventTeamDataAsync(eventsResponse.Result);
@@ -330,7 +330,7 @@ namespace LanvaNix.Services
                 var eventsResponse = await CalendarProviderServices
                      .GetTeamCalendarEventsAsync(
                         teamId: teamId,
-                        affiliationDate: null,
+                        dateTime: null,
                         startDate: DateTime.Now.Date.ToUniversalTime(),
                         endDate: DateTime.Now.AddDays(7).Date);
 
