@@ -10,7 +10,7 @@ using Microsoft.Maui.Hosting;
 namespace LanvaNix.Tests.Support;
 
 /// <summary>
-/// The app's sign-in services, registered as MauiProgram registers them and pointed at the
+/// The app's sign-in and team services, registered as MauiProgram registers them and pointed at the
 /// in-process backend, behind the stand-in app delegate so that Locator (and so OAuthMessageHandler) finds them.
 /// </summary>
 public sealed class TestApp : MauiUIApplicationDelegate
@@ -26,9 +26,12 @@ public sealed class TestApp : MauiUIApplicationDelegate
 		services.AddSingleton(api.OAuthRefitService);
 		services.AddSingleton(api.OAuthUserRefitService);
 		services.AddSingleton(api.SEUserPersonaRefitService);
+		services.AddSingleton(api.SETeamsRefitService);
 		services.AddSingleton<OAuthRefitProviderService>();
 		services.AddSingleton<SEUserPersonaRefitProviderService>();
+		services.AddSingleton<SETeamsRefitProviderService>();
 		services.AddSingleton<AuthenticationService, FirebaseAuthService>();
+		services.AddSingleton<TeamService>();
 		services.AddSingleton<IFirebaseAuth, FirebaseAuthImpl>();
 		Services = services.BuildServiceProvider();
 	}
