@@ -4,12 +4,12 @@ namespace LanvaNix.Services.Models
 {
 	public class GameDetails
 	{
-		public GameTeam Team1 { get; set; }
-		public GameTeam Team2 { get; set; }
+		public Team Team1 { get; set; }
+		public Team Team2 { get; set; }
 		public EventGameStatus GameStatus { get; set; }
 	}
 
-	public class GameTeam
+	public class Team
 	{
 		public string Id { get; set; }
 		public string Name { get; set; }

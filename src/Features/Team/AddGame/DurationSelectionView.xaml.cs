@@ -7,7 +7,6 @@
 using CommunityToolkit.Mvvm.Input;
 using LanvaNix.Behaviors;
 using LanvaNix.Features.AddGame;
-using LanvaNix.Features.Team.AddGame.Models;
 
 namespace LanvaNix.Features.Team.AddGame;
 
