@@ -1,22 +1,14 @@
-using Maui.CoreAlertBoard.Controls.Popup;
-using Maui.CoreAlertBoard.Services;
 
 using Microsoft.Extensions.Logging;
 
 using CommunityToolkit.Mvvm.Input;
 using System.Text.Json;
 
-using LanvaNix.Components;
 using LanvaNix.Services.Model;
 using LanvaNix.Services.Models;
-using LanvaNix.Services.Models.JsonOptions;
-using LanvaNix.Models;
 using LanvaNix;
 using LanvaNix.Services;
 using Microsoft.Maui.Media;
-using Maui.CoreAlertBoard.Services.Popup;
-using Maui.CoreAlertBoard.Classes;
-using Maui.CoreAlertBoard.Enums;
 using MetadataExtractor;
 
 namespace LanvaNix.Features.Roster
