@@ -3,7 +3,7 @@ namespace LanvaNix.Features.Chat;
 public partial class ChatGalleryView : ContentView
 {
     public static readonly BindableProperty TeamProperty =
-        BindableProperty.Create(nameof(Team), typeof(ChannelViewItem), typeof(ChatGalleryView), BindingMode.TwoWay);
+        BindableProperty.Create(nameof(Team), typeof(ChannelViewItem), typeof(ChatGalleryView), null, BindingMode.TwoWay);
 
     public ChannelViewItem Team
     {

@@ -3,7 +3,7 @@ namespace LanvaNix.Features.Chat;
 public partial class ChatMembersView : ContentView
 {
     public static readonly BindableProperty ChannelProperty =
-        BindableProperty.Create(nameof(Channel), typeof(ChannelViewItem), typeof(ChatMembersView), BindingMode.TwoWay);
+        BindableProperty.Create(nameof(Channel), typeof(ChannelViewItem), typeof(ChatMembersView), null, BindingMode.TwoWay);
 
     public ChannelViewItem Channel
     {
@@ -12,7 +12,7 @@ public partial class ChatMembersView : ContentView
     }
 
     public static readonly BindableProperty MemberListProperty =
-        BindableProperty.Create(nameof(MemberList), typeof(List<ChatParticipantViewItem>), typeof(ChatMembersView), BindingMode.TwoWay);
+        BindableProperty.Create(nameof(MemberList), typeof(List<ChatParticipantViewItem>), typeof(ChatMembersView), null, BindingMode.TwoWay);
 
     public List<ChatParticipantViewItem> MemberList
     {
