@@ -13,5 +13,12 @@ namespace LanvaNix.Services.Models
 		public List<EventAttendee> EventAttendees { get; set; }
 		public string EventType { get; set; }
 		public string Title { get; set; }
+		public List<Principal> Principals { get; set; }
+		public GameDetails GameDetails { get; set; }
+		public string Status { get; set; }
+		public string VenueId { get; set; }
+		public string LocationDescription { get; set; }
+		public string LocationName { get; set; }
+		public bool IsAffiliated { get; set; }
 	}
 }

@@ -1,7 +1,8 @@
 namespace LanvaNix.Services.Chat
 {
-	public class FirebaseGifMessage
+	public class FirebaseGifMessage : FirebaseChatMessage
 	{
 		public string ContentUrl { get; set; }
+		public string PreviewImage { get; set; }
 	}
 }

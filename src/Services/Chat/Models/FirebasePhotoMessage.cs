@@ -1,8 +1,9 @@
 namespace LanvaNix.Services.Chat
 {
-	public class FirebasePhotoMessage
+	public class FirebasePhotoMessage : FirebaseChatMessage
 	{
 		public string ContentUrl { get; set; }
 		public string ThumbnailUrl { get; set; }
+		public string PreviewImage { get; set; }
 	}
 }
