@@ -9,3 +9,4 @@ global using Akavache;
 global using nfloat = System.Runtime.InteropServices.NFloat;
 global using LanvaNix.Services.Model;
 global using LanvaNix.Services.Models;
+global using Utils = LanvaNix._Common.Utils;

@@ -1,3 +1,6 @@
+using LanvaNix.ExtensionMethods;
+using Strings = LanvaNix.Resources.Strings;
+
 namespace LanvaNix.Features;
 
 [QueryProperty(nameof(TeamMessageItem), nameof(TeamMessageItem))]
