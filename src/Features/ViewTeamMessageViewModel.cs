@@ -1,4 +1,3 @@
-using LanvaNix.ExtensionMethods;
 using Strings = LanvaNix.Resources.Strings;
 
 namespace LanvaNix.Features;
