@@ -9,6 +9,7 @@ global using Akavache;
 global using nfloat = System.Runtime.InteropServices.NFloat;
 global using LanvaNix.Services.Model;
 global using LanvaNix.Services.Models;
+global using Utils = LanvaNix._Common.Utils;
 global using LanvaNix._Common;
 global using LanvaNix._Common.Utils;
 global using LanvaNix._Common.Cells.Models;

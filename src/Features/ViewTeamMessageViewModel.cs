@@ -1,3 +1,5 @@
+using Strings = LanvaNix.Resources.Strings;
+
 namespace LanvaNix.Features;
 
 [QueryProperty(nameof(TeamMessageItem), nameof(TeamMessageItem))]
