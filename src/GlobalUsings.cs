@@ -16,3 +16,4 @@ global using LanvaNix._Common.Components;
 global using LanvaNix.Services;
 global using LanvaNix.ExtensionMethods;
 global using LanvaNix.Resources.Strings;
+global using Utils = LanvaNix._Common.Utils;

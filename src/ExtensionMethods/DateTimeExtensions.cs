@@ -75,7 +75,7 @@ public static class DateTimeExtensions
         return dateTime;
     }
 
-    public static string FormatDateTimeForChat(DateTime? dateTime)
+    public static string FormatDateTimeForChat(this DateTime? dateTime)
     {
         if(!dateTime.HasValue || dateTime.Value == DateTime.MinValue || dateTime.Value.Year < 1900)
             return null;

@@ -49,4 +49,45 @@ public static class PersonaExtensions
         var result = string.Join(" ", list.ToArray());
         return result;
     }
+    public static string GetAvatarUrl(this Persona persona)
+    {
+        return LanvaNix._Common.Utils.MediaSelectionUtil.GetProfileImage(persona);
+    }
+
+    /// <summary>
+    /// The names of the persona's guardians: its owning user first, then the listeners whose
+    /// status is active, each once.
+    /// </summary>
+    public static string GetGuardiansListString(this Persona persona, Persona userPersona, Persona user)
+    {
+        var guardians = new List<Persona>();
+        if (user != null)
+        {
+            guardians.Add(user);
+        }
+        foreach (var listener in persona?.PersonaListeners ?? new List<PersonaListener>())
+        {
+            if (listener?.User != null && listener.Status.EqualsIgnoreCase("active") && !guardians.Exists(x => x.Id == listener.User.Id))
+            {
+                guardians.Add(listener.User);
+            }
+        }
+
+        var names = new List<string>();
+        foreach (var guardian in guardians)
+        {
+            var name = guardian.FirstLastName;
+            if (!string.IsNullOrWhiteSpace(name))
+            {
+                names.Add(name);
+            }
+        }
+
+        return string.Join(", ", names);
+    }
+
+    public static string FormattedPhoneNumber(this LanvaNix.Services.Models.PhoneNumber phoneNumber)
+    {
+        return phoneNumber?.Number?.FormatPhoneNumber();
+    }
 }

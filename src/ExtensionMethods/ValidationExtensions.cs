@@ -34,7 +34,7 @@ public static class ValidationExtensions
     /// letter, a digit or listed symbol, and at least eight characters. For example, "Abcdefg1"
     /// passes.
     /// </summary>
-    public static bool IsPasswordValid(string password)
+    public static bool IsPasswordValid(this string password)
     {
         // Define the regex pattern
         string patternNew = "^(?=.*[A-Z])(?=.*[a-z])(?=.*[\\d!@#$%^&*()_+{}\\[\\]:;<>,.?~`\\-])(?=.{8,})";

@@ -152,7 +152,7 @@ public partial class AddAGuardianViewModel : BaseViewModel
                 await this.PostGuardianToHouseHoldMemberAsync();
             }
             
-            Utils.Navigation.NavigateBack(navigationParameter: "..");
+            Utils.Navigation.NavigateBack(relativeRoute: "..");
         });
     }
 

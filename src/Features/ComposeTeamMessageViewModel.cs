@@ -279,7 +279,7 @@ public partial class ComposeTeamMessageViewModel : BaseViewModel
 
             //Tell the messages new item page that there has been a new message created.
             WeakReferenceMessenger.Default.Send(new TeamMessagesNewItemMessage(item));
-            Utils.Navigation.NavigateBack(args: "..");
+            Utils.Navigation.NavigateBack(relativeRoute: "..");
         }
     }
 
@@ -289,7 +289,7 @@ public partial class ComposeTeamMessageViewModel : BaseViewModel
         bool result = await Utils.Alerts.DisplayActionAlertAsync(AppResources.DiscardMessage, AppResources.DiscardTeamMessage, AppResources.Discard, AppResources.Stay);
         if (result) //They selected yes.
         {
-            Utils.Navigation.NavigateBack(args: "..");
+            Utils.Navigation.NavigateBack(relativeRoute: "..");
         }
     }
 

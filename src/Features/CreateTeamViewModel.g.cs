@@ -291,7 +291,7 @@ namespace LanvaNix.Features {
             if (ViewManager.ToolbarItems.Count == 0) {
                 ViewManager.UpdateTitle(Team);
             }
-            var sportsList = await BossService.GetSportsAsync(forceRefresh: false);
+            var sportsList = await BossService.GetSportsAsync(forceUpdate: false);
             var sportsListViewItems = BuildSportsList(sportsList) ?? new List<SportViewItem>();
             SportsCollectionViewItems = new ObservableCollection<SportViewItem>(sportsListViewItems);
             if (IsEditingTeam) {
@@ -507,7 +507,7 @@ namespace LanvaNix.Features {
                 ExecuteLoadingTask(async () => {
                     var extendedAttributes = GetExtendedAttributes();
                     Color teamColor = this.ColorPickerViewItem?.SelectedColor ?? Colors.Black;
-                    string teamColorString = teamColor.ToArgbHex(removeAlpha: false);
+                    string teamColorString = teamColor.ToArgbHex(includeAlpha: true);
                     var request = new CreateTeamRequest {
                         ExtendedAttributes = extendedAttributes,
                         Name = TeamNameViewItem?.Value?.Trim(),

@@ -447,9 +447,9 @@ public partial class EditProfileViewModel : BaseViewModel
         
             WeakReferenceMessenger.Default.Send(new GuardedAccountUpdateItemMessage(newPersona));
             
-        }, runInBackground: true);
+        });
         
-        Navigation.NavigateBack(parameters: "..");
+        Navigation.NavigateBack(relativeRoute: "..");
     }
 
     protected virtual void UpdatePersonaPhoneNumbers()

@@ -205,7 +205,7 @@ namespace LanvaNix.Features
                 {
                     IsLoading = false;
 
-                    _ = Alerts.DisplayAlert(AppResources.UnableToSignYouIn, $"Only primary email addresses can be used to sign in to LanvaNix Mobile.\nPlease try again with your primary email address:\n\n{status.MaskedPrimaryEmail}");
+                    Alerts.DisplayAlert(AppResources.UnableToSignYouIn, $"Only primary email addresses can be used to sign in to LanvaNix Mobile.\nPlease try again with your primary email address:\n\n{status.MaskedPrimaryEmail}");
                     return;
                 }
 

@@ -168,7 +168,7 @@ namespace LanvaNix.Features
 
         protected virtual async Task PutMediaAWSAsync(string signedUrl, bool isVideo, bool isGif)
         {
-            var stream = File.OpenRead(MediaViewItem.MediaSource ?? string.Empty);
+            Stream stream = File.OpenRead(MediaViewItem.MediaSource ?? string.Empty);
 
             if (!isVideo)
             {

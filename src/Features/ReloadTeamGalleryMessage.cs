@@ -4,5 +4,5 @@ namespace LanvaNix.Features;
 
 public class ReloadTeamGalleryMessage : ValueChangedMessage<bool>
 {
-    public ReloadTeamGalleryMessage(bool value) : base(value) { }
+    public ReloadTeamGalleryMessage(bool reload) : base(reload) { }
 }

@@ -31,7 +31,7 @@ namespace LanvaNix.Features
         public TeamGalleryViewModel(TeamService teamService, AuthenticationService authenticationService) : base(teamService, authenticationService) 
         {
             CanUploadMedia = true;
-            WeakReferenceMessenger.Default.Register(this);
+            WeakReferenceMessenger.Default.Register<ReloadTeamGalleryMessage>(this);
         }
 
         protected override async Task<List<MediaViewItem>> SetGalleryViewItemsAsync()

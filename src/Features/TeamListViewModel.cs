@@ -278,7 +278,7 @@ namespace LanvaNix.Features
 
             if (confirmed)
             {
-                _ = ExecuteTaskWithLoading(async () =>
+                ExecuteTaskWithLoading(async () =>
                 {
                     await teamService.RemoveFavoriteTeamAsync(team?.Team?.Id);
 
@@ -385,12 +385,12 @@ namespace LanvaNix.Features
 
         protected virtual void OnAddEventClicked(TeamHomeItem team) 
         {
-            _Common.Utils.Navigation.NavigateTo(Common.Routes.Instance.CreateOrEditEventRoute, ManageEventQueryProperty.Create(team: team.Team, date: DateTime.Now), shouldDisplayModal: true);
+            _Common.Utils.Navigation.NavigateTo(Common.Routes.Instance.CreateOrEditEventRoute, ManageEventQueryProperty.Create(team: team.Team, SelectedDate: DateTime.Now), shouldDisplayModal: true);
         }
 
         protected virtual void OnAddGameClicked(TeamHomeItem team)
         {
-            _Common.Utils.Navigation.NavigateTo(Common.Routes.Instance.CreateOrEditGameRoute, AddGame.ManageGameQueryProperty.Create(team: team.Team, date: DateTime.Now), shouldDisplayModal: true);
+            _Common.Utils.Navigation.NavigateTo(Common.Routes.Instance.CreateOrEditGameRoute, AddGame.ManageGameQueryProperty.Create(team: team.Team, SelectedDate: DateTime.Now), shouldDisplayModal: true);
         }
 
         protected virtual void NavigateToTeamDetails(TeamHomeItem team)

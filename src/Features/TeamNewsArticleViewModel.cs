@@ -43,7 +43,7 @@ namespace LanvaNix.Features
                     new TabBarActionItem
                     {
                         ActionItemImage = ImageResourceManager.ShareBlue,
-                        ActionItemCommand = new Command(() => { _ = ShareUtil.ShareText(Article.NewsArticle?.UrlString);}),
+                        ActionItemCommand = new Command(() => { ShareUtil.ShareText(Article.NewsArticle?.UrlString);}),
                     }
             };
 

@@ -1,3 +1,4 @@
+using Strings = LanvaNix.Resources.Strings;
 namespace LanvaNix.Features;
 
 [QueryProperty(nameof(TeamMessageItem), nameof(TeamMessageItem))]

@@ -575,9 +575,9 @@ namespace LanvaNix.Services
             return await this.teamRefitProvider.PostTeamMessageAsync(body);
         }
 
-        public virtual async Task<List<TeamMessage>> GetTeamMessagesAsync(int teamId, int page = 1, int perPage = 30, string direction = "desc", string mailFolderName = "Inbox", string orderBy = "messages.created_at")
+        public virtual async Task<List<TeamMessage>> GetTeamMessagesAsync(int teamId, int page = 1, int perPage = 30, string sortDirection = "desc", string type = "Inbox", string sortColumn = "messages.created_at")
         {
-            return await this.teamRefitProvider.GetTeamMessagesAsync(teamId, page, perPage, direction, mailFolderName, orderBy);
+            return await this.teamRefitProvider.GetTeamMessagesAsync(teamId, page, perPage, sortDirection, type, sortColumn);
         }
 
         public virtual async Task<TeamMessage> UpdateTeamMessageAsync(int messageId, UpdateTeamMessage body)

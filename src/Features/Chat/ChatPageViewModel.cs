@@ -423,7 +423,7 @@ public partial class ChatPageViewModel : BaseViewModel
     [RelayCommand]
     protected virtual void NavigateBack()
     {
-        _ = LanvaNix._Common.Utils.Navigation.NavigateBack();
+        LanvaNix._Common.Utils.Navigation.NavigateBack();
     }
 
     [RelayCommand]

@@ -21,6 +21,8 @@ namespace LanvaNix.Services.Model
 		public ProfileImageRequest ProfileImageRequest { get; set; }
 		public string DateOfBirth { get; set; }
 		public List<ProfileImage> ProfileImages { get; set; }
-		public OAuthUser User { get; set; }
+		public Persona User { get; set; }
+		public string Uuid { get; set; }
+		public string UserInitials { get; set; }
 	}
 }

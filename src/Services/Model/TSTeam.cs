@@ -16,5 +16,8 @@ namespace LanvaNix.Services.Model
 		public List<string> UserTeamRoles { get; set; }
 		public OrgDetails OrgDetails { get; set; }
 		public Logo Logo { get; set; }
+		public List<Roster> Rosters { get; set; }
+		public List<ExtendedAttribute> ExtendedAttributes { get; set; }
+		public string Sport { get; set; }
 	}
 }

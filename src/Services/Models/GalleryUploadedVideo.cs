@@ -1,6 +1,6 @@
 namespace LanvaNix.Services.Models
 {
-	public class GalleryUploadedVideo : TeamGalleryMedia
+	public class GalleryUploadedVideo : TeamGalleryVideo
 	{
 		public TeamGalleryVideo UploadedVideo { get; set; }
 	}

@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 namespace LanvaNix.Services.Models
 {
-	public class TeamGalleryVideo
+	public class TeamGalleryVideo : TeamGalleryMedia
 	{
 		public string Description { get; set; }
 		public string SelfLocation { get; set; }

@@ -3,7 +3,7 @@ namespace LanvaNix.Services.Models
 {
 	public class TeamMessage
 	{
-		public string Id { get; set; }
+		public int Id { get; set; }
 		public bool Read { get; set; }
 		public string MailFolderName { get; set; }
 		public DateTime? SentOn { get; set; }

@@ -1,6 +1,6 @@
 namespace LanvaNix.Services.Models
 {
-	public class UpdateRosterAvatarImageRequest
+	public class UpdateRosterAvatarImageRequest : RosteringPersonaRequest
 	{
 		public string Value { get; set; }
 	}

@@ -23,7 +23,7 @@ namespace LanvaNix._Common.Utils
 			Rotated90Clockwise = 8
 		}
 
-		public static Stream CompressImage (Stream inputStream, int quality, int maxSizeThreshold = 1920)
+		public static Stream CompressImage (Stream inputStream, int quality = 100, int maxSizeThreshold = 1920)
 		{
 			if (maxSizeThreshold <= 0)
 				throw new ArgumentOutOfRangeException (nameof (maxSizeThreshold), "Max size threshold must be greater than zero.");

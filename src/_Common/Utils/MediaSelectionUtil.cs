@@ -26,7 +26,7 @@ public static class MediaSelectionUtil
     static RosterService rosterService => Locator.GetService<RosterService>();
 
     // Image Profile
-    static string GetProfileImage(Persona persona)
+    internal static string GetProfileImage(Persona persona)
     {
         string imageUri = string.Empty;
 

@@ -3,5 +3,6 @@ namespace LanvaNix.Features.CreateOrganization.Models
 	public class RosterInvitation
 	{
 		public string EmailAddress { get; set; }
+		public string Status { get; set; }
 	}
 }
