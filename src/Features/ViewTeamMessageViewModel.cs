@@ -1,5 +1,8 @@
 using Strings = LanvaNix.Resources.Strings;
+<<<<<<< HEAD
 
+=======
+>>>>>>> fixb
 namespace LanvaNix.Features;
 
 [QueryProperty(nameof(TeamMessageItem), nameof(TeamMessageItem))]
