@@ -2,6 +2,27 @@ namespace LanvaNix;
 
 public static class MauiProgram
 {
+	public static MauiApp CreateMauiApp()
+	{
+		var builder = MauiApp.CreateBuilder();
+		builder
+			.UseMauiApp<App>()
+			.ConfigureFonts(fonts =>
+			{
+				fonts.AddFont("LanvaNix.ttf", "LanvaNix");
+			});
+
+		RegisterCacheProviders(builder.Services);
+		RegisterRefitServices(builder.Services);
+		RegisterServices(builder.Services);
+		RegisterViewModels(builder.Services);
+		RegisterPages(builder.Services);
+		RegisterCustomHandler(builder);
+		ConfigureLifecycleEvents(builder);
+
+		return builder.Build();
+	}
+
 	public static void InitializePlatformServices()
 	{
 		var firebaseAuth = Services.Locator.GetService<Services.Firebase.IFirebaseAuth>();

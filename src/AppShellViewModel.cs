@@ -1,0 +1,76 @@
+/*
+ * The shell's view model: it sends a signed-out user to the login page, and opens app links and
+ * push messages that reach the app, holding those that come before sign-in until the user is signed in.
+ */
+using LanvaNix._Common.Utils;
+using LanvaNix.Common;
+using LanvaNix.Services.AppLinks.Interfaces;
+using LanvaNix.Services.AppLinks.Models;
+using LanvaNix.Services.Authentication;
+using LanvaNix.Services.Notifications;
+using LanvaNix.Services.Notifications.Messages;
+
+namespace LanvaNix;
+
+public partial class AppShellViewModel : ObservableObject
+{
+	public const string SignedInEventId = "signed_in";
+
+	readonly AuthenticationService authenticationService;
+	readonly IAppLinkService appLinkService;
+	readonly PushMessageService pushMessageService;
+
+	public AppShellViewModel(AuthenticationService authenticationService, IAppLinkService appLinkService, IPushMessageService pushMessageService)
+	{
+		this.authenticationService = authenticationService;
+		this.appLinkService = appLinkService;
+		this.pushMessageService = pushMessageService as PushMessageService;
+
+		authenticationService.AuthenticationSuccess += OnAuthenticationSuccess;
+		authenticationService.LogOutSuccess += OnLogOutSuccess;
+		appLinkService.AppLinkOpened += OnAppLinkOpened;
+		if (this.pushMessageService != null)
+		{
+			this.pushMessageService.MessageReceived += OnPushMessageReceived;
+		}
+	}
+
+	void OnAuthenticationSuccess(object sender, AuthenticationSuccessEventArgs e)
+	{
+		appLinkService.HandleDeferredAppLinks(SignedInEventId);
+		pushMessageService?.HandleDeferredPushMessages(SignedInEventId);
+	}
+
+	void OnLogOutSuccess(object sender, LogOutSuccessEventArgs e)
+	{
+		appLinkService.CancelDeferredAppLinks(SignedInEventId);
+		pushMessageService?.CancelDeferredPushMessages(SignedInEventId);
+		Navigation.NavigateTo(Routes.Instance.LoginPageRoute, null, true);
+	}
+
+	async void OnAppLinkOpened(object sender, AppLink appLink)
+	{
+		if (!await authenticationService.IsAuthenticatedAsync())
+		{
+			appLinkService.DeferAppLinkUntil(appLink, SignedInEventId);
+			return;
+		}
+		Navigation.NavigateTo("//" + Routes.Instance.HomeRoute, null, false);
+	}
+
+	async void OnPushMessageReceived(object sender, PushNotificationMessage message)
+	{
+		if (!await authenticationService.IsAuthenticatedAsync())
+		{
+			pushMessageService.DeferPushMessageUntil(message, SignedInEventId);
+			return;
+		}
+		var route = message switch
+		{
+			ChatPushNotificationMessage => Routes.Instance.ChatListRoute,
+			EventRelatedPushNotificationMessage => Routes.Instance.SchedulesRoute,
+			_ => Routes.Instance.HomeRoute,
+		};
+		Navigation.NavigateTo("//" + route, null, false);
+	}
+}
