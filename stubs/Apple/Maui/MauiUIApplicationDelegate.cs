@@ -6,7 +6,7 @@ using UIKit;
 
 namespace Microsoft.Maui
 {
-	public abstract class MauiUIApplicationDelegate : UIApplicationDelegate, IPlatformApplication
+	public abstract partial class MauiUIApplicationDelegate : UIApplicationDelegate, IPlatformApplication
 	{
 		protected MauiUIApplicationDelegate()
 		{
@@ -31,6 +31,7 @@ namespace Microsoft.Maui
 		public override bool FinishedLaunching(UIApplication application, NSDictionary launchOptions)
 		{
 			EnsureBuilt();
+			CreateApplicationWindow(application, launchOptions);
 			return true;
 		}
 

@@ -64,6 +64,17 @@ namespace Microsoft.Maui.Controls.Platform.Compatibility
 			if (shellItem?.CurrentItem != null)
 			{
 				SelectedIndex = shellItem.Items.IndexOf(shellItem.CurrentItem);
+				ShowSectionPage(shellItem.CurrentItem);
+			}
+		}
+
+		// The selected tab shows its section's page: made from its content template and given a handler.
+		void ShowSectionPage(ShellSection section)
+		{
+			if (section.CurrentItem is IShellContentController content)
+			{
+				var mauiContext = (ShellContext as IViewHandler)?.MauiContext ?? ShellContext.Shell?.Handler?.MauiContext;
+				Microsoft.Maui.Platform.PlatformPageHandler.Show(content.GetOrCreateContent(), mauiContext);
 			}
 		}
 
@@ -107,6 +118,13 @@ namespace Microsoft.Maui.Controls.Platform.Compatibility
 			currentShellItemRenderer = item == null ? null : CreateShellItemRenderer(item);
 		}
 
+		// Each navigation is written to the console; the page now shown (a pushed one too) has a handler.
+		void OnShellNavigated(object sender, ShellNavigatedEventArgs e)
+		{
+			Console.WriteLine($"Shell: {e.Current?.Location}");
+			Microsoft.Maui.Platform.PlatformPageHandler.Show(shell?.CurrentPage, MauiContext);
+		}
+
 		void OnShellPropertyChanged(object sender, System.ComponentModel.PropertyChangedEventArgs e)
 		{
 			if (e.PropertyName == Shell.CurrentItemProperty.PropertyName)
@@ -130,11 +148,13 @@ namespace Microsoft.Maui.Controls.Platform.Compatibility
 			if (shell != null)
 			{
 				shell.PropertyChanged -= OnShellPropertyChanged;
+				shell.Navigated -= OnShellNavigated;
 			}
 			shell = (Shell)view;
 			if (shell != null)
 			{
 				shell.PropertyChanged += OnShellPropertyChanged;
+				shell.Navigated += OnShellNavigated;
 			}
 			OnCurrentItemChanged();
 		}
@@ -156,6 +176,7 @@ namespace Microsoft.Maui.Controls.Platform.Compatibility
 			if (shell != null)
 			{
 				shell.PropertyChanged -= OnShellPropertyChanged;
+				shell.Navigated -= OnShellNavigated;
 			}
 			currentShellItemRenderer?.Dispose();
 			currentShellItemRenderer = null;

@@ -44,19 +44,46 @@ namespace UIKit
 		public static void Main(string[] args, string principalClassName, string delegateClassName) =>
 			Main(args, null, delegateClassName == null ? null : NSBundle.FindNibClass(delegateClassName));
 
-		// The start: makes the application delegate and runs its launch (WillFinishLaunching, then FinishedLaunching).
+		// The start: makes the main run loop (with MAUI's dispatcher and the device's Essentials on it), makes the
+		// application delegate and runs its launch (WillFinishLaunching, then FinishedLaunching) on that loop, then runs
+		// the loop until it is stopped (Ctrl+C, or NSRunLoop.Main.Stop()). A launch that fails ends the app, as on a device.
 		public static void Main(string[] args, Type principalClass, Type delegateClass)
 		{
+			var loop = NSRunLoop.CreateMain();
+			Microsoft.Maui.Platform.MainThreadDispatcher.Install(loop);
+			Microsoft.Maui.Platform.DeviceEssentials.Install();
+			ConsoleCancelEventHandler stop = (sender, e) =>
+			{
+				e.Cancel = true;
+				loop.Stop();
+			};
+			Console.CancelKeyPress += stop;
+
 			var app = SharedApplication;
-			if (delegateClass != null)
+			System.Runtime.ExceptionServices.ExceptionDispatchInfo launchError = null;
+			loop.Perform(() =>
 			{
-				app.Delegate = (UIApplicationDelegate)Activator.CreateInstance(delegateClass, true);
-			}
-			var options = new NSDictionary();
-			if (app.Delegate != null && app.Delegate.WillFinishLaunching(app, options))
-			{
-				app.Delegate.FinishedLaunching(app, options);
-			}
+				try
+				{
+					if (delegateClass != null)
+					{
+						app.Delegate = (UIApplicationDelegate)Activator.CreateInstance(delegateClass, true);
+					}
+					var options = new NSDictionary();
+					if (app.Delegate != null && app.Delegate.WillFinishLaunching(app, options))
+					{
+						app.Delegate.FinishedLaunching(app, options);
+					}
+				}
+				catch (Exception e)
+				{
+					launchError = System.Runtime.ExceptionServices.ExceptionDispatchInfo.Capture(e);
+					loop.Stop();
+				}
+			});
+			loop.Run();
+			Console.CancelKeyPress -= stop;
+			launchError?.Throw();
 		}
 	}
 
