@@ -1,11 +1,13 @@
 /*
- * The shell's view model: it sends a signed-out user to the login page, and opens app links and
- * push messages that reach the app, holding those that come before sign-in until the user is signed in.
+ * The shell's view model: it sends a signed-out user to the login page, signs in from magic links and
+ * activates accounts from activation links, and opens the other app links and push messages that reach
+ * the app on their tab, holding those that come before sign-in until the user is signed in.
  */
 using LanvaNix._Common.Utils;
 using LanvaNix.Common;
 using LanvaNix.Services.AppLinks.Interfaces;
 using LanvaNix.Services.AppLinks.Models;
+using LanvaNix.Services.AppLinks.Util;
 using LanvaNix.Services.Authentication;
 using LanvaNix.Services.Notifications;
 using LanvaNix.Services.Notifications.Messages;
@@ -50,12 +52,31 @@ public partial class AppShellViewModel : ObservableObject
 
 	async void OnAppLinkOpened(object sender, AppLink appLink)
 	{
+		string token = null;
+		appLink.Parameters?.TryGetValue(PathVars.Token, out token);
+		switch (appLink.Type)
+		{
+			case LinkType.MagicLink:
+				await authenticationService.SignInWithMagicLinkAsync(token);
+				return;
+			case LinkType.AccountActivation:
+				await authenticationService.ActivateAccountAsync(token);
+				return;
+		}
+
 		if (!await authenticationService.IsAuthenticatedAsync())
 		{
 			appLinkService.DeferAppLinkUntil(appLink, SignedInEventId);
 			return;
 		}
-		Navigation.NavigateTo("//" + Routes.Instance.HomeRoute, null, false);
+		var route = appLink.Type switch
+		{
+			LinkType.Account => Routes.Instance.AccountRoute,
+			LinkType.UserSchedule => Routes.Instance.SchedulesRoute,
+			LinkType.Chat => Routes.Instance.ChatListRoute,
+			_ => Routes.Instance.HomeRoute,
+		};
+		Navigation.NavigateTo("//" + route, null, false);
 	}
 
 	async void OnPushMessageReceived(object sender, PushNotificationMessage message)
