@@ -1,3 +1,7 @@
+using CommunityToolkit.Maui;
+using Plugin.MauiMTAdmob;
+using Sharpnado.Tabs;
+
 namespace LanvaNix;
 
 public static class MauiProgram
@@ -7,10 +11,17 @@ public static class MauiProgram
 		var builder = MauiApp.CreateBuilder();
 		builder
 			.UseMauiApp<App>()
+			.UseMauiCommunityToolkit()
+			.UseMauiMaps()
+			.UseMauiMTAdmob()
+			.UseSharpnadoTabs(loggerEnable: false)
 			.ConfigureFonts(fonts =>
 			{
+				fonts.AddFont("Roboto-Regular.ttf", "Roboto");
 				fonts.AddFont("LanvaNix.ttf", "LanvaNix");
 			});
+
+		builder.Services.AddMauiBlazorWebView();
 
 		RegisterCacheProviders(builder.Services);
 		RegisterRefitServices(builder.Services);
