@@ -1,3 +1,5 @@
+using LanvaNix.Services.Model;
+using System.Collections.Generic;
 namespace LanvaNix.Services.Models
 {
 	public class RosterPersona
@@ -11,5 +13,9 @@ namespace LanvaNix.Services.Models
 		public string FirstName { get; set; }
 		public string LastName { get; set; }
 		public string JerseyNumber { get; set; }
+		public Headshot Headshot { get; set; }
+		public List<string> Positions { get; set; }
+		public List<ExtendedAttribute> ExtendedAttributes { get; set; }
+		public TSTeam Team { get; set; }
 	}
 }
