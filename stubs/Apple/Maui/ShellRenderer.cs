@@ -118,10 +118,18 @@ namespace Microsoft.Maui.Controls.Platform.Compatibility
 			currentShellItemRenderer = item == null ? null : CreateShellItemRenderer(item);
 		}
 
-		// Each navigation is written to the console; the page now shown (a pushed one too) has a handler.
+		string shownLocation;
+
+		// Each navigation is written to the console (once: MAUI may report the first location twice while the Shell
+		// gets its window); the page now shown (a pushed one too) has a handler.
 		void OnShellNavigated(object sender, ShellNavigatedEventArgs e)
 		{
-			Console.WriteLine($"Shell: {e.Current?.Location}");
+			var location = e.Current?.Location?.OriginalString;
+			if (location != shownLocation)
+			{
+				shownLocation = location;
+				Console.WriteLine($"Shell: {location}");
+			}
 			Microsoft.Maui.Platform.PlatformPageHandler.Show(shell?.CurrentPage, MauiContext);
 		}
 
