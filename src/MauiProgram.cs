@@ -1,7 +1,39 @@
+using CommunityToolkit.Maui;
+using Plugin.MauiMTAdmob;
+using Sharpnado.Tabs;
+
 namespace LanvaNix;
 
 public static class MauiProgram
 {
+	public static MauiApp CreateMauiApp()
+	{
+		var builder = MauiApp.CreateBuilder();
+		builder
+			.UseMauiApp<App>()
+			.UseMauiCommunityToolkit()
+			.UseMauiMaps()
+			.UseMauiMTAdmob()
+			.UseSharpnadoTabs(loggerEnable: false)
+			.ConfigureFonts(fonts =>
+			{
+				fonts.AddFont("Roboto-Regular.ttf", "Roboto");
+				fonts.AddFont("LanvaNix.ttf", "LanvaNix");
+			});
+
+		builder.Services.AddMauiBlazorWebView();
+
+		RegisterCacheProviders(builder.Services);
+		RegisterRefitServices(builder.Services);
+		RegisterServices(builder.Services);
+		RegisterViewModels(builder.Services);
+		RegisterPages(builder.Services);
+		RegisterCustomHandler(builder);
+		ConfigureLifecycleEvents(builder);
+
+		return builder.Build();
+	}
+
 	public static void InitializePlatformServices()
 	{
 		var firebaseAuth = Services.Locator.GetService<Services.Firebase.IFirebaseAuth>();
