@@ -1,8 +1,4 @@
 using Strings = LanvaNix.Resources.Strings;
-<<<<<<< HEAD
-
-=======
->>>>>>> fixb
 namespace LanvaNix.Features;
 
 [QueryProperty(nameof(TeamMessageItem), nameof(TeamMessageItem))]

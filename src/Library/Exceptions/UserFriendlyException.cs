@@ -21,11 +21,7 @@ namespace LanvaNix.Library.Exceptions {
         public string UserFriendlyDescription { get; }
 
         public UserFriendlyException(string userFriendlyReason, string userFriendlyDescription, Exception innerException)
-<<<<<<< HEAD
             : base(userFriendlyDescription, innerException) {
-=======
-            : base(userFriendlyReason, innerException) {
->>>>>>> fixb
             UserFriendlyReason = userFriendlyReason;
             UserFriendlyDescription = userFriendlyDescription;
         }
