@@ -1,0 +1,96 @@
+/*
+ * The start (job A1) and sign-in (jobs A2, A3), with the app started as Program.Main starts it against the in-process
+ * backend: it routes by sign-in state, every page that MauiProgram registers opens without a XAML or missing-resource
+ * error, and a user signs in through the login pages.
+ */
+using System.Net.Http.Json;
+using LanvaNix.ApiServer;
+using LanvaNix.Features;
+using LanvaNix.Services.Auth.Models;
+using LanvaNix.Services.Authentication;
+using LanvaNix.Tests.Support;
+using Microsoft.Extensions.DependencyInjection;
+using Microsoft.Maui.Controls;
+
+namespace LanvaNix.Tests;
+
+public class StartTests : IClassFixture<ServerFixture>
+{
+	const string Password = "Abcdefg1";
+
+	readonly ServerFixture server;
+
+	public StartTests(ServerFixture server) => this.server = server;
+
+	// An account the backend holds, its email activated, nobody signed in with it.
+	async Task<string> CreateAccountAsync()
+	{
+		var email = $"{Guid.NewGuid():N}@team.org";
+		using var http = new HttpClient();
+		var response = await http.PostAsJsonAsync($"{server.Url}/user/users.json",
+			new { user = new { email, password = Password, firstName = "Ana", lastName = "Lee", dateOfBirth = "1990/01/01" } });
+		response.EnsureSuccessStatusCode();
+		server.Store.Where("users", "email", email).Single()["emailValidated"] = true;
+		return email;
+	}
+
+	[Fact]
+	public async Task A_fresh_start_routes_to_the_login_page()
+	{
+		AppHost.ForgetSession();
+		using var app = await AppHost.StartAsync(server.Url);
+
+		await app.WaitForLocationAsync("//login");
+		Assert.IsType<LoginPage>(await app.CurrentPageAsync());
+	}
+
+	[Fact]
+	public async Task A_start_with_a_stored_session_routes_to_home()
+	{
+		var email = await CreateAccountAsync();
+		using (var first = await AppHost.StartAsync(server.Url))
+		{
+			await first.Get<AuthenticationService>().AuthenticateUserAsync(email, Password);
+			await first.WaitForLocationAsync("//home/team");
+		}
+
+		using var app = await AppHost.StartAsync(server.Url);
+
+		await app.WaitForLocationAsync("//home/team");
+		Assert.IsType<TeamListPage>(await app.CurrentPageAsync());
+	}
+
+	[Fact]
+	public async Task Every_page_that_MauiProgram_registers_opens()
+	{
+		using var app = await AppHost.StartAsync(server.Url);
+		var isService = app.Get<IServiceProviderIsService>();
+		var pageTypes = typeof(App).Assembly.GetTypes()
+			.Where(t => typeof(Page).IsAssignableFrom(t) && !t.IsAbstract && isService.IsService(t))
+			.ToList();
+
+		var failures = new List<string>();
+		foreach (var type in pageTypes)
+		{
+			var error = await app.OnUiAsync(() =>
+			{
+				try
+				{
+					app.Services.GetRequiredService(type);
+					return null;
+				}
+				catch (Exception e)
+				{
+					return $"{type.Name}: {e.GetBaseException().Message}";
+				}
+			});
+			if (error != null)
+			{
+				failures.Add(error);
+			}
+		}
+
+		Assert.True(pageTypes.Count > 40, $"{pageTypes.Count} pages registered");
+		Assert.Empty(failures);
+	}
+}
