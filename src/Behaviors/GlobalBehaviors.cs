@@ -7,7 +7,7 @@ namespace LanvaNix.Behaviors
 {
     public static class GlobalBehaviors
     {
-        public async static void ButtonFlashLabel(Label label)
+        public async static void ButtonFlashLabel(this Label label)
         {
             // The color is captured first so the restore returns the label's own color.
             var originalColor = label.TextColor;

@@ -237,7 +237,7 @@ public static class EventExtensions
         return eventAttendee!;
     }
 
-    public static int GetEventResponseOrder(string? response)
+    public static int GetEventResponseOrder(this string? response)
     {
         if (response == null)
         {

@@ -44,13 +44,13 @@ public static class ExceptionExtensions
         ReportNonFatalException(new Exception(message), memberName, sourceFilePath, sourceLineNumber);
     }
 
-    public static void ReportNonFatalException(this Exception error, [CallerMemberName] string memberName = "", [CallerFilePath] string sourceFilePath = "", [CallerLineNumber] int sourceLineNumber = 0)
+    public static void ReportNonFatalException(this Exception error, [CallerMemberName] string TAG = "", [CallerFilePath] string sourceFilePath = "", [CallerLineNumber] int sourceLineNumber = 0)
     {
         var name = error?.GetType().FullName;
         var reason = error != null ? GetDebugInfo(error) : null;
         try
         {
-            var exception = new ExceptionModel(name, $"Message: {reason}\nMember Name: {memberName}\nSource File Path: {sourceFilePath}\nSource Line" +
+            var exception = new ExceptionModel(name, $"Message: {reason}\nMember Name: {TAG}\nSource File Path: {sourceFilePath}\nSource Line" +
                 $" Number: {sourceLineNumber}");
             Crashlytics.SharedInstance.RecordExceptionModel(exception);
         }

@@ -1,5 +1,7 @@
 using Microsoft.Maui.Devices.Sensors;
 using LanvaNix.Common;
+using LanvaNix._Common.Cells;
+using Utils = LanvaNix._Common.Utils;
 using LanvaNix.Features.AddGame;
 using LanvaNix.Features.Schedules;
 using static LanvaNix.Resources.Strings.AppResources;

@@ -215,14 +215,14 @@ namespace LanvaNix.Features
         protected virtual void OnAddEventClicked(TSTeam team, DateTime selectedDate)
         {
             Navigation.NavigateTo(Routes.Instance.CreateOrEditEventRoute,
-                queryProperties: ManageEventQueryProperty.Create(startDateTime: selectedDate,
+                queryProperties: ManageEventQueryProperty.Create(SelectedDate: selectedDate,
                 team: team), animate: true);
         }
 
         protected virtual void OnAddGameClicked(TSTeam team, DateTime selectedDate)
         {
             Navigation.NavigateTo(Routes.Instance.CreateOrEditGameRoute,
-                queryProperties: ManageGameQueryProperty.Create(team: team, startDateTime: selectedDate), animate: true);
+                queryProperties: ManageGameQueryProperty.Create(team: team, SelectedDate: selectedDate), animate: true);
         }
 
         public override void Dispose()

@@ -104,10 +104,10 @@ namespace LanvaNix.Features
 
             if (noStatusSelected)
             {
-                _ = Alerts.DisplayAlert(null, String.Format(AppResources.SelectWhoToSendRemindersTo, RosterRole));
+                Alerts.DisplayAlert(null, String.Format(AppResources.SelectWhoToSendRemindersTo, RosterRole));
                 return;
             }
-            _ = ExecuteTaskWithLoading(SendReminders);
+            ExecuteTaskWithLoading(SendReminders);
         }
 
         protected virtual async Task SendReminders()

@@ -2,6 +2,7 @@ using System.Collections.ObjectModel;
 using CommunityToolkit.Mvvm.ComponentModel;
 using CommunityToolkit.Mvvm.Input;
 using LanvaNix._Common;
+using Utils = LanvaNix._Common.Utils;
 using LanvaNix._Common.Cells.Models;
 using LanvaNix.Resources.Strings;
 using LanvaNix.Services;
@@ -49,7 +50,7 @@ public partial class StatsViewModel : BaseViewModel
         int seasonId = currentseason?.Subseasons?.FirstOrDefault(x => x.Current)?.Id ?? 0;
         int teamInstanceId = currentseason?.SeasonTeamId ?? 0;
 
-        this.statModules = await this.TeamService.GetStatModulesAsync(this.TeamInfo, forceRefresh: false);
+        this.statModules = await this.TeamService.GetStatModulesAsync(this.TeamInfo, forceUpdate: false);
         this.teamStats = await this.TeamService.GetTeamStatsAsync(this.statModules, this.TeamInfo.Id, teamInstanceId, seasonId, false);
         this.playerStats = await this.TeamService.GetPlayerStatsAsync(this.statModules, this.TeamInfo.Id, teamInstanceId, seasonId, false);
         this.teamRoster = await this.RosterService.GetTeamRosterByTeamInstanceIdAsync(teamInstanceId, false);

@@ -19,5 +19,11 @@ namespace LanvaNix.Library.Exceptions {
         /// to register for this individual episode."
         /// </example>
         public string UserFriendlyDescription { get; }
+
+        public UserFriendlyException(string userFriendlyReason, string userFriendlyDescription, Exception innerException)
+            : base(userFriendlyReason, innerException) {
+            UserFriendlyReason = userFriendlyReason;
+            UserFriendlyDescription = userFriendlyDescription;
+        }
     }
 }

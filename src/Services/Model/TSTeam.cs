@@ -16,5 +16,6 @@ namespace LanvaNix.Services.Model
 		public List<string> UserTeamRoles { get; set; }
 		public OrgDetails OrgDetails { get; set; }
 		public Logo Logo { get; set; }
+		public List<Roster> Rosters { get; set; }
 	}
 }

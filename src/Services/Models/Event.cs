@@ -20,5 +20,11 @@ namespace LanvaNix.Services.Models
 		public string LocationDescription { get; set; }
 		public string LocationName { get; set; }
 		public bool IsAffiliated { get; set; }
+		public string Id { get; set; }
+		public string LocationAddress { get; set; }
+		public ScheduledBy ScheduledBy { get; set; }
+		public string EventSeriesId { get; set; }
+		public string Description { get; set; }
+		public int? OrgId { get; set; }
 	}
 }

@@ -11,5 +11,6 @@ namespace LanvaNix.Services.Models
 		public int PersonaId { get; set; }
 		public string PrincipalId { get; set; }
 		public Headshot Headshot { get; set; }
+		public bool IsValidPersonaId => PersonaId > 0;
 	}
 }

@@ -7,6 +7,7 @@ namespace LanvaNix.Services.Models
 		public Team Team1 { get; set; }
 		public Team Team2 { get; set; }
 		public EventGameStatus GameStatus { get; set; }
+		public string Status { get; set; }
 	}
 
 	public class Team
@@ -15,6 +16,6 @@ namespace LanvaNix.Services.Models
 		public string Name { get; set; }
 		public string PrimaryColor { get; set; }
 		public bool IsHomeTeam { get; set; }
-		public int? Score { get; set; }
+		public string Score { get; set; }
 	}
 }

@@ -10,6 +10,6 @@ namespace LanvaNix.Services.Models
 		public DateTime? EndDateTime { get; set; }
 		public Day Day { get; set; }
 		public DateTime? CreatedAt { get; set; }
-		public string OrgId { get; set; }
+		public int? OrgId { get; set; }
 	}
 }

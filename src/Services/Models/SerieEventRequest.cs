@@ -19,5 +19,11 @@ namespace LanvaNix.Services.Models
 		public string VenueId { get; set; }
 		public string SubvenueId { get; set; }
 		public RecurInfo RecurInfo { get; set; }
+		public DateTime? CreatedAt { get; set; }
+		public DateTime UpdatedAt { get; set; }
+		public string EventSeriesId { get; set; }
+		public string Id { get; set; }
+		public int OrgId { get; set; }
+		public Principal Principals { get; set; }
 	}
 }

@@ -18,5 +18,6 @@ namespace LanvaNix.Services.Models
 		public string LocationName { get; set; }
 		public string VenueId { get; set; }
 		public string SubvenueId { get; set; }
+		public string Id { get; set; }
 	}
 }

@@ -5,6 +5,6 @@ namespace LanvaNix.Services.Models
 	{
 		public string StatModuleId { get; set; }
 		public string PlayerId { get; set; }
-		public Dictionary<string, object> Values { get; set; }
+		public Dictionary<string, decimal> Values { get; set; }
 	}
 }

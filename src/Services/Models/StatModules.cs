@@ -5,6 +5,7 @@ namespace LanvaNix.Services.Models
 	{
 
 		public string Id { get; set; }
+		public string ShortName { get; set; }
 		public List<StatType> StatTypes { get; set; }
 	}
 

@@ -20,9 +20,9 @@ public static class Navigation
     ///     Navigate to specified route
     /// </summary>
     /// <param name="route">route path</param>
-    /// <param name="parameters">Dictionary used to pass values</param>
+    /// <param name="queryProperties">Dictionary used to pass values</param>
     /// <param name="concatRoute">If this value is true it concats route with current location, place false if you dont want this to happen</param>
-    public static void NavigateTo(string route, Dictionary<string, object> parameters = null, bool concatRoute = true)
+    public static void NavigateTo(string route, Dictionary<string, object> queryProperties = null, bool concatRoute = true, bool animate = true)
     {
         if (concatRoute)
         {
@@ -40,17 +40,17 @@ public static class Navigation
                 route = Shell.Current.CurrentState.Location.OriginalString + route;// relative route
             }
         }
-        NavigationManager.Instance.GoTo(route, parameters);
+        NavigationManager.Instance.GoTo(route, queryProperties);
     }
 
     /// <summary>
     ///     Navigates back to last page navigated
     /// </summary>
     /// <param name="parameters">Dictionary to pass values</param>
-    /// <param name="backRoute">".." is normal for backwards navigation.</param>
-    public static void NavigateBack(Dictionary<string, object> parameters = null, string backRoute = "..")
+    /// <param name="relativeRoute">".." is normal for backwards navigation.</param>
+    public static void NavigateBack(Dictionary<string, object> parameters = null, string relativeRoute = "..")
     {
-        NavigationManager.Instance.GoTo(backRoute, parameters);
+        NavigationManager.Instance.GoTo(relativeRoute, parameters);
     }
 
     /// <summary>

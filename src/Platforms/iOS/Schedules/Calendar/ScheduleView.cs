@@ -131,7 +131,7 @@ public class ScheduleView : UIView, IScheduleViewManager
             return;
         }
 
-        viewModel?.MoveDay(page < ScheduleCarouselSource.SelectedDayPage ? ScrollDirection.Backwards : ScrollDirection.Forward);
+        viewModel?.MoveDay(page < ScheduleCarouselSource.SelectedDayPage ? ScrollDirection.Back : ScrollDirection.Forward);
     }
 
     // Scrolling down a day's events folds the month calendar to its week row.
