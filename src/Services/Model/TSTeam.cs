@@ -17,5 +17,7 @@ namespace LanvaNix.Services.Model
 		public OrgDetails OrgDetails { get; set; }
 		public Logo Logo { get; set; }
 		public List<Roster> Rosters { get; set; }
+		public List<ExtendedAttribute> ExtendedAttributes { get; set; }
+		public string Sport { get; set; }
 	}
 }

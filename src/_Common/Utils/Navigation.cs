@@ -22,7 +22,7 @@ public static class Navigation
     /// <param name="route">route path</param>
     /// <param name="queryProperties">Dictionary used to pass values</param>
     /// <param name="concatRoute">If this value is true it concats route with current location, place false if you dont want this to happen</param>
-    public static void NavigateTo(string route, Dictionary<string, object> queryProperties = null, bool concatRoute = true, bool animate = true)
+    public static void NavigateTo(string route, Dictionary<string, object> queryProperties = null, bool concatRoute = true, bool animate = true, bool shouldDisplayModal = false)
     {
         if (concatRoute)
         {
