@@ -91,6 +91,6 @@ public class StartTests : IClassFixture<ServerFixture>
 		}
 
 		Assert.True(pageTypes.Count > 40, $"{pageTypes.Count} pages registered");
-		Assert.Empty(failures);
+		Assert.True(failures.Count == 0, string.Join(Environment.NewLine, failures));
 	}
 }

@@ -52,6 +52,7 @@ namespace UIKit
 			var loop = NSRunLoop.CreateMain();
 			Microsoft.Maui.Platform.MainThreadDispatcher.Install(loop);
 			Microsoft.Maui.Platform.DeviceEssentials.Install();
+			Microsoft.Maui.Platform.FontNamedSizeService.Install();
 			ConsoleCancelEventHandler stop = (sender, e) =>
 			{
 				e.Cancel = true;
