@@ -1,8 +1,10 @@
 using System.Collections.Generic;
+using LanvaNix.Services.Firebase;
 namespace LanvaNix.Services.Chat
 {
 	public class FirebaseChatMessage
 	{
+		[DataSnapshotID]
 		public string Id { get; set; }
 		public string Text { get; set; }
 		public DateTime Timestamp { get; set; }
