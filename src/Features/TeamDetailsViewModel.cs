@@ -434,12 +434,12 @@ public partial class TeamDetailsViewModel : BaseViewModel, IRecipient<EventChang
             if (isEvent)
             {
                 // Navigate to create event page
-                Navigation.NavigateTo(Common.Routes.Instance.CreateOrEditEventRoute, ManageEventQueryProperty.Create(team: Team, newStartDateTime: DateTime.Now));
+                Navigation.NavigateTo(Common.Routes.Instance.CreateOrEditEventRoute, ManageEventQueryProperty.Create(team: Team, SelectedDate: DateTime.Now));
             }
             else if (isGame)
             {
                 // Navigate to create game page
-                Navigation.NavigateTo(Common.Routes.Instance.CreateOrEditGameRoute, ManageEventQueryProperty.Create(team: Team, newStartDateTime: DateTime.Now));
+                Navigation.NavigateTo(Common.Routes.Instance.CreateOrEditGameRoute, ManageEventQueryProperty.Create(team: Team, SelectedDate: DateTime.Now));
             }
         });
     }

@@ -19,5 +19,6 @@ namespace LanvaNix.Services.Model
 		public List<Roster> Rosters { get; set; }
 		public List<ExtendedAttribute> ExtendedAttributes { get; set; }
 		public string Sport { get; set; }
+		public string DisplayStatus { get; set; }
 	}
 }
