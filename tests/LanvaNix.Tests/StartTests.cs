@@ -5,6 +5,7 @@
  */
 using System.Net.Http.Json;
 using LanvaNix.ApiServer;
+using ServerJson = LanvaNix.ApiServer.J;
 using LanvaNix.Features;
 using LanvaNix.Services.Auth.Models;
 using LanvaNix.Services.Authentication;
@@ -92,5 +93,32 @@ public class StartTests : IClassFixture<ServerFixture>
 
 		Assert.True(pageTypes.Count > 40, $"{pageTypes.Count} pages registered");
 		Assert.True(failures.Count == 0, string.Join(Environment.NewLine, failures));
+	}
+
+	[Fact]
+	public async Task A_user_signs_in_with_email_and_password()
+	{
+		var email = await CreateAccountAsync();
+		AppHost.ForgetSession();
+		using var app = await AppHost.StartAsync(server.Url);
+		var login = await app.ViewModelAsync<LoginPage, LoginViewModel>();
+		await app.WaitUntilAsync(() => login.EmailEC != null, "the email entry");
+
+		await app.OnUiAsync(() =>
+		{
+			login.EmailEC.EntryCellText = email;
+			login.CheckUsersEmailCommand.Execute(null);
+		});
+		await app.WaitForPageAsync<LoginPasswordPage>();
+		await app.WaitUntilAsync(() => login.PasswordEC != null, "the password entry");
+		await app.OnUiAsync(() =>
+		{
+			login.PasswordEC.EntryCellText = Password;
+			login.TryLogInAsyncCommand.Execute(null);
+		});
+
+		await app.WaitForLocationAsync("//home/team");
+		var userId = ServerJson.S(server.Store.Where("users", "email", email).Single(), "id");
+		Assert.NotEmpty(server.Store.Where("tokens", "userId", userId));
 	}
 }
