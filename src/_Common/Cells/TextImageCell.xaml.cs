@@ -47,6 +47,15 @@ public partial class TextImageCell : ContentView
         set => SetValue(CommandProperty, value);
     }
 
+    public static readonly BindableProperty IsSeparatorVisibleProperty =
+        BindableProperty.Create(nameof(IsSeparatorVisible), typeof(bool), typeof(TextImageCell), true);
+
+    public bool IsSeparatorVisible
+    {
+        get => (bool)GetValue(IsSeparatorVisibleProperty);
+        set => SetValue(IsSeparatorVisibleProperty, value);
+    }
+
     public TextImageCell()
     {
         InitializeComponent();
