@@ -164,7 +164,7 @@ public static class CalendarRoutes
 				Store.Merge(attendee, body);
 				attendee["eventId"] = ev["id"]!.DeepClone();
 				attendee["personaId"] = J.Num(J.S(body, "personaId"));
-				attendee["principalId"] = J.Num(J.S(body, "personaId"));
+				attendee["principalId"] = J.S(body, "personaId");
 				attendee["name"] = persona is null ? null : $"{J.S(persona, "firstName")} {J.S(persona, "lastName")}".Trim();
 				attendee["isMyPersona"] = persona is not null && J.S(persona, "userId") == J.UserId(c);
 				return J.Send(attendee);

@@ -1,0 +1,76 @@
+/*
+ * Schedule (E6, E1, E3), games, chat and team messages, with the app started as Program.Main starts it against the
+ * in-process backend and a signed-in coach of a new team, through the services the view models call.
+ */
+using System.Net.Http.Json;
+using LanvaNix.Features;
+using LanvaNix.Services;
+using LanvaNix.Services.Authentication;
+using LanvaNix.Services.Models;
+using LanvaNix.Tests.Support;
+using ServerJson = LanvaNix.ApiServer.J;
+
+namespace LanvaNix.Tests;
+
+public class ScheduleChatAndMessageJobTests : IClassFixture<ServerFixture>
+{
+	const string Password = "Abcdefg1";
+
+	readonly ServerFixture server;
+
+	public ScheduleChatAndMessageJobTests(ServerFixture server) => this.server = server;
+
+	// Starts the app, signs a new coach in and has them create a team.
+	async Task<(AppHost App, string TeamId, string PersonaId)> StartAsCoachAsync()
+	{
+		var email = $"{Guid.NewGuid():N}@team.org";
+		using (var http = new HttpClient())
+		{
+			(await http.PostAsJsonAsync($"{server.Url}/user/users.json",
+				new { user = new { email, password = Password, firstName = "Ana", lastName = "Lee", dateOfBirth = "1990/01/01" } })).EnsureSuccessStatusCode();
+		}
+		var user = server.Store.Where("users", "email", email).Single();
+		user["emailValidated"] = true;
+		var app = await AppHost.StartAsync(server.Url);
+		await app.Get<AuthenticationService>().AuthenticateUserAsync(email, Password);
+		var team = await app.Get<TeamService>().CreateTeamAsync(new CreateTeamRequest { Name = "Tigers U12" });
+		var persona = server.Store.Where("personas", "userId", ServerJson.S(user, "id")).First();
+		return (app, team.Id, ServerJson.S(persona, "id"));
+	}
+
+	static SingleEventRequest Practice(DateTime start) => new()
+	{
+		Title = "Practice", Type = "event", Status = "scheduled", StartDateTime = start, EndDateTime = start.AddHours(1),
+		InitialStartDateTime = start, LocalTimezone = "UTC"
+	};
+
+	[Fact]
+	public async Task A_coach_creates_an_event_and_sees_it_in_the_team_schedule()
+	{
+		var (app, teamId, _) = await StartAsCoachAsync();
+		using var _app = app;
+		var start = DateTime.UtcNow.Date.AddDays(2).AddHours(18);
+
+		var created = await app.Get<SECalendarRefitProviderServices>().CreateSingleEventAsync(teamId, Practice(start));
+		var schedule = await app.Get<CalendarService>().GetListOfEventByTeam(teamId, start.AddDays(-1), start.AddDays(1));
+
+		Assert.Equal("Practice", ServerJson.S(server.Store.Find("events", created.Id), "title"));
+		Assert.Equal(created.Id, Assert.Single(schedule).Id);
+		Assert.Equal("Practice", schedule[0].Title);
+	}
+
+	[Fact]
+	public async Task A_member_answers_yes_to_an_event()
+	{
+		var (app, teamId, personaId) = await StartAsCoachAsync();
+		using var _app = app;
+		var created = await app.Get<SECalendarRefitProviderServices>().CreateSingleEventAsync(teamId, Practice(DateTime.UtcNow.Date.AddDays(3)));
+
+		var attendee = await app.Get<CalendarService>().UpdateEventAttendeeAsync(
+			new EventAttendee { EventId = created.Id, PersonaId = int.Parse(personaId), PrincipalId = teamId }, EventAttendeeResponse.Yes);
+
+		Assert.Equal("yes", attendee.Response);
+		var stored = (await app.Get<CalendarService>().GetCalendarEventByIdAsync(teamId, created.Id)).EventAttendees;
+		Assert.Equal("yes", Assert.Single(stored).Response);
+	}
+}
