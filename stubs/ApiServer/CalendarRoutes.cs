@@ -32,8 +32,10 @@ public static class CalendarRoutes
 		ev["eventType"] = J.S(body, "eventType") ?? J.S(body, "type") ?? "event";
 		ev["principals"] = new JsonArray(new JsonObject { ["type"] = "team", ["id"] = teamId, ["team"] = team.DeepClone() });
 		ev["eventAttendees"] = new JsonArray();
-		return store.Add("events", ev);
+		return store.Add("events", ScoresAsText(ev));
 	}
+
+	private static JsonObject ScoresAsText(JsonObject ev) { foreach (var side in new[] { "team1", "team2" }) if (ev["gameDetails"]?[side] is JsonObject t && t["score"] is not null) t["score"] = J.Str(t["score"]); return ev; }
 
 	/// <summary>Changes an event from any of the bodies sharing the route (event, game, score: gameDetail lands in gameDetails).</summary>
 	private static JsonObject Change(JsonObject ev, JsonObject body)
@@ -44,7 +46,7 @@ public static class CalendarRoutes
 			ev["gameDetails"] = Store.Merge(details, score);
 			body.Remove("gameDetail");
 		}
-		return Store.Merge(ev, body);
+		return ScoresAsText(Store.Merge(ev, body));
 	}
 
 	/// <summary>The start times of a series: every interval days/weeks/months from its start up to its end (at most 500).</summary>

@@ -10,7 +10,7 @@ namespace LanvaNix.ApiServer;
 public sealed class Store
 {
 	/// <summary>Collections whose ids the app reads as strings; every other collection emits numbers.</summary>
-	public static readonly HashSet<string> StringIds = ["teams", "opponents", "roster_personas", "events", "event_series", "team_messages", "rsvps"];
+	public static readonly HashSet<string> StringIds = ["teams", "opponents", "roster_personas", "events", "event_series", "rsvps"];
 
 	private readonly Dictionary<string, List<JsonObject>> sets = new();
 	private int nextId;

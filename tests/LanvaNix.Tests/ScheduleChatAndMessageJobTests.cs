@@ -73,4 +73,49 @@ public class ScheduleChatAndMessageJobTests : IClassFixture<ServerFixture>
 		var stored = (await app.Get<CalendarService>().GetCalendarEventByIdAsync(teamId, created.Id)).EventAttendees;
 		Assert.Equal("yes", Assert.Single(stored).Response);
 	}
+
+	[Fact]
+	public async Task A_coach_sends_a_team_message_and_finds_it_in_the_inbox()
+	{
+		var (app, teamId, personaId) = await StartAsCoachAsync();
+		using var _app = app;
+		var teams = app.Get<TeamService>();
+
+		var sent = await teams.PostTeamMessageAsync(new PostTeamMessage
+		{
+			TeamId = int.Parse(teamId), Recipients = [int.Parse(personaId)],
+			Message = new Message { Mode = "plaintext", Subject = "Saturday", Body = "Bring water" }
+		});
+		var inbox = await teams.GetTeamMessagesAsync(int.Parse(teamId));
+
+		Assert.Equal("Saturday", sent.Subject);
+		var received = Assert.Single(inbox);
+		Assert.Equal(("Saturday", false), (received.Subject, received.Read));
+		Assert.Contains(server.Store.All("team_messages"), m => ServerJson.S(m, "mailFolderName") == "sent" && ServerJson.S(m, "subject") == "Saturday");
+	}
+
+	[Fact]
+	public async Task A_coach_creates_a_game_and_enters_its_final_score()
+	{
+		var (app, teamId, _) = await StartAsCoachAsync();
+		using var _app = app;
+		var start = DateTime.UtcNow.Date.AddDays(4).AddHours(10);
+		var calendar = app.Get<CalendarService>();
+
+		var game = await app.Get<SECalendarRefitProviderServices>().CreateGameAsync(teamId, new GameRequest
+		{
+			Type = "game", Status = "scheduled", StartDateTime = start, EndDateTime = start.AddHours(2), InitialStartDateTime = start, LocalTimezone = "UTC",
+			GameDetails = new GameDetailRequest { Team1 = new TeamScoreRequest { Id = teamId, IsHomeTeam = true }, Team2 = new TeamScoreRequest { Id = "", IsHomeTeam = false }, Status = "scheduled" },
+			Principals = [new Principal { id = teamId, Type = "team" }]
+		});
+		await calendar.AddGameScoreAsync(teamId, game.Id, new ScoreGameRequest
+		{
+			GameDetail = new GameDetailRequest { Team1 = new TeamScoreRequest { Id = teamId, Score = 3 }, Team2 = new TeamScoreRequest { Score = 1 }, Status = "final" }
+		});
+
+		var scored = await calendar.GetCalendarEventByIdAsync(teamId, game.Id);
+		Assert.Equal("game", scored.EventType);
+		Assert.Equal(("3", "1"), (scored.GameDetails.Team1.Score, scored.GameDetails.Team2.Score));
+		Assert.Equal(game.Id, Assert.Single(server.Store.Where("events", "teamId", teamId), e => ServerJson.S(e, "type") == "game" || ServerJson.S(e, "eventType") == "game")["id"]!.ToString());
+	}
 }
