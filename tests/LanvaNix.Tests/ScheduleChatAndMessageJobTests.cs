@@ -4,6 +4,8 @@
  */
 using System.Net.Http.Json;
 using LanvaNix.Features;
+using LanvaNix.Features.Chat;
+using LanvaNix.Services.Chat;
 using LanvaNix.Services;
 using LanvaNix.Services.Authentication;
 using LanvaNix.Services.Models;
@@ -117,5 +119,26 @@ public class ScheduleChatAndMessageJobTests : IClassFixture<ServerFixture>
 		Assert.Equal("game", scored.EventType);
 		Assert.Equal(("3", "1"), (scored.GameDetails.Team1.Score, scored.GameDetails.Team2.Score));
 		Assert.Equal(game.Id, Assert.Single(server.Store.Where("events", "teamId", teamId), e => ServerJson.S(e, "type") == "game" || ServerJson.S(e, "eventType") == "game")["id"]!.ToString());
+	}
+
+	[Fact]
+	public async Task A_member_opens_the_team_chat_and_sends_a_message()
+	{
+		var (app, teamId, _) = await StartAsCoachAsync();
+		using var _app = app;
+		await app.WaitForLocationAsync("//home/team");
+		await app.GoToAsync("/chat", ChatQueryProperty.Create(new ChannelViewItem { Value = new ChatChannel { ChannelId = teamId, Title = "Tigers U12" } }));
+		var chat = await app.ViewModelAsync<ChatPage, ChatPageViewModel>();
+
+		await app.OnUiAsync(() =>
+		{
+			chat.UnsentMessage = "See you at six";
+			chat.SendMessageCommand.Execute(null);
+		});
+
+		var service = app.Get<IChatService>();
+		await app.WaitUntilAsync(async () => (await service.GetChatMessagesByIdAsync(teamId, 20)).Items?.Count == 1, "the message in the channel");
+		Assert.Equal("See you at six", (await service.GetChatMessagesByIdAsync(teamId, 20)).Items[0].Content);
+		await app.WaitUntilAsync(() => string.IsNullOrEmpty(chat.UnsentMessage), "the composer to clear");
 	}
 }
