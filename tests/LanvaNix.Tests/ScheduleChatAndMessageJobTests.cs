@@ -1,6 +1,7 @@
 /*
- * Schedule (E6, E1, E3), games, chat and team messages, with the app started as Program.Main starts it against the
- * in-process backend and a signed-in coach of a new team, through the services the view models call.
+ * Schedule (E6, E1, E3), games (F1, F3), chat (H2, H3) and team messages (I3, I1), with the app started as Program.Main
+ * starts it against the in-process backend and a signed-in coach of a new team: the chat through its page's view model,
+ * the rest through the services the view models call.
  */
 using System.Net.Http.Json;
 using LanvaNix.Features;
