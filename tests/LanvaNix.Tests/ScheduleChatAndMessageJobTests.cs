@@ -1,0 +1,145 @@
+/*
+ * Schedule (E6, E1, E3), games (F1, F3), chat (H2, H3) and team messages (I3, I1), with the app started as Program.Main
+ * starts it against the in-process backend and a signed-in coach of a new team: the chat through its page's view model,
+ * the rest through the services the view models call.
+ */
+using System.Net.Http.Json;
+using LanvaNix.Features;
+using LanvaNix.Features.Chat;
+using LanvaNix.Services.Chat;
+using LanvaNix.Services;
+using LanvaNix.Services.Authentication;
+using LanvaNix.Services.Models;
+using LanvaNix.Tests.Support;
+using ServerJson = LanvaNix.ApiServer.J;
+
+namespace LanvaNix.Tests;
+
+public class ScheduleChatAndMessageJobTests : IClassFixture<ServerFixture>
+{
+	const string Password = "Abcdefg1";
+
+	readonly ServerFixture server;
+
+	public ScheduleChatAndMessageJobTests(ServerFixture server) => this.server = server;
+
+	// Starts the app, signs a new coach in and has them create a team.
+	async Task<(AppHost App, string TeamId, string PersonaId)> StartAsCoachAsync()
+	{
+		var email = $"{Guid.NewGuid():N}@team.org";
+		using (var http = new HttpClient())
+		{
+			(await http.PostAsJsonAsync($"{server.Url}/user/users.json",
+				new { user = new { email, password = Password, firstName = "Ana", lastName = "Lee", dateOfBirth = "1990/01/01" } })).EnsureSuccessStatusCode();
+		}
+		var user = server.Store.Where("users", "email", email).Single();
+		user["emailValidated"] = true;
+		var app = await AppHost.StartAsync(server.Url);
+		await app.Get<AuthenticationService>().AuthenticateUserAsync(email, Password);
+		var team = await app.Get<TeamService>().CreateTeamAsync(new CreateTeamRequest { Name = "Tigers U12" });
+		var persona = server.Store.Where("personas", "userId", ServerJson.S(user, "id")).First();
+		return (app, team.Id, ServerJson.S(persona, "id"));
+	}
+
+	static SingleEventRequest Practice(DateTime start) => new()
+	{
+		Title = "Practice", Type = "event", Status = "scheduled", StartDateTime = start, EndDateTime = start.AddHours(1),
+		InitialStartDateTime = start, LocalTimezone = "UTC"
+	};
+
+	[Fact]
+	public async Task A_coach_creates_an_event_and_sees_it_in_the_team_schedule()
+	{
+		var (app, teamId, _) = await StartAsCoachAsync();
+		using var _app = app;
+		var start = DateTime.UtcNow.Date.AddDays(2).AddHours(18);
+
+		var created = await app.Get<SECalendarRefitProviderServices>().CreateSingleEventAsync(teamId, Practice(start));
+		var schedule = await app.Get<CalendarService>().GetListOfEventByTeam(teamId, start.AddDays(-1), start.AddDays(1));
+
+		Assert.Equal("Practice", ServerJson.S(server.Store.Find("events", created.Id), "title"));
+		Assert.Equal(created.Id, Assert.Single(schedule).Id);
+		Assert.Equal("Practice", schedule[0].Title);
+	}
+
+	[Fact]
+	public async Task A_member_answers_yes_to_an_event()
+	{
+		var (app, teamId, personaId) = await StartAsCoachAsync();
+		using var _app = app;
+		var created = await app.Get<SECalendarRefitProviderServices>().CreateSingleEventAsync(teamId, Practice(DateTime.UtcNow.Date.AddDays(3)));
+
+		var attendee = await app.Get<CalendarService>().UpdateEventAttendeeAsync(
+			new EventAttendee { EventId = created.Id, PersonaId = int.Parse(personaId), PrincipalId = teamId }, EventAttendeeResponse.Yes);
+
+		Assert.Equal("yes", attendee.Response);
+		var stored = (await app.Get<CalendarService>().GetCalendarEventByIdAsync(teamId, created.Id)).EventAttendees;
+		Assert.Equal("yes", Assert.Single(stored).Response);
+	}
+
+	[Fact]
+	public async Task A_coach_sends_a_team_message_and_finds_it_in_the_inbox()
+	{
+		var (app, teamId, personaId) = await StartAsCoachAsync();
+		using var _app = app;
+		var teams = app.Get<TeamService>();
+
+		var sent = await teams.PostTeamMessageAsync(new PostTeamMessage
+		{
+			TeamId = int.Parse(teamId), Recipients = [int.Parse(personaId)],
+			Message = new Message { Mode = "plaintext", Subject = "Saturday", Body = "Bring water" }
+		});
+		var inbox = await teams.GetTeamMessagesAsync(int.Parse(teamId));
+
+		Assert.Equal("Saturday", sent.Subject);
+		var received = Assert.Single(inbox);
+		Assert.Equal(("Saturday", false), (received.Subject, received.Read));
+		Assert.Contains(server.Store.All("team_messages"), m => ServerJson.S(m, "mailFolderName") == "sent" && ServerJson.S(m, "subject") == "Saturday");
+	}
+
+	[Fact]
+	public async Task A_coach_creates_a_game_and_enters_its_final_score()
+	{
+		var (app, teamId, _) = await StartAsCoachAsync();
+		using var _app = app;
+		var start = DateTime.UtcNow.Date.AddDays(4).AddHours(10);
+		var calendar = app.Get<CalendarService>();
+
+		var game = await app.Get<SECalendarRefitProviderServices>().CreateGameAsync(teamId, new GameRequest
+		{
+			Type = "game", Status = "scheduled", StartDateTime = start, EndDateTime = start.AddHours(2), InitialStartDateTime = start, LocalTimezone = "UTC",
+			GameDetails = new GameDetailRequest { Team1 = new TeamScoreRequest { Id = teamId, IsHomeTeam = true }, Team2 = new TeamScoreRequest { Id = "", IsHomeTeam = false }, Status = "scheduled" },
+			Principals = [new Principal { id = teamId, Type = "team" }]
+		});
+		await calendar.AddGameScoreAsync(teamId, game.Id, new ScoreGameRequest
+		{
+			GameDetail = new GameDetailRequest { Team1 = new TeamScoreRequest { Id = teamId, Score = 3 }, Team2 = new TeamScoreRequest { Score = 1 }, Status = "final" }
+		});
+
+		var scored = await calendar.GetCalendarEventByIdAsync(teamId, game.Id);
+		Assert.Equal("game", scored.EventType);
+		Assert.Equal(("3", "1"), (scored.GameDetails.Team1.Score, scored.GameDetails.Team2.Score));
+		Assert.Equal(game.Id, Assert.Single(server.Store.Where("events", "teamId", teamId), e => ServerJson.S(e, "type") == "game" || ServerJson.S(e, "eventType") == "game")["id"]!.ToString());
+	}
+
+	[Fact]
+	public async Task A_member_opens_the_team_chat_and_sends_a_message()
+	{
+		var (app, teamId, _) = await StartAsCoachAsync();
+		using var _app = app;
+		await app.WaitForLocationAsync("//home/team");
+		await app.GoToAsync("/chat", ChatQueryProperty.Create(new ChannelViewItem { Value = new ChatChannel { ChannelId = teamId, Title = "Tigers U12" } }));
+		var chat = await app.ViewModelAsync<ChatPage, ChatPageViewModel>();
+
+		await app.OnUiAsync(() =>
+		{
+			chat.UnsentMessage = "See you at six";
+			chat.SendMessageCommand.Execute(null);
+		});
+
+		var service = app.Get<IChatService>();
+		await app.WaitUntilAsync(async () => (await service.GetChatMessagesByIdAsync(teamId, 20)).Items?.Count == 1, "the message in the channel");
+		Assert.Equal("See you at six", (await service.GetChatMessagesByIdAsync(teamId, 20)).Items[0].Content);
+		await app.WaitUntilAsync(() => string.IsNullOrEmpty(chat.UnsentMessage), "the composer to clear");
+	}
+}
