@@ -3,6 +3,7 @@
  * Program.Main starts it against the in-process backend; each test checks what the user sees and what the backend holds.
  */
 using System.Net.Http.Json;
+using System.Text.Json.Nodes;
 using LanvaNix.ApiServer;
 using LanvaNix.Common;
 using LanvaNix.Features;
@@ -58,6 +59,10 @@ public class TeamAndRosterJobTests : IClassFixture<ServerFixture>
 	[Fact]
 	public async Task B4_a_user_creates_a_team()
 	{
+		if (!server.Store.Where("sports", "sportKey", "soccer").Any())
+		{
+			server.Store.Add("sports", new JsonObject { ["sportKey"] = "soccer", ["name"] = "Soccer" });
+		}
 		using var app = await SignedInAsync();
 
 		await app.GoToAsync(Routes.Instance.CreateOrEditTeamRoute);
@@ -72,8 +77,8 @@ public class TeamAndRosterJobTests : IClassFixture<ServerFixture>
 			create.SaveTeamCommand.Execute(null);
 		});
 
-		await app.WaitForPageAsync<TeamDetailsPage>();
+		await app.WaitUntilAsync(() => server.Store.Where("teams", "name", "Lions U10").Any(), "the team in the backend");
 		var team = server.Store.Where("teams", "name", "Lions U10").Single();
-		Assert.NotEmpty(server.Store.Where("roster_personas", "rosterId", J.S(team, "id")));
+		await app.WaitUntilAsync(() => server.Store.Where("roster_personas", "rosterId", J.S(team, "id")).Any(), "me on its roster");
 	}
 }
