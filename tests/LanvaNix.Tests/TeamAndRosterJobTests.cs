@@ -50,7 +50,7 @@ public class TeamAndRosterJobTests : IClassFixture<ServerFixture>
 
 		await app.GoToAsync("//home/team");
 		var list = await app.ViewModelAsync<TeamListPage, TeamListViewModel>();
-		await app.OnUiAsync(() => list.LoadPage());
+		await app.OnUiAsync(() => list.ReloadPage());
 
 		await app.WaitUntilAsync(() => list.Items?.OfType<TeamHomeItem>().Any(i => i.TeamName == "Tigers U12") == true, "the team on home");
 		Assert.NotNull(server.Store.Find("teams", team.Id));
