@@ -3,7 +3,6 @@
  * starts it against the in-process backend and a signed-in coach of a new team: the chat through its page's view model,
  * the rest through the services the view models call.
  */
-using System.Net.Http.Json;
 using LanvaNix.Features;
 using LanvaNix.Features.Chat;
 using LanvaNix.Services.Chat;
@@ -17,29 +16,9 @@ namespace LanvaNix.Tests;
 
 public class ScheduleChatAndMessageJobTests : IClassFixture<ServerFixture>
 {
-	const string Password = "Abcdefg1";
-
 	readonly ServerFixture server;
 
 	public ScheduleChatAndMessageJobTests(ServerFixture server) => this.server = server;
-
-	// Starts the app, signs a new coach in and has them create a team.
-	async Task<(AppHost App, string TeamId, string PersonaId)> StartAsCoachAsync()
-	{
-		var email = $"{Guid.NewGuid():N}@team.org";
-		using (var http = new HttpClient())
-		{
-			(await http.PostAsJsonAsync($"{server.Url}/user/users.json",
-				new { user = new { email, password = Password, firstName = "Ana", lastName = "Lee", dateOfBirth = "1990/01/01" } })).EnsureSuccessStatusCode();
-		}
-		var user = server.Store.Where("users", "email", email).Single();
-		user["emailValidated"] = true;
-		var app = await AppHost.StartAsync(server.Url);
-		await app.Get<AuthenticationService>().AuthenticateUserAsync(email, Password);
-		var team = await app.Get<TeamService>().CreateTeamAsync(new CreateTeamRequest { Name = "Tigers U12" });
-		var persona = server.Store.Where("personas", "userId", ServerJson.S(user, "id")).First();
-		return (app, team.Id, ServerJson.S(persona, "id"));
-	}
 
 	static SingleEventRequest Practice(DateTime start) => new()
 	{
@@ -50,8 +29,8 @@ public class ScheduleChatAndMessageJobTests : IClassFixture<ServerFixture>
 	[Fact]
 	public async Task A_coach_creates_an_event_and_sees_it_in_the_team_schedule()
 	{
-		var (app, teamId, _) = await StartAsCoachAsync();
-		using var _app = app;
+		using var session = await Session.CoachAsync(server);
+		var (app, teamId) = (session.App, session.TeamId);
 		var start = DateTime.UtcNow.Date.AddDays(2).AddHours(18);
 
 		var created = await app.Get<SECalendarRefitProviderServices>().CreateSingleEventAsync(teamId, Practice(start));
@@ -65,8 +44,8 @@ public class ScheduleChatAndMessageJobTests : IClassFixture<ServerFixture>
 	[Fact]
 	public async Task A_member_answers_yes_to_an_event()
 	{
-		var (app, teamId, personaId) = await StartAsCoachAsync();
-		using var _app = app;
+		using var session = await Session.CoachAsync(server);
+		var (app, teamId, personaId) = (session.App, session.TeamId, session.PersonaId);
 		var created = await app.Get<SECalendarRefitProviderServices>().CreateSingleEventAsync(teamId, Practice(DateTime.UtcNow.Date.AddDays(3)));
 
 		var attendee = await app.Get<CalendarService>().UpdateEventAttendeeAsync(
@@ -80,8 +59,8 @@ public class ScheduleChatAndMessageJobTests : IClassFixture<ServerFixture>
 	[Fact]
 	public async Task A_coach_sends_a_team_message_and_finds_it_in_the_inbox()
 	{
-		var (app, teamId, personaId) = await StartAsCoachAsync();
-		using var _app = app;
+		using var session = await Session.CoachAsync(server);
+		var (app, teamId, personaId) = (session.App, session.TeamId, session.PersonaId);
 		var teams = app.Get<TeamService>();
 
 		var sent = await teams.PostTeamMessageAsync(new PostTeamMessage
@@ -100,8 +79,8 @@ public class ScheduleChatAndMessageJobTests : IClassFixture<ServerFixture>
 	[Fact]
 	public async Task A_coach_creates_a_game_and_enters_its_final_score()
 	{
-		var (app, teamId, _) = await StartAsCoachAsync();
-		using var _app = app;
+		using var session = await Session.CoachAsync(server);
+		var (app, teamId) = (session.App, session.TeamId);
 		var start = DateTime.UtcNow.Date.AddDays(4).AddHours(10);
 		var calendar = app.Get<CalendarService>();
 
@@ -125,8 +104,8 @@ public class ScheduleChatAndMessageJobTests : IClassFixture<ServerFixture>
 	[Fact]
 	public async Task A_member_opens_the_team_chat_and_sends_a_message()
 	{
-		var (app, teamId, _) = await StartAsCoachAsync();
-		using var _app = app;
+		using var session = await Session.CoachAsync(server);
+		var (app, teamId) = (session.App, session.TeamId);
 		await app.WaitForLocationAsync("//home/team");
 		await app.GoToAsync("/chat", ChatQueryProperty.Create(new ChannelViewItem { Value = new ChatChannel { ChannelId = teamId, Title = "Tigers U12" } }));
 		var chat = await app.ViewModelAsync<ChatPage, ChatPageViewModel>();

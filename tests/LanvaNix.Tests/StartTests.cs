@@ -3,7 +3,6 @@
  * backend: it routes by sign-in state, every page that MauiProgram registers opens without a XAML or missing-resource
  * error, and a user signs in through the login pages.
  */
-using System.Net.Http.Json;
 using LanvaNix.ApiServer;
 using ServerJson = LanvaNix.ApiServer.J;
 using LanvaNix.Features;
@@ -17,23 +16,9 @@ namespace LanvaNix.Tests;
 
 public class StartTests : IClassFixture<ServerFixture>
 {
-	const string Password = "Abcdefg1";
-
 	readonly ServerFixture server;
 
 	public StartTests(ServerFixture server) => this.server = server;
-
-	// An account the backend holds, its email activated, nobody signed in with it.
-	async Task<string> CreateAccountAsync()
-	{
-		var email = $"{Guid.NewGuid():N}@team.org";
-		using var http = new HttpClient();
-		var response = await http.PostAsJsonAsync($"{server.Url}/user/users.json",
-			new { user = new { email, password = Password, firstName = "Ana", lastName = "Lee", dateOfBirth = "1990/01/01" } });
-		response.EnsureSuccessStatusCode();
-		server.Store.Where("users", "email", email).Single()["emailValidated"] = true;
-		return email;
-	}
 
 	[Fact]
 	public async Task A_fresh_start_routes_to_the_login_page()
@@ -48,10 +33,10 @@ public class StartTests : IClassFixture<ServerFixture>
 	[Fact]
 	public async Task A_start_with_a_stored_session_routes_to_home()
 	{
-		var email = await CreateAccountAsync();
+		var email = await Session.CreateAccountAsync(server);
 		using (var first = await AppHost.StartAsync(server.Url))
 		{
-			await first.Get<AuthenticationService>().AuthenticateUserAsync(email, Password);
+			await first.Get<AuthenticationService>().AuthenticateUserAsync(email, Session.Password);
 			await first.WaitForLocationAsync("//home/team");
 		}
 
@@ -98,7 +83,7 @@ public class StartTests : IClassFixture<ServerFixture>
 	[Fact]
 	public async Task A_user_signs_in_with_email_and_password()
 	{
-		var email = await CreateAccountAsync();
+		var email = await Session.CreateAccountAsync(server);
 		AppHost.ForgetSession();
 		using var app = await AppHost.StartAsync(server.Url);
 		var login = await app.ViewModelAsync<LoginPage, LoginViewModel>();
@@ -113,7 +98,7 @@ public class StartTests : IClassFixture<ServerFixture>
 		await app.WaitUntilAsync(() => login.PasswordEC != null, "the password entry");
 		await app.OnUiAsync(() =>
 		{
-			login.PasswordEC.EntryCellText = Password;
+			login.PasswordEC.EntryCellText = Session.Password;
 			login.TryLogInAsyncCommand.Execute(null);
 		});
 

@@ -2,7 +2,6 @@
  * Teams and roster jobs (B1, B4) driven through the app's own pages and view models, with the app started as
  * Program.Main starts it against the in-process backend; each test checks what the user sees and what the backend holds.
  */
-using System.Net.Http.Json;
 using System.Text.Json.Nodes;
 using LanvaNix.ApiServer;
 using LanvaNix.Common;
@@ -17,35 +16,15 @@ namespace LanvaNix.Tests;
 
 public class TeamAndRosterJobTests : IClassFixture<ServerFixture>
 {
-	const string Password = "Abcdefg1";
-
 	readonly ServerFixture server;
 
 	public TeamAndRosterJobTests(ServerFixture server) => this.server = server;
 
-	// Starts the app signed in with a new, activated account; it shows the home team list.
-	async Task<AppHost> SignedInAsync()
-	{
-		var email = $"{Guid.NewGuid():N}@team.org";
-		using (var http = new HttpClient())
-		{
-			var response = await http.PostAsJsonAsync($"{server.Url}/user/users.json",
-				new { user = new { email, password = Password, firstName = "Ana", lastName = "Lee", dateOfBirth = "1990/01/01" } });
-			response.EnsureSuccessStatusCode();
-		}
-		server.Store.Where("users", "email", email).Single()["emailValidated"] = true;
-		AppHost.ForgetSession();
-		var app = await AppHost.StartAsync(server.Url);
-		await app.WaitForLocationAsync("//login");
-		await app.Get<AuthenticationService>().AuthenticateUserAsync(email, Password);
-		await app.WaitForLocationAsync("//home/team");
-		return app;
-	}
-
 	[Fact]
 	public async Task B1_my_teams_show_on_home()
 	{
-		using var app = await SignedInAsync();
+		using var session = await Session.SignedInAsync(server);
+		var app = session.App;
 		var team = await app.Get<TeamService>().CreateTeamAsync(new CreateTeamRequest { Name = "Tigers U12", AddFavorites = true });
 
 		await app.GoToAsync("//home/team");
@@ -63,7 +42,8 @@ public class TeamAndRosterJobTests : IClassFixture<ServerFixture>
 		{
 			server.Store.Add("sports", new JsonObject { ["sportKey"] = "soccer", ["name"] = "Soccer" });
 		}
-		using var app = await SignedInAsync();
+		using var session = await Session.SignedInAsync(server);
+		var app = session.App;
 
 		await app.GoToAsync(Routes.Instance.CreateOrEditTeamRoute);
 		var create = await app.ViewModelAsync<CreateTeamPage, CreateTeamViewModel>();

@@ -1,11 +1,18 @@
 // Stands in for the iOS half of MAUI Essentials that the app touches (on plain net10.0 these throw): preferences
-// (NSUserDefaults, kept in memory), the display (UIScreen), the device (UIDevice), the app (the main bundle) and the
-// file system (the app's folders under a temporary folder). They are set through Essentials' internal setters.
+// (NSUserDefaults, kept in memory), the display (UIScreen), the device (UIDevice), the app (the main bundle), the
+// file system (the app's folders under a temporary folder), and what leaves the app: the share sheet, URLs opened,
+// the dialer and mail (each written to the console), the clipboard (holds its text), the photo library and camera
+// (the files DevicePicks queues) and permissions (granted, as once the user allowed access). They are set through
+// Essentials' internal setters; permissions, which have none, are answered by patching their platform base class.
 using System.Collections.Concurrent;
 using System.Reflection;
 using Foundation;
+using HarmonyLib;
 using Microsoft.Maui.ApplicationModel;
+using Microsoft.Maui.ApplicationModel.Communication;
+using Microsoft.Maui.ApplicationModel.DataTransfer;
 using Microsoft.Maui.Devices;
+using Microsoft.Maui.Media;
 using Microsoft.Maui.Storage;
 using UIKit;
 
@@ -27,6 +34,27 @@ namespace Microsoft.Maui.Platform
 			Set(typeof(DeviceInfo), "SetCurrent", new UIDeviceInfo());
 			Set(typeof(AppInfo), "SetCurrent", new BundleAppInfo());
 			Set(typeof(FileSystem), "SetCurrent", new BundleFileSystem());
+			Set(typeof(Share), "SetDefault", new ShareSheet());
+			Set(typeof(Launcher), "SetDefault", new UrlLauncher());
+			Set(typeof(PhoneDialer), "SetDefault", new UrlLauncher());
+			Set(typeof(Email), "SetDefault", new UrlLauncher());
+			Set(typeof(Clipboard), "SetDefault", new Pasteboard());
+			Set(typeof(MediaPicker), "SetDefault", new ImagePicker());
+			var harmony = new Harmony("device.permissions");
+			foreach (var name in new[] { nameof(Permissions.BasePermission.CheckStatusAsync), nameof(Permissions.BasePermission.RequestAsync) })
+			{
+				harmony.Patch(typeof(Permissions.BasePlatformPermission).GetMethod(name),
+					prefix: new HarmonyMethod(typeof(DeviceEssentials).GetMethod(nameof(Allowed), BindingFlags.Static | BindingFlags.NonPublic)));
+			}
+		}
+
+		// The device's own folder (the app's sandbox and the photo album) under a temporary folder of this run.
+		public static string Home { get; } = Path.Combine(Path.GetTempPath(), $"device-{Environment.ProcessId}");
+
+		static bool Allowed(ref Task<PermissionStatus> __result)
+		{
+			__result = Task.FromResult(PermissionStatus.Granted);
+			return false;
 		}
 
 		static void Set(Type essential, string setter, object implementation) =>
@@ -115,7 +143,7 @@ namespace Microsoft.Maui.Platform
 	// are read from the bundle (the app's output folder).
 	sealed class BundleFileSystem : IFileSystem
 	{
-		readonly string home = Path.Combine(Path.GetTempPath(), $"device-{Environment.ProcessId}");
+		readonly string home = DeviceEssentials.Home;
 
 		public string CacheDirectory => Directory.CreateDirectory(Path.Combine(home, "Library", "Caches")).FullName;
 
@@ -126,5 +154,91 @@ namespace Microsoft.Maui.Platform
 
 		public Task<bool> AppPackageFileExistsAsync(string filename) =>
 			Task.FromResult(File.Exists(Path.Combine(NSBundle.MainBundle.ResourcePath, filename)));
+	}
+
+	sealed class ShareSheet : IShare
+	{
+		public Task RequestAsync(ShareTextRequest request) =>
+			Shared(request.Title, string.Join(" ", new[] { request.Text, request.Uri }.Where(part => !string.IsNullOrEmpty(part))));
+
+		public Task RequestAsync(ShareFileRequest request) => Shared(request.Title, request.File?.FullPath);
+
+		public Task RequestAsync(ShareMultipleFilesRequest request) =>
+			Shared(request.Title, string.Join(" ", request.Files?.Select(file => file.FullPath) ?? Array.Empty<string>()));
+
+		static Task Shared(string title, string what)
+		{
+			Console.WriteLine($"[share] {title}: {what}");
+			return Task.CompletedTask;
+		}
+	}
+
+	// UIApplication.OpenUrl and the system's composers: what leaves the app is written to the console.
+	sealed class UrlLauncher : ILauncher, IPhoneDialer, IEmail
+	{
+		public Task<bool> CanOpenAsync(Uri uri) => Task.FromResult(true);
+
+		public Task<bool> OpenAsync(Uri uri) => Opened(uri.OriginalString);
+
+		public Task<bool> OpenAsync(OpenFileRequest request) => Opened(request.File?.FullPath);
+
+		public Task<bool> TryOpenAsync(Uri uri) => Opened(uri.OriginalString);
+
+		static Task<bool> Opened(string url)
+		{
+			Console.WriteLine($"[open] {url}");
+			return Task.FromResult(true);
+		}
+
+		public bool IsSupported => true;
+
+		public void Open(string number) => Console.WriteLine($"[dial] {number}");
+
+		public bool IsComposeSupported => true;
+
+		public Task ComposeAsync(EmailMessage message)
+		{
+			Console.WriteLine($"[mail] {string.Join(", ", message?.To ?? new List<string>())}: {message?.Subject}");
+			return Task.CompletedTask;
+		}
+	}
+
+	sealed class Pasteboard : IClipboard
+	{
+		string text;
+
+		public bool HasText => !string.IsNullOrEmpty(text);
+
+		public Task SetTextAsync(string value)
+		{
+			text = value;
+			ClipboardContentChanged?.Invoke(this, EventArgs.Empty);
+			return Task.CompletedTask;
+		}
+
+		public Task<string> GetTextAsync() => Task.FromResult(text);
+
+		public event EventHandler<EventArgs> ClipboardContentChanged;
+	}
+
+	// The photo library and the camera: each returns the file that the run queued in DevicePicks, or null (cancelled).
+	sealed class ImagePicker : IMediaPicker
+	{
+		public bool IsCaptureSupported => true;
+
+		static Task<FileResult> Next() => Task.FromResult(DevicePicks.NextFile() is string path ? new FileResult(path) : null);
+
+		public Task<FileResult> PickPhotoAsync(MediaPickerOptions options = null) => Next();
+
+		public async Task<List<FileResult>> PickPhotosAsync(MediaPickerOptions options = null) =>
+			await Next() is FileResult file ? new List<FileResult> { file } : new List<FileResult>();
+
+		public Task<FileResult> CapturePhotoAsync(MediaPickerOptions options = null) => Next();
+
+		public Task<FileResult> PickVideoAsync(MediaPickerOptions options = null) => Next();
+
+		public Task<List<FileResult>> PickVideosAsync(MediaPickerOptions options = null) => PickPhotosAsync(options);
+
+		public Task<FileResult> CaptureVideoAsync(MediaPickerOptions options = null) => Next();
 	}
 }

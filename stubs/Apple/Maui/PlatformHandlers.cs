@@ -32,13 +32,14 @@ namespace Microsoft.Maui.Platform
 
 		protected override UIWindow CreatePlatformElement() => window;
 
-		// The window's page (the Shell) gets its handler, which shows the Shell's pages in turn.
+		// The window's page (the Shell) gets its handler, which shows the Shell's pages in turn; a handler that is a
+		// view controller (the Shell's renderer) is the window's root view controller.
 		static void MapContent(PlatformWindowHandler handler, IWindow window)
 		{
 			if (window.Content is IView content && content.Handler == null)
 			{
 				var contentHandler = content.ToHandler(handler.MauiContext);
-				if (contentHandler.PlatformView is UIViewController controller)
+				if ((contentHandler as UIViewController ?? contentHandler.PlatformView as UIViewController) is UIViewController controller)
 				{
 					handler.PlatformView.RootViewController = controller;
 				}

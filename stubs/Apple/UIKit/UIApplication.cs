@@ -357,5 +357,17 @@ namespace UIKit
 			selectedColor = color;
 			Delegate?.DidSelectColor(this, color, false);
 		}
+
+		// Once shown, the user picks the colour the run queued (none: closes the picker) and the picker goes away.
+		public override void ViewDidAppear(bool animated)
+		{
+			var color = Microsoft.Maui.Platform.DevicePicks.NextColor();
+			DismissViewController(false, null);
+			if (color != null)
+			{
+				Pick(color);
+			}
+			Delegate?.DidFinish(this);
+		}
 	}
 }

@@ -55,9 +55,9 @@ namespace UIKit
 		public static UIColor LightGray => FromWhiteAlpha(2 / 3f, 1);
 		public static UIColor DarkGray => FromWhiteAlpha(1 / 3f, 1);
 		public static UIColor Gray => FromWhiteAlpha(0.5f, 1);
-		public static UIColor Red => FromRGB(1, 0, 0);
-		public static UIColor Green => FromRGB(0, 1, 0);
-		public static UIColor Blue => FromRGB(0, 0, 1);
+		public static UIColor Red => FromRGB(1f, 0f, 0f);
+		public static UIColor Green => FromRGB(0f, 1f, 0f);
+		public static UIColor Blue => FromRGB(0f, 0f, 1f);
 		// The light appearance of the system's dynamic colours.
 		public static UIColor Label => Black;
 		public static UIColor SecondaryLabel => FromRGBA(60 / 255f, 60 / 255f, 67 / 255f, 0.6f);
@@ -207,15 +207,11 @@ namespace UIKit
 
 		public NSData AsJPEG() => Data;
 
-		// The device's photo album: saved images are kept here.
-		internal static readonly List<UIImage> PhotosAlbum = new();
-
+		// The device's photo album: a Photos folder under the device's folder, one file a saved image.
 		public void SaveToPhotosAlbum(Action<UIImage, NSError> status)
 		{
-			lock (PhotosAlbum)
-			{
-				PhotosAlbum.Add(this);
-			}
+			var album = Directory.CreateDirectory(Path.Combine(Microsoft.Maui.Platform.DeviceEssentials.Home, "Photos")).FullName;
+			Data?.Save(Path.Combine(album, $"IMG_{Guid.NewGuid():N}.jpg"), false);
 			status?.Invoke(this, null);
 		}
 	}
