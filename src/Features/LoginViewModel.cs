@@ -165,7 +165,7 @@ namespace LanvaNix.Features
         {
             MainThread.BeginInvokeOnMainThread(() =>
             {
-                PasswordEC!.ShowError = false;
+                PasswordEC?.ShowError = false;
             });
 
             Navigation.NavigateTo(Routes.Instance.HomeRoute, null, true);
