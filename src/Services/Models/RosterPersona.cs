@@ -4,7 +4,6 @@ namespace LanvaNix.Services.Models
 {
 	public class RosterPersona : RosteringPersonaRequest
 	{
-		public int PersonaId { get; set; }
 		public string Id { get; set; }
 		public string FirstName { get; set; }
 		public string LastName { get; set; }

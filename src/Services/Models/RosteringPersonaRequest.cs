@@ -13,5 +13,6 @@ namespace LanvaNix.Services.Models
 		public string Name { get; set; }
 		public List<ExtendedAttribute> ExtendedAttributes { get; set; }
 		public string RosterId { get; set; }
+		public int? PersonaId { get; set; }
 	}
 }

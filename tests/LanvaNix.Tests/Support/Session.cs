@@ -44,13 +44,21 @@ public sealed class Session : IDisposable
 		return new Session { App = app, Email = email, UserId = ServerJson.S(server.Store.Where("users", "email", email).Single(), "id") };
 	}
 
-	// A signed-in user who created a team and so coaches it.
+	// A signed-in user who created a team and so coaches it: the calls that the create page's save makes (the team,
+	// its creator on the roster as admin staff, the user's rights read again).
 	public static async Task<Session> CoachAsync(ServerFixture server, string teamName = "Tigers U12")
 	{
 		var session = await SignedInAsync(server);
-		var team = await session.App.Get<TeamService>().CreateTeamAsync(new CreateTeamRequest { Name = teamName });
+		var auth = session.App.Get<AuthenticationService>();
+		var team = await session.App.Get<TeamService>().CreateTeamAsync(new CreateTeamRequest { Name = teamName, AddFavorites = true, Status = "active" });
+		var persona = await auth.GetUserSelfPersonaAsync(false);
+		await session.App.Get<RosterService>().AddRosteredPersonaAsync(new RosteringPersonaRequest
+		{
+			RosterId = team.Id, RosterRole = "staff", TeamPermission = "admin", Name = persona.FirstLastName, PersonaId = persona.Id,
+		});
+		await auth.RefreshUserPermissionAsync();
 		session.TeamId = team.Id;
-		session.PersonaId = ServerJson.S(server.Store.Where("personas", "userId", session.UserId).First(), "id");
+		session.PersonaId = persona.Id.ToString();
 		return session;
 	}
 
