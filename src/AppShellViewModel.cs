@@ -1,12 +1,12 @@
 /*
- * The shell's view model: it sends a signed-out user to the login page, signs in from magic links and
- * activates accounts from activation links, and opens the other app links and push messages that reach
- * the app on their tab, holding those that come before sign-in until the user is signed in.
+ * The shell's view model: it sends a signed-out user to the login page, and opens the push messages that
+ * reach the app through the app link of what they name (AppLinkService opens links, signs in from magic
+ * links and activates accounts), holding those that come before sign-in until the user is signed in.
  */
 using LanvaNix._Common.Utils;
 using LanvaNix.Common;
+using LanvaNix.Services.AppLinks;
 using LanvaNix.Services.AppLinks.Interfaces;
-using LanvaNix.Services.AppLinks.Models;
 using LanvaNix.Services.AppLinks.Util;
 using LanvaNix.Services.Authentication;
 using LanvaNix.Services.Notifications;
@@ -30,7 +30,6 @@ public partial class AppShellViewModel : ObservableObject
 
 		authenticationService.AuthenticationSuccess += OnAuthenticationSuccess;
 		authenticationService.LogOutSuccess += OnLogOutSuccess;
-		appLinkService.AppLinkOpened += OnAppLinkOpened;
 		if (this.pushMessageService != null)
 		{
 			this.pushMessageService.MessageReceived += OnPushMessageReceived;
@@ -39,44 +38,13 @@ public partial class AppShellViewModel : ObservableObject
 
 	void OnAuthenticationSuccess(object sender, AuthenticationSuccessEventArgs e)
 	{
-		appLinkService.HandleDeferredAppLinks(SignedInEventId);
 		pushMessageService?.HandleDeferredPushMessages(SignedInEventId);
 	}
 
 	void OnLogOutSuccess(object sender, LogOutSuccessEventArgs e)
 	{
-		appLinkService.CancelDeferredAppLinks(SignedInEventId);
 		pushMessageService?.CancelDeferredPushMessages(SignedInEventId);
 		Navigation.NavigateTo(Routes.Instance.LoginPageRoute, null, true);
-	}
-
-	async void OnAppLinkOpened(object sender, AppLink appLink)
-	{
-		string token = null;
-		appLink.Parameters?.TryGetValue(PathVars.Token, out token);
-		switch (appLink.Type)
-		{
-			case LinkType.MagicLink:
-				await authenticationService.SignInWithMagicLinkAsync(token);
-				return;
-			case LinkType.AccountActivation:
-				await authenticationService.ActivateAccountAsync(token);
-				return;
-		}
-
-		if (!await authenticationService.IsAuthenticatedAsync())
-		{
-			appLinkService.DeferAppLinkUntil(appLink, SignedInEventId);
-			return;
-		}
-		var route = appLink.Type switch
-		{
-			LinkType.Account => Routes.Instance.AccountRoute,
-			LinkType.UserSchedule => Routes.Instance.SchedulesRoute,
-			LinkType.Chat => Routes.Instance.ChatListRoute,
-			_ => Routes.Instance.HomeRoute,
-		};
-		Navigation.NavigateTo("//" + route, null, false);
 	}
 
 	async void OnPushMessageReceived(object sender, PushNotificationMessage message)
@@ -86,12 +54,14 @@ public partial class AppShellViewModel : ObservableObject
 			pushMessageService.DeferPushMessageUntil(message, SignedInEventId);
 			return;
 		}
-		var route = message switch
+		var link = message switch
 		{
-			ChatPushNotificationMessage => Routes.Instance.ChatListRoute,
-			EventRelatedPushNotificationMessage => Routes.Instance.SchedulesRoute,
-			_ => Routes.Instance.HomeRoute,
+			ChatPushNotificationMessage chat => AppLinkBuilder.GetChatDetailsUri(chat.TeamId, chat.ChannelId),
+			EventSeriesPushNotificationMessage series => AppLinkBuilder.GetTeamDetailsUri(series.TeamId),
+			EventRelatedPushNotificationMessage related => AppLinkBuilder.GetEventDetailsUri(related.TeamId, related.EventId),
+			TeamPushNotificationMessage team => AppLinkBuilder.GetTeamDetailsUri(team.TeamId),
+			_ => AppLinkBuilder.BaseUrl + AppLinkRoutes.Home,
 		};
-		Navigation.NavigateTo("//" + route, null, false);
+		appLinkService.TryOpenAppLink(link, out _);
 	}
 }

@@ -1,6 +1,6 @@
 /*
  * Opens the app's links: parses the link, then shows its page through Shell navigation (team
- * details, a team chat, event or game details, the user's schedule, the account, settings for a
+ * details, a team chat, event or game details, the user's schedule, the account, the web page for a
  * problem report, home) or finishes a magic-link sign-in or an account activation. Links to
  * content wait for a sign-in when nobody is signed in. Failures are raised through AppLinkError.
  */
@@ -12,6 +12,8 @@ using LanvaNix._Common.Utils;
 using LanvaNix.Common;
 using LanvaNix.Features;
 using LanvaNix.Features.Chat;
+using LanvaNix.Features.WebView;
+using LanvaNix.Resources.Strings;
 using LanvaNix.Services.AppLinks.Interfaces;
 using LanvaNix.Services.AppLinks.Models;
 using LanvaNix.Services.AppLinks.Util;
@@ -26,6 +28,11 @@ namespace LanvaNix.Services.AppLinks.Impl
 		/// Deferral id of the links that wait for a sign-in.
 		/// </summary>
 		public const string AuthenticationEventId = "authentication";
+
+		/// <summary>
+		/// The page that a report-problem link opens (as Settings' Report a problem does).
+		/// </summary>
+		public const string ReportProblemUrl = "https://example.org/help/report-a-problem";
 
 		protected IAppLinkParser Parser { get; }
 		protected AuthenticationService AuthenticationService { get; }
@@ -155,7 +162,8 @@ namespace LanvaNix.Services.AppLinks.Impl
 					break;
 
 				case LinkType.ReportProblem:
-					Navigation.NavigateTo(routes.Settings);
+					var page = new WebViewItem { Title = AppResources.ReportAProblem, Url = ReportProblemUrl };
+					Navigation.NavigateTo(routes.Webview, new Dictionary<string, object> { { nameof(WebViewItem), page } });
 					break;
 
 				case LinkType.Team:
