@@ -10,12 +10,18 @@ using LanvaNix.Features.Chat;
 using LanvaNix.Features.WebView;
 using LanvaNix.Services;
 using LanvaNix.Services.AppLinks;
+using LanvaNix.Services.Authentication;
 using LanvaNix.Services.Chat;
 using LanvaNix.Services.Firebase;
 using LanvaNix.Services.Models;
+using LanvaNix.Services.Auth.Models;
+using LanvaNix.Services.Notifications;
 using LanvaNix.Tests.Support;
+using Firebase.CloudMessaging;
+using Microsoft.Maui.ApplicationModel;
 using Microsoft.Maui.Controls;
 using UIKit;
+using ServerJson = LanvaNix.ApiServer.J;
 
 namespace LanvaNix.Tests;
 
@@ -85,5 +91,112 @@ public class AppLinkAndPushJobTests : IClassFixture<ServerFixture>
 		Assert.Equal("https://example.org/help/report-a-problem", (await ShownAsync<WebViewPage, WebViewViewModel>(app, vm => vm.WebViewItem != null)).WebViewItem.Url);
 
 		Assert.False(await OpenUrlAsync(app, "https://elsewhere.example/team/1"));
+	}
+
+	[Fact]
+	public async Task O1_a_dynamic_link_that_comes_while_signed_out_opens_after_sign_in()
+	{
+		using var session = await Session.CoachAsync(server);
+		var app = session.App;
+		var shortLink = await AppLinkBuilder.CreateAppLink(AppLinkBuilder.GetTeamDetailsUri(session.TeamId));
+		var auth = app.Get<AuthenticationService>();
+		await auth.LogOutAsync();
+		await app.WaitForLocationAsync("//login");
+
+		var activity = new NSUserActivity(NSUserActivityType.BrowsingWeb) { WebPageUrl = new NSUrl(shortLink.AbsoluteUri) };
+		Assert.True(await app.OnUiAsync(() => UIApplication.SharedApplication.Delegate.ContinueUserActivity(UIApplication.SharedApplication, activity, null)));
+		await app.IdleAsync();
+		Assert.Equal("//login", await app.LocationAsync());
+
+		await auth.AuthenticateUserAsync(session.Email, Session.Password);
+		await ShownAsync<TeamDetailsPage, TeamDetailsViewModel>(app, vm => vm.Team?.Id == session.TeamId);
+		Assert.Equal("//home/team/team_details", await app.LocationAsync());
+	}
+
+	// A device on which nobody is signed in, the app started and showing the login page.
+	static async Task<AppHost> SignedOutAsync(ServerFixture server)
+	{
+		AppHost.ForgetSession();
+		var app = await AppHost.StartAsync(server.Url);
+		await app.WaitForLocationAsync("//login");
+		return app;
+	}
+
+	// What the app writes to the console while the action runs.
+	static async Task<string> ConsoleOfAsync(Func<Task> action)
+	{
+		var previous = Console.Out;
+		var written = new StringWriter();
+		Console.SetOut(TextWriter.Synchronized(written));
+		try
+		{
+			await action();
+		}
+		finally
+		{
+			Console.SetOut(previous);
+		}
+		return written.ToString();
+	}
+
+	[Fact]
+	public async Task O2_a_magic_link_signs_the_user_in()
+	{
+		var email = await Session.CreateAccountAsync(server);
+		using var app = await SignedOutAsync(server);
+		await app.Get<AuthenticationService>().RequestMagicLinkAsync(email);
+		var userId = ServerJson.S(server.Store.Where("users", "email", email).Single(), "id");
+		var token = ServerJson.S(server.Store.Where("magic_links", "userId", userId).Single(), "token");
+
+		Assert.True(await OpenUrlAsync(app, $"{Site}/magic_links/{token}"));
+
+		await app.WaitForLocationAsync("//home/team");
+		await app.IdleAsync();
+		Assert.Equal("//home/team", await app.LocationAsync());
+		Assert.Equal(email, (await app.Get<AuthenticationService>().GetAuthenticatedUserAsync(false))?.Email);
+	}
+
+	[Fact]
+	public async Task O3_an_activation_link_activates_the_new_account_and_signs_it_in()
+	{
+		using var app = await SignedOutAsync(server);
+		var email = $"{Guid.NewGuid():N}@team.org";
+		Assert.True(await app.Get<AuthenticationService>().CreateAccountAsync(new CreateUserAccountRequest
+		{
+			User = new() { Email = email, Password = Session.Password, FirstName = "Ana", LastName = "Lee", DateOfBirth = "1990/01/01" }
+		}));
+		var user = server.Store.Where("users", "email", email).Single();
+		var token = ServerJson.S(server.Store.Where("activations", "userId", ServerJson.S(user, "id")).Single(), "token");
+
+		Assert.True(await OpenUrlAsync(app, $"lanvanix://account/activate/{token}"));
+
+		await app.WaitForLocationAsync("//home/team");
+		await app.IdleAsync();
+		Assert.Equal("//home/team", await app.LocationAsync());
+		Assert.True(ServerJson.Flag(ServerJson.S(user, "emailValidated")));
+		Assert.True(await app.Get<AuthenticationService>().IsAuthenticatedAsync());
+	}
+
+	[Fact]
+	public async Task O4_the_device_registers_for_push_at_launch_and_sign_in_and_sign_out_clears_its_token()
+	{
+		Session session = null;
+		var console = await ConsoleOfAsync(async () => session = await Session.SignedInAsync(server));
+		using var _ = session;
+		var app = session.App;
+		var uuid = ServerJson.S(server.Store.Find("users", session.UserId), "uuid");
+		var record = new PushDeviceMetadataRepository(uuid, app.Get<DeviceInfoService>().DeviceId);
+
+		PushDeviceMetadata device = null;
+		await app.WaitUntilAsync(async () => (device = await record.GetAsync("deviceMetaData"))?.Token != null, "the device record");
+		Assert.Equal((Messaging.SharedInstance.FcmToken, "ios", AppInfo.VersionString), (device.Token, device.Platform, device.Version));
+		Assert.Equal(device.Token, app.Get<IPushTokenService>().LastToken.Token);
+		Assert.Contains("main", Messaging.SharedInstance.SubscribedTopics);
+		Assert.Contains("[badge] 0", console);
+
+		await app.Get<AuthenticationService>().LogOutAsync();
+		await app.WaitForLocationAsync("//login");
+		Assert.Null((await record.GetAsync("deviceMetaData")).Token);
+		Assert.Null(app.Get<IPushTokenService>().LastToken);
 	}
 }

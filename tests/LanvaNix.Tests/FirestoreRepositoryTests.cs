@@ -35,7 +35,7 @@ public class FirestoreRepositoryTests
 		var repository = NewRepository();
 
 		await repository.UpdateAsync("deviceMetaData", new PushDeviceMetadata { Token = "t1", Platform = "ios", Version = "1.0" });
-		// Unregistering sends no token: the merge leaves the stored one in place.
+		// An update without a token: the merge leaves the stored one in place.
 		await repository.UpdateAsync("deviceMetaData", new PushDeviceMetadata { Token = null, Platform = "ios", Version = "2.0" });
 
 		var record = await repository.GetAsync("deviceMetaData");

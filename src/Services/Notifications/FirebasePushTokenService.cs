@@ -53,7 +53,7 @@ namespace LanvaNix.Services.Notifications
                 return;
             }
 
-            // Unregistering writes a null token into the record instead of removing the record.
+            // Unregistering writes the record without its token instead of removing the record.
             string tokenValue = register ? token?.Token : null;
             // Yields lowercase platform names, for example "ios".
             string platformValue = DeviceInfo.Platform.ToString().ToLower();
@@ -68,6 +68,11 @@ namespace LanvaNix.Services.Notifications
 
             // wait for firebase to authenticate before continuting to update the repo
             await firebaseAuth.WaitUntilAuthenticated();
+            if (!register)
+            {
+                // A merge keeps the fields a write leaves out, and a null token is left out: the record is written anew.
+                await deviceMetadataRepo.DeleteAsync("deviceMetaData");
+            }
             await deviceMetadataRepo.UpdateAsync("deviceMetaData", deviceMetadata);
         }
 
