@@ -21,6 +21,7 @@ using Firebase.CloudMessaging;
 using Microsoft.Maui.ApplicationModel;
 using Microsoft.Maui.Controls;
 using UIKit;
+using UserNotifications;
 using ServerJson = LanvaNix.ApiServer.J;
 
 namespace LanvaNix.Tests;
@@ -198,5 +199,63 @@ public class AppLinkAndPushJobTests : IClassFixture<ServerFixture>
 		await app.WaitForLocationAsync("//login");
 		Assert.Null((await record.GetAsync("deviceMetaData")).Token);
 		Assert.Null(app.Get<IPushTokenService>().LastToken);
+	}
+
+	// A push arriving while the app runs (the delegate chooses how it is presented), then the user tapping it.
+	static Task<UNNotificationPresentationOptions> TapPushAsync(AppHost app, string teamId, string type, string resourceId = null, string channelId = null)
+	{
+		var data = new Dictionary<string, string> { ["msg_type"] = type, ["title"] = "Tigers U12", ["team_id"] = teamId, ["resource_id"] = resourceId, ["channel_id"] = channelId }
+			.Where(d => d.Value != null).ToArray();
+		var content = new UNMutableNotificationContent
+		{
+			Title = "Tigers U12",
+			UserInfo = NSDictionary.FromObjectsAndKeys(data.Select(d => (object)d.Value).ToArray(), data.Select(d => (object)d.Key).ToArray()),
+		};
+		return app.OnUiAsync(() =>
+		{
+			var center = UNUserNotificationCenter.Current;
+			center.AddNotificationRequest(UNNotificationRequest.FromIdentifier(Guid.NewGuid().ToString(), content, null), null);
+			UNNotification shown = null;
+			center.GetDeliveredNotifications(delivered => shown = delivered.Last());
+			var presented = UNNotificationPresentationOptions.None;
+			center.Delegate.WillPresentNotification(center, shown, options => presented = options);
+			center.Open(shown);
+			return presented;
+		});
+	}
+
+	[Fact]
+	public async Task O5_a_tapped_push_opens_what_it_names()
+	{
+		using var session = await Session.CoachAsync(server);
+		var (app, teamId) = (session.App, session.TeamId);
+		var (eventId, gameId) = await EventAndGameAsync(app, teamId);
+		Task<UNNotificationPresentationOptions> Tap(string type, string resourceId = null, string channelId = null) =>
+			TapPushAsync(app, teamId, type, resourceId, channelId);
+		Task Event(string id) => ShownAsync<EventDetailsPage, EventDetailsViewModel>(app, vm => vm.Event?.Id == id);
+		Task Team() => ShownAsync<TeamDetailsPage, TeamDetailsViewModel>(app, vm => vm.Team?.Id == teamId);
+		Task Chat() => ShownAsync<ChatPage, ChatPageViewModel>(app, vm => vm.Channel?.Value?.ChannelId == teamId);
+
+		var presented = await Tap("event_create", eventId);
+		Assert.Equal(UNNotificationPresentationOptions.Banner | UNNotificationPresentationOptions.List | UNNotificationPresentationOptions.Sound, presented);
+		await Event(eventId);
+		await Tap("news_create", "5");
+		await Team();
+		await Tap("games_update", gameId);
+		await Event(gameId);
+		await Tap("photos_create", "6");
+		await Team();
+		await Tap("event_attendee_remind", eventId);
+		await Event(eventId);
+		await Tap("messages_create", "7", channelId: teamId);
+		await Chat();
+		await Tap("event_update", eventId);
+		await Event(eventId);
+		await Tap("videos_create", "8");
+		await Team();
+		await Tap("channel_added", channelId: teamId);
+		await Chat();
+		await Tap("user_favorite_team_create");
+		await Team();
 	}
 }

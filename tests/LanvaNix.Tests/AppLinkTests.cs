@@ -1,6 +1,8 @@
 using LanvaNix.Services.AppLinks;
 using LanvaNix.Services.AppLinks.Impl;
 using LanvaNix.Services.AppLinks.Models;
+using LanvaNix.Services.Notifications;
+using LanvaNix.Services.Notifications.Messages;
 
 namespace LanvaNix.Tests;
 
@@ -50,5 +52,43 @@ public class AppLinkTests
 	{
 		Assert.False(parser.TryParseUri(new Uri(url), out var link));
 		Assert.Null(link);
+	}
+
+	// A push (job O5) is read by its msg_type into the message class that names what it opens.
+	[Theory]
+	[InlineData("event_create", typeof(EventPushNotificationMessage))]
+	[InlineData("EVENT_UPDATE", typeof(EventPushNotificationMessage))]
+	[InlineData("event_attendee_remind", typeof(EventReminderPushNotificationMessage))]
+	[InlineData("event_series_update", typeof(EventSeriesPushNotificationMessage))]
+	[InlineData("games_update", typeof(GamesPushNotificationMessage))]
+	[InlineData("photos_create", typeof(PhotoPushNotificationMessage))]
+	[InlineData("videos_create", typeof(VideoPushNotificationMessage))]
+	[InlineData("news_create", typeof(NewsPushNotificationMessage))]
+	[InlineData("messages_create", typeof(MessageCreatedPushNotificationMessage))]
+	[InlineData("channel_added", typeof(ChannelAddedPushNotificationMessage))]
+	[InlineData("users", typeof(UserPushNotificationMessage))]
+	[InlineData("user_favorite_team_delete", typeof(FavoritesPushNotificationMessage))]
+	[InlineData("sfmc", typeof(SFMCPushNotificationMessage))]
+	[InlineData("poll_create", typeof(UnknownPushNotificationMessage))]
+	public void Each_push_type_is_read_as_its_message(string type, Type expected)
+	{
+		var payload = new Dictionary<object, object> { ["msg_type"] = type, ["team_id"] = "42", ["resource_id"] = 9, ["channel_id"] = "42" };
+
+		Assert.True(new PushMessageService().TryHandlePushMessage(payload, out var message));
+		Assert.IsType(expected, message);
+		Assert.Equal("9", message.ResourceId);
+		Assert.Equal(expected.IsSubclassOf(typeof(TeamPushNotificationMessage)) ? "42" : null, (message as TeamPushNotificationMessage)?.TeamId);
+	}
+
+	[Fact]
+	public void A_push_without_a_type_is_refused()
+	{
+		var service = new PushMessageService();
+		Exception error = null;
+		service.MessageError += (_, e) => error = e;
+
+		Assert.False(service.TryHandlePushMessage(new Dictionary<object, object> { ["title"] = "Hi" }, out var message));
+		Assert.Null(message);
+		Assert.NotNull(error);
 	}
 }

@@ -171,7 +171,7 @@ namespace UserNotifications
 		}
 
 		// The user tapping a delivered notification: the delegate receives the response.
-		internal void Open(UNNotification notification)
+		public void Open(UNNotification notification)
 		{
 			lock (delivered)
 			{
