@@ -1,4 +1,4 @@
-// Stands in for Firebase.Crashlytics: reports are accepted and dropped.
+// Stands in for Firebase.Crashlytics: a non-fatal exception recorded is written to the console as `[crashlytics] name: reason`.
 using Foundation;
 
 namespace Firebase.Crashlytics
@@ -19,6 +19,7 @@ namespace Firebase.Crashlytics
 
 		public void RecordExceptionModel(ExceptionModel exceptionModel)
 		{
+			Console.WriteLine($"[crashlytics] {exceptionModel?.Name}: {exceptionModel?.Reason}");
 		}
 	}
 

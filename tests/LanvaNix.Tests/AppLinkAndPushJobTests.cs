@@ -258,4 +258,32 @@ public class AppLinkAndPushJobTests : IClassFixture<ServerFixture>
 		await Tap("user_favorite_team_create");
 		await Team();
 	}
+
+	[Fact]
+	public async Task O7_each_page_that_loads_logs_its_screen_view_and_a_non_fatal_goes_to_crashlytics()
+	{
+		Session session = null;
+		var signIn = await ConsoleOfAsync(async () => session = await Session.SignedInAsync(server));
+		using var _ = session;
+		var app = session.App;
+		var home = await app.ViewModelAsync<TeamListPage, TeamListViewModel>();
+
+		var account = await ConsoleOfAsync(async () =>
+		{
+			await app.OnUiAsync(() => home.NavigateToUserProfileCommand.Execute(null));
+			await app.WaitForPageAsync<AccountPage>();
+			await app.IdleAsync();
+		});
+		// A stale magic link: the sign-in is refused and reported.
+		var refused = await ConsoleOfAsync(async () =>
+		{
+			Assert.True(await OpenUrlAsync(app, $"{Site}/magic_links/stale"));
+			await app.WaitForLocationAsync("//login");
+		});
+
+		Assert.Contains("[analytics] screen_view: screen_name=Login", signIn);
+		Assert.Contains("[analytics] screen_view: screen_name=Team List", signIn);
+		Assert.Contains("[analytics] screen_view: screen_name=Account", account);
+		Assert.Contains("[crashlytics] System.UnauthorizedAccessException: ", refused);
+	}
 }
