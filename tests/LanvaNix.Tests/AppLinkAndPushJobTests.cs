@@ -21,6 +21,9 @@ using Firebase.CloudMessaging;
 using Microsoft.Maui.ApplicationModel;
 using Microsoft.Maui.Controls;
 using UIKit;
+using AppTrackingTransparency;
+using LanvaNix._Common.Cells.Models;
+using LanvaNix.Services.Ads;
 using UserNotifications;
 using ServerJson = LanvaNix.ApiServer.J;
 
@@ -285,5 +288,31 @@ public class AppLinkAndPushJobTests : IClassFixture<ServerFixture>
 		Assert.Contains("[analytics] screen_view: screen_name=Team List", signIn);
 		Assert.Contains("[analytics] screen_view: screen_name=Account", account);
 		Assert.Contains("[crashlytics] System.UnauthorizedAccessException: ", refused);
+	}
+
+	[Fact]
+	public async Task P1_home_and_event_details_add_their_banner_ad_cell()
+	{
+		using var session = await Session.CoachAsync(server);
+		var (app, teamId) = (session.App, session.TeamId);
+		var (eventId, _) = await EventAndGameAsync(app, teamId);
+		var home = await app.ViewModelAsync<TeamListPage, TeamListViewModel>();
+		await app.OnUiAsync(() => home.ReloadPage());
+
+		await app.WaitUntilAsync(() => home.Items?.OfType<TeamHomeItem>().Any() == true, "the team on home");
+		Assert.Equal(AdsManager.Instance.BannerUnitId, Assert.IsType<AdViewItem>(home.Items.Last()).UnitId);
+
+		await OpenUrlAsync(app, $"{Site}/team/{teamId}/events/{eventId}");
+		var details = await ShownAsync<EventDetailsPage, EventDetailsViewModel>(app, vm => vm.Event?.Id == eventId);
+		await app.WaitUntilAsync(() => details.Items?.OfType<AdViewItem>().Any() == true, "the ad cell in the event's details");
+	}
+
+	[Fact]
+	public async Task P2_the_launch_asks_for_tracking_consent_and_goes_on_when_it_is_denied()
+	{
+		using var app = await SignedOutAsync(server);
+
+		Assert.Equal(ATTrackingManagerAuthorizationStatus.Denied, ATTrackingManager.TrackingAuthorizationStatus);
+		Assert.Equal("//login", await app.LocationAsync());
 	}
 }
