@@ -3,28 +3,28 @@
  * ContinueUserActivity for links, the notification centre's delegate for a push, the launch for push registration, ads and
  * tracking; with the app started as Program.Main starts it against the in-process backend.
  */
+using AppTrackingTransparency;
+using Firebase.CloudMessaging;
 using Foundation;
-using LanvaNix.Features;
+using Microsoft.Maui.ApplicationModel;
+using Microsoft.Maui.Controls;
+using UIKit;
+using UserNotifications;
 using LanvaNix.Features.Account;
 using LanvaNix.Features.Chat;
 using LanvaNix.Features.WebView;
-using LanvaNix.Services;
+using LanvaNix.Features;
+using LanvaNix.Services.Ads;
 using LanvaNix.Services.AppLinks;
+using LanvaNix.Services.Auth.Models;
 using LanvaNix.Services.Authentication;
 using LanvaNix.Services.Chat;
 using LanvaNix.Services.Firebase;
 using LanvaNix.Services.Models;
-using LanvaNix.Services.Auth.Models;
 using LanvaNix.Services.Notifications;
+using LanvaNix.Services;
 using LanvaNix.Tests.Support;
-using Firebase.CloudMessaging;
-using Microsoft.Maui.ApplicationModel;
-using Microsoft.Maui.Controls;
-using UIKit;
-using AppTrackingTransparency;
 using LanvaNix._Common.Cells.Models;
-using LanvaNix.Services.Ads;
-using UserNotifications;
 using ServerJson = LanvaNix.ApiServer.J;
 
 namespace LanvaNix.Tests;
