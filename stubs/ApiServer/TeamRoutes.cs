@@ -35,6 +35,9 @@ public static class TeamRoutes
 		copy["isFavorite"] = favorite;
 		copy["userTeamRoles"] = J.Arr(new[] { (admin, "admin"), (mine.Count > 0, "roster member"), (favorite, "fan") }.Where(r => r.Item1).Select(r => JsonValue.Create(r.Item2)));
 		copy["triggerRosterPersonas"] = J.Arr(mine);
+		// The app finds the team's stats, standings and news id among its extended attributes.
+		if (J.S(team, "nginTeamId") is { } ngin)
+			copy["extendedAttributes"] = J.Arr((J.Get(team, "extendedAttributes") as JsonArray ?? []).OfType<JsonObject>().Where(a => !J.Eq(a, "key", "ngin_team_id")).Append(new JsonObject { ["key"] = "ngin_team_id", ["value"] = ngin }));
 		return copy;
 	}
 
@@ -198,7 +201,7 @@ public static class TeamRoutes
 	{
 		IEnumerable<JsonObject> Filter(HttpContext c, string collection, params (string Query, string Field)[] keys) =>
 			store.All(collection).Where(r => keys.All(k => J.Q(c, k.Query) is not { } v || J.S(r, k.Field) == v)
-				&& (J.QList(c, "stat_module_ids[]") is not { Count: > 0 } mods || mods.Contains(J.S(r, "statModuleId"))));
+				&& (J.QList(c, "stat_module_ids[]") is not { Count: > 0 } mods || J.S(r, "statModuleId") is not { } module || mods.Contains(module)));
 
 		g.MapGet("/stat_modules", (HttpContext c) => J.Send(J.Arr(Filter(c, "stat_modules", ("sport_id", "sportId")))));
 		g.MapGet("/standings", (HttpContext c) => J.Send(J.Arr(Filter(c, "standings", ("subseason_id", "subseasonId")))));
