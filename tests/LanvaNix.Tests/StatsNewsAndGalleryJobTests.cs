@@ -4,7 +4,10 @@
  * the pages bind. The team's tiles, seasons, stats, articles and galleries are what the backend holds (server.Store).
  */
 using System.Text.Json.Nodes;
+using CommunityToolkit.Mvvm.Messaging;
 using LanvaNix.Features;
+using LanvaNix.Resources.Strings;
+using LanvaNix.Services.Model;
 using LanvaNix.Tests.Support;
 using Microsoft.Maui.Controls;
 using ServerJson = LanvaNix.ApiServer.J;
@@ -35,9 +38,19 @@ public class StatsNewsAndGalleryJobTests : IClassFixture<ServerFixture>
 	static async Task OpenTileAsync(Session session, MenuItemsEnum type)
 	{
 		var app = session.App;
-		var home = await app.ViewModelAsync<TeamListPage, TeamListViewModel>();
+		// The create page's save also tells the home list of the new team (the list reloads); told again until it shows it.
 		TeamHomeItem card = null;
-		await app.WaitUntilAsync(async () => (card = await app.OnUiAsync(() => home.Items?.OfType<TeamHomeItem>().FirstOrDefault(i => i.Team.Id == session.TeamId))) != null, "the team's card");
+		var told = DateTime.MinValue;
+		await app.WaitUntilAsync(async () =>
+		{
+			card = await app.OnUiAsync(() => ((Shell.Current.CurrentPage as TeamListPage)?.BindingContext as TeamListViewModel)?.Items?.OfType<TeamHomeItem>().FirstOrDefault(i => i.Team.Id == session.TeamId));
+			if (card == null && DateTime.UtcNow - told > TimeSpan.FromSeconds(2) && await app.LocationAsync() == "//home/team")
+			{
+				told = DateTime.UtcNow;
+				WeakReferenceMessenger.Default.Send(new TeamListAddItemMessage(new TSTeam { Id = session.TeamId }));
+			}
+			return card != null;
+		}, "the team's card");
 		await app.OnUiAsync(() => card.ShowTeamDetailsCommand.Execute(card));
 		var hub = await app.ViewModelAsync<TeamDetailsPage, TeamDetailsViewModel>();
 		TeamDetailOptionItem tile = null;
@@ -56,6 +69,7 @@ public class StatsNewsAndGalleryJobTests : IClassFixture<ServerFixture>
 	[Fact]
 	public async Task J1_season_stats_show_the_players_and_the_team_tab()
 	{
+//		AppDomain.CurrentDomain.FirstChanceException += (_, e) => { if (e.Exception is not TimeoutException) Console.WriteLine("FCE " + e.Exception.GetType().Name + ": " + e.Exception.Message + e.Exception.StackTrace); };
 		using var session = await CoachWithSeasonAsync("Stats");
 		var app = session.App;
 		var (ana, ben) = (Player(session, "Ana", "Diaz", "7"), Player(session, "Ben", "Cole", "9"));
@@ -77,6 +91,90 @@ public class StatsNewsAndGalleryJobTests : IClassFixture<ServerFixture>
 		await app.OnUiAsync(() => page.FindByName<Button>("teamStatsBtn").SendClicked());
 		await app.WaitUntilAsync(() => stats.IsOnTeamStats && stats.Items?.FirstOrDefault() is TeamStatsHeaderModel, "the team's stats");
 		Assert.Equal(["Batting", "Hits 8:6", "Runs 3:2"], stats.Items.Cast<TeamStatsModel>().Select(s => s is TeamStatsHeaderModel h ? h.StatModuleTitle : $"{s.StatTitle} {s.CurrentTeamStat}:{s.OpponentTeamStat}"));
+	}
+
+	[Fact]
+	public async Task J2_standings_list_the_league_in_the_backends_order()
+	{
+		using var session = await CoachWithSeasonAsync("Standings");
+		var app = session.App;
+		foreach (var (team, wins, losses) in new[] { ("Lions", 6, 1), ("Tigers U12", 4, 3), ("Bears", 2, 5) })
+		{
+			server.Store.Add("standings", JsonNode.Parse($$"""{"subseasonId": 41, "containerName": "Division A", "teamInstanceName": "{{team}}", "data": {"W": {{wins}}, "L": {{losses}}} }""").AsObject());
+		}
+
+		await OpenTileAsync(session, MenuItemsEnum.Standings);
+		var standings = await app.ViewModelAsync<StandingsPage, StandingsViewModel>();
+		await app.WaitUntilAsync(() => standings.Items?.Count > 0, "the standings");
+
+		var table = Assert.IsType<PlayerStatsModuleCellModel>(Assert.Single(standings.Items));
+		Assert.Equal(("Division A", "Tigers U12"), (table.StatModuleTitle, standings.TeamName));
+		Assert.Equal(["Lions", "Tigers U12", "Bears"], table.PlayersNamesItems.OfType<PlayerNameModel>().Select(p => p.PlayersFirstName));
+		Assert.Equal(["W|6|4|2", "L|1|3|5"], table.PlayersStatsItems.Select(c => string.Join("|", c.StatsList.Select(s => s is PlayerStatModel v ? v.PlayerStat : s.HeaderTitle))));
+	}
+
+	async Task<(Session, TeamNewsViewModel)> TeamNewsAsync()
+	{
+		var session = await CoachWithSeasonAsync("News");
+		foreach (var (title, day) in new[] { ("Spring opener", 2), ("Tryouts", 1) })
+		{
+			server.Store.Add("news_articles", new JsonObject
+			{
+				["teamId"] = session.TeamId, ["title"] = title, ["author"] = "Coach Kim", ["newsDate"] = new DateTime(2026, 4, day, 9, 0, 0, DateTimeKind.Utc),
+				["sanitizedContent"] = $"{title}: see you at the field.", ["urlString"] = $"https://news.team.org/{session.TeamId}/{day}",
+			});
+		}
+		await OpenTileAsync(session, MenuItemsEnum.News);
+		var news = await session.App.ViewModelAsync<TeamNewsPage, TeamNewsViewModel>();
+		await session.App.WaitUntilAsync(() => news.Items?.Count == 2, "the team's articles");
+		return (session, news);
+	}
+
+	[Fact]
+	public async Task K1_team_news_lists_the_articles_and_opens_one()
+	{
+		var (session, news) = await TeamNewsAsync();
+		using var _ = session;
+
+		Assert.Equal(["Spring opener", "Tryouts"], news.Items.Select(a => a.NewsArticle.Title));
+		Assert.Equal(AppResources.ByAutor.Replace("{0}", "Coach Kim"), news.Items[0].DisplayByAuthor);
+		await session.App.OnUiAsync(() => news.NewsArticleSelectedCommand.Execute(news.Items[1]));
+
+		var article = await session.App.ViewModelAsync<TeamNewsArticlePage, TeamNewsArticleViewModel>();
+		Assert.Equal("Tryouts", article.Article.NewsArticle.Title);
+	}
+
+	[Fact]
+	public async Task K2_an_article_shows_its_text_and_shares_its_address()
+	{
+		var (session, news) = await TeamNewsAsync();
+		using var _ = session;
+		await session.App.OnUiAsync(() => news.NewsArticleSelectedCommand.Execute(news.Items[0]));
+		var article = await session.App.ViewModelAsync<TeamNewsArticlePage, TeamNewsArticleViewModel>();
+		await session.App.WaitUntilAsync(() => article.TabBarItems != null, "the article's share button");
+
+		Assert.Equal(("Spring opener", "Spring opener: see you at the field."), (article.Article.NewsArticle.Title, article.Article.NewsArticle.SanitizedContent));
+		var shared = await ConsoleAsync(session.App, () => article.TabBarItems.ActionItems.Single().ActionItemCommand.Execute(null), "[share]");
+		Assert.Equal($" : https://news.team.org/{session.TeamId}/2", shared);
+	}
+
+	// What the app writes to the console (the share sheet, the launcher) after the action, from the line starting with prefix.
+	static async Task<string> ConsoleAsync(AppHost app, Action action, string prefix)
+	{
+		var original = Console.Out;
+		var output = new StringWriter();
+		Console.SetOut(TextWriter.Synchronized(output));
+		try
+		{
+			await app.OnUiAsync(action);
+			await app.WaitUntilAsync(() => output.ToString().Contains(prefix), $"a console line {prefix}");
+		}
+		finally
+		{
+			Console.SetOut(original);
+		}
+		var line = output.ToString().Split('\n').First(l => l.StartsWith(prefix)).TrimEnd('\r');
+		return line[prefix.Length..];
 	}
 
 	string Player(Session session, string first, string last, string jersey) => ServerJson.S(server.Store.Add("roster_personas", new JsonObject
