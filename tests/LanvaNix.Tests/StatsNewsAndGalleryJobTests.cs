@@ -5,6 +5,7 @@
  */
 using System.Text.Json.Nodes;
 using CommunityToolkit.Mvvm.Messaging;
+using LanvaNix._Common.Cells.Models;
 using LanvaNix.Features;
 using LanvaNix.Resources.Strings;
 using LanvaNix.Services.Model;
@@ -175,6 +176,56 @@ public class StatsNewsAndGalleryJobTests : IClassFixture<ServerFixture>
 		}
 		var line = output.ToString().Split('\n').First(l => l.StartsWith(prefix)).TrimEnd('\r');
 		return line[prefix.Length..];
+	}
+
+	// The team's galleries: a photo and a video gallery of one connection (listed once), and a second photo gallery.
+	(string Photos, string Videos) Galleries(Session session)
+	{
+		JsonObject Gallery(string collection, string name, string connection, int day) => server.Store.Add(collection, new JsonObject
+		{
+			["objectId"] = session.TeamId, ["objectType"] = "team_instance", ["name"] = name, ["galleryConnectionId"] = connection,
+			[collection == "photo_galleries" ? "createdOn" : "createdAt"] = new DateTime(2026, 3, day), [collection == "photo_galleries" ? "updatedOn" : "updatedAt"] = new DateTime(2026, 4, day),
+		});
+		var photos = ServerJson.S(Gallery("photo_galleries", "Spring season", "spring", 1), "id");
+		var videos = ServerJson.S(Gallery("video_galleries", "Spring season", "spring", 1), "id");
+		Gallery("photo_galleries", "Team portraits", "portraits", 2);
+		return (photos, videos);
+	}
+
+	// From the hub's gallery tile to the gallery that holds the photos and videos.
+	static async Task<TeamGalleryViewModel> OpenGalleryAsync(Session session, string name)
+	{
+		var app = session.App;
+		await OpenTileAsync(session, MenuItemsEnum.Gallery);
+		var galleries = await app.ViewModelAsync<TeamGalleriesPage, TeamGalleriesViewModel>();
+		TeamGalleryViewItem entry = null;
+		await app.WaitUntilAsync(async () => (entry = await app.OnUiAsync(() => galleries.Items?.OfType<TeamGalleryViewItem>().FirstOrDefault(g => g.GalleryName == name))) != null, $"the gallery {name}");
+		await app.OnUiAsync(() => entry.Command.Execute(null));
+		var gallery = await app.ViewModelAsync<TeamGalleryPage, TeamGalleryViewModel>();
+		await app.WaitUntilAsync(() => gallery.GalleryItems != null, "the gallery's media");
+		return gallery;
+	}
+
+	[Fact]
+	public async Task L1_team_galleries_list_and_one_shows_its_photos_and_videos()
+	{
+		using var session = await CoachWithSeasonAsync("Photos", "Videos");
+		var app = session.App;
+		var (photos, videos) = Galleries(session);
+		server.Store.Add("gallery_photos", JsonNode.Parse($$"""{"photoGalleryId": {{photos}}, "description": "Opening day", "userName": "Ana Lee", "createdOn": "2026-03-05T10:00:00Z", "selfLocation": "https://photos.team.org/1", "thumbnails": {"large": "https://photos.team.org/1/large.jpg", "small": "https://photos.team.org/1/small.jpg"} }""").AsObject());
+		server.Store.Add("uploaded_videos", JsonNode.Parse($$"""{"videoGalleryId": {{videos}}, "description": "Highlights", "userName": "Ana Lee", "createdAt": "2026-03-06T10:00:00Z", "selfLocation": "https://videos.team.org/2", "links": ["https://videos.team.org/2/thumb.jpg", "https://videos.team.org/2/video.mp4"]}""").AsObject());
+
+		await OpenTileAsync(session, MenuItemsEnum.Gallery);
+		var galleries = await app.ViewModelAsync<TeamGalleriesPage, TeamGalleriesViewModel>();
+		await app.WaitUntilAsync(() => galleries.Items?.Count == 2, "the team's galleries");
+		Assert.Equal(["Spring season", "Team portraits"], galleries.Items.Cast<TeamGalleryViewItem>().Select(g => g.GalleryName));
+
+		await app.OnUiAsync(() => galleries.Items[0].Command.Execute(null));
+		var gallery = await app.ViewModelAsync<TeamGalleryPage, TeamGalleryViewModel>();
+		await app.WaitUntilAsync(() => gallery.GalleryItems?.Count == 2, "the gallery's photo and video");
+		Assert.Equal([("Highlights", MediaFormatType.Video, "https://videos.team.org/2/video.mp4"), ("Opening day", MediaFormatType.Photo, "https://photos.team.org/1/large.jpg")],
+			gallery.GalleryItems.Select(m => (m.MediaSubtitle, m.MediaFormatType, m.MediaSource)));
+		Assert.Equal("Tigers U12", gallery.GalleryTitle);
 	}
 
 	string Player(Session session, string first, string last, string jersey) => ServerJson.S(server.Store.Add("roster_personas", new JsonObject
