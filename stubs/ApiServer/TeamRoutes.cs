@@ -276,24 +276,42 @@ public static class TeamRoutes
 	/// <summary>Galleries (seed or created) and their media, created, edited and deleted by clients.</summary>
 	private static void MapGalleries(RouteGroupBuilder g, Store store)
 	{
-		foreach (var (galleries, media, galleryKey, route) in new[] { ("photo_galleries", "gallery_photos", "photoGalleryId", "gallery_photos"), ("video_galleries", "uploaded_videos", "videoGalleryId", "uploaded_videos") })
+		foreach (var (galleries, media, galleryKey, route, inner) in new[] { ("photo_galleries", "gallery_photos", "photoGalleryId", "gallery_photos", "galleryPhoto"), ("video_galleries", "uploaded_videos", "videoGalleryId", "uploaded_videos", "uploadedVideo") })
 		{
 			var wrapped = media == "uploaded_videos";
 			IResult Reply(JsonObject item) => J.Send(wrapped ? new JsonObject { ["uploadedVideo"] = item.DeepClone() } : item);
+			// The media's fields come inside galleryPhoto / uploadedVideo; the app reads them on the item, its gallery id a number.
+			JsonObject Fields(JsonObject body)
+			{
+				var fields = (J.Get(body, inner) as JsonObject ?? new JsonObject()).DeepClone().AsObject();
+				foreach (var (key, value) in body.Where(kv => J.Norm(kv.Key) != J.Norm(inner)))
+					fields[key] = key == galleryKey ? J.Num(J.Str(value)) : value?.DeepClone();
+				return fields;
+			}
 			g.MapGet($"/{galleries}", (HttpContext c) => J.Send(J.Arr(store.Where(galleries, "objectId", J.Q(c, "object_id")).Where(x => J.Q(c, "object_type") is not { } t || J.Eq(x, "objectType", t)))));
 			g.MapGet($"/{galleries}/{{galleryId}}", (string galleryId) => J.Send(J.Arr(store.Where(media, galleryKey, galleryId))));
 			g.MapPost($"/{route}", async (HttpContext c) =>
 			{
-				var item = Store.Merge(new JsonObject { ["userName"] = $"{J.S(J.User(c), "firstName")} {J.S(J.User(c), "lastName")}".Trim() }, await J.Body(c));
+				var item = Store.Merge(new JsonObject { ["userName"] = $"{J.S(J.User(c), "firstName")} {J.S(J.User(c), "lastName")}".Trim() }, Fields(await J.Body(c)));
 				if (J.Get(item, "galleryId") is { } gid && J.Get(item, galleryKey) is null)
 					item[galleryKey] = gid.DeepClone();
 				item["createdOn"] = DateTime.UtcNow;
+				// The uploaded file, processed: its address with the extension of its type, as the photo's sizes or the video's link.
+				if (store.Where("files", "key", J.S(item, "s3Key")).FirstOrDefault() is { } file)
+				{
+					var processed = file.DeepClone().AsObject();
+					processed.Remove("id");
+					processed["key"] = J.S(file, "key") + (J.S(file, "contentType") is "video/mp4" ? ".mp4" : J.S(file, "contentType") is "image/gif" ? ".gif" : ".jpg");
+					var url = ApiServerHost.FileUrl(c, J.S(store.Add("files", processed), "key"));
+					item[wrapped ? "links" : "thumbnails"] = wrapped ? new JsonArray(url) : new JsonObject { ["large"] = url, ["small"] = url };
+					item["selfLocation"] = url;
+				}
 				return Reply(store.Add(media, item));
 			});
 			g.MapPut($"/{route}/{{mediaId}}", async (string mediaId, HttpContext c) =>
 			{
 				var item = store.Find(media, mediaId);
-				return item is null ? J.Error(404, "media not found") : Reply(Store.Merge(item, await J.Body(c)));
+				return item is null ? J.Error(404, "media not found") : Reply(Store.Merge(item, Fields(await J.Body(c))));
 			});
 			g.MapDelete($"/{route}/{{mediaId}}", (string mediaId) => Deleted(store, media, mediaId));
 		}

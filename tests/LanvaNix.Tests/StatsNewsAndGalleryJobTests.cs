@@ -10,6 +10,8 @@ using LanvaNix.Features;
 using LanvaNix.Resources.Strings;
 using LanvaNix.Services.Model;
 using LanvaNix.Tests.Support;
+using Microsoft.Maui.Platform;
+using SkiaSharp;
 using Microsoft.Maui.Controls;
 using ServerJson = LanvaNix.ApiServer.J;
 
@@ -70,7 +72,6 @@ public class StatsNewsAndGalleryJobTests : IClassFixture<ServerFixture>
 	[Fact]
 	public async Task J1_season_stats_show_the_players_and_the_team_tab()
 	{
-//		AppDomain.CurrentDomain.FirstChanceException += (_, e) => { if (e.Exception is not TimeoutException) Console.WriteLine("FCE " + e.Exception.GetType().Name + ": " + e.Exception.Message + e.Exception.StackTrace); };
 		using var session = await CoachWithSeasonAsync("Stats");
 		var app = session.App;
 		var (ana, ben) = (Player(session, "Ana", "Diaz", "7"), Player(session, "Ben", "Cole", "9"));
@@ -226,6 +227,62 @@ public class StatsNewsAndGalleryJobTests : IClassFixture<ServerFixture>
 		Assert.Equal([("Highlights", MediaFormatType.Video, "https://videos.team.org/2/video.mp4"), ("Opening day", MediaFormatType.Photo, "https://photos.team.org/1/large.jpg")],
 			gallery.GalleryItems.Select(m => (m.MediaSubtitle, m.MediaFormatType, m.MediaSource)));
 		Assert.Equal("Tigers U12", gallery.GalleryTitle);
+	}
+
+	// A photo and a video on this machine for the media picker to hand out.
+	static string MediaFile(string extension)
+	{
+		var path = Path.Combine(Path.GetTempPath(), $"{Guid.NewGuid():N}{extension}");
+		if (extension == ".jpg")
+		{
+			using var bitmap = new SKBitmap(8, 6);
+			bitmap.Erase(SKColors.Orange);
+			using var data = bitmap.Encode(SKEncodedImageFormat.Jpeg, 90);
+			File.WriteAllBytes(path, data.ToArray());
+		}
+		else
+		{
+			File.WriteAllBytes(path, [0, 0, 0, 24, 102, 116, 121, 112, 109, 112, 52, 50]);
+		}
+		return path;
+	}
+
+	// The gallery's "+", the media type and "Choose From Library" answered, the picked file captioned and saved.
+	static async Task UploadAsync(AppHost app, TeamGalleryViewModel gallery, string mediaType, string file, string caption)
+	{
+		app.Answer(mediaType);
+		app.Answer(AppResources.ChooseFromLibrary);
+		DevicePicks.EnqueueFile(file);
+		await app.WaitUntilAsync(() => gallery.TabBarItems != null, "the gallery's upload button");
+		await app.OnUiAsync(() => gallery.TabBarItems.ActionItems.Single().ActionItemCommand.Execute(null));
+		var page = await app.WaitForPageAsync<ManageMediaPage>();
+		await app.WaitUntilAsync(async () => await app.OnUiAsync(() => page.ToolbarItems.Count) > 0, "the save button");
+		await app.OnUiAsync(() =>
+		{
+			((ManageMediaViewModel)page.BindingContext).MediaDescriptionViewItem.Value = caption;
+			page.ToolbarItems.Last().Command.Execute(null);
+		});
+		await app.WaitForPageAsync<TeamGalleryPage>();
+	}
+
+	[Fact]
+	public async Task L2_a_coach_uploads_a_photo_and_a_video_to_a_gallery()
+	{
+		using var session = await CoachWithSeasonAsync("Photos", "Videos");
+		var app = session.App;
+		var (photos, videos) = Galleries(session);
+		var gallery = await OpenGalleryAsync(session, "Spring season");
+
+		await UploadAsync(app, gallery, AppResources.Image, MediaFile(".jpg"), "Team huddle");
+		await UploadAsync(app, gallery, AppResources.Video, MediaFile(".mp4"), "Warm-up");
+
+		await app.WaitUntilAsync(() => gallery.GalleryItems?.Count == 2, "the photo and the video in the gallery");
+		Assert.Equal([("Warm-up", MediaFormatType.Video), ("Team huddle", MediaFormatType.Photo)], gallery.GalleryItems.Select(m => (m.MediaSubtitle, m.MediaFormatType)));
+		var photo = Assert.Single(server.Store.Where("gallery_photos", "photoGalleryId", photos));
+		var video = Assert.Single(server.Store.Where("uploaded_videos", "videoGalleryId", videos));
+		Assert.Equal(("Team huddle", "Warm-up"), (ServerJson.S(photo, "description"), ServerJson.S(video, "description")));
+		Assert.StartsWith("tmp_photo/", ServerJson.S(photo, "s3Key"));
+		Assert.Contains(server.Store.All("files"), f => ServerJson.S(f, "key") == ServerJson.S(video, "s3Key") && ServerJson.S(f, "contentType") == "video/mp4");
 	}
 
 	string Player(Session session, string first, string last, string jersey) => ServerJson.S(server.Store.Add("roster_personas", new JsonObject

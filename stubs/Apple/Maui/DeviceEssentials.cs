@@ -3,7 +3,8 @@
 // file system (the app's folders under a temporary folder), and what leaves the app: the share sheet, URLs opened,
 // the dialer and mail (each written to the console), the clipboard (holds its text), the photo library and camera
 // (the files DevicePicks queues) and permissions (granted, as once the user allowed access). They are set through
-// Essentials' internal setters; permissions, which have none, are answered by patching their platform base class.
+// Essentials' internal setters; permissions, which have none, are answered by patching their platform base class,
+// and a picked file opens for reading and names its content type (FileResult) by patching its platform half the same way.
 using System.Collections.Concurrent;
 using System.Reflection;
 using Foundation;
@@ -46,6 +47,10 @@ namespace Microsoft.Maui.Platform
 				harmony.Patch(typeof(Permissions.BasePlatformPermission).GetMethod(name),
 					prefix: new HarmonyMethod(typeof(DeviceEssentials).GetMethod(nameof(Allowed), BindingFlags.Static | BindingFlags.NonPublic)));
 			}
+			harmony.Patch(typeof(FileBase).GetMethod("PlatformOpenReadAsync", BindingFlags.Instance | BindingFlags.NonPublic),
+				prefix: new HarmonyMethod(typeof(DeviceEssentials).GetMethod(nameof(OpenRead), BindingFlags.Static | BindingFlags.NonPublic)));
+			harmony.Patch(typeof(FileBase).GetMethod("PlatformGetContentType", BindingFlags.Static | BindingFlags.NonPublic),
+				prefix: new HarmonyMethod(typeof(DeviceEssentials).GetMethod(nameof(ContentType), BindingFlags.Static | BindingFlags.NonPublic)));
 		}
 
 		// The device's own folder (the app's sandbox and the photo album) under a temporary folder of this run.
@@ -54,6 +59,25 @@ namespace Microsoft.Maui.Platform
 		static bool Allowed(ref Task<PermissionStatus> __result)
 		{
 			__result = Task.FromResult(PermissionStatus.Granted);
+			return false;
+		}
+
+		static bool OpenRead(FileBase __instance, ref Task<Stream> __result)
+		{
+			__result = Task.FromResult<Stream>(File.OpenRead(__instance.FullPath));
+			return false;
+		}
+
+		static bool ContentType(string extension, ref string __result)
+		{
+			__result = extension?.TrimStart('.').ToLowerInvariant() switch
+			{
+				"jpg" or "jpeg" => "image/jpeg",
+				"png" or "gif" or "heic" => $"image/{extension.TrimStart('.').ToLowerInvariant()}",
+				"mp4" => "video/mp4",
+				"mov" => "video/quicktime",
+				_ => "application/octet-stream",
+			};
 			return false;
 		}
 
