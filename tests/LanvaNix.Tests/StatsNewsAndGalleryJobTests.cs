@@ -285,6 +285,109 @@ public class StatsNewsAndGalleryJobTests : IClassFixture<ServerFixture>
 		Assert.Contains(server.Store.All("files"), f => ServerJson.S(f, "key") == ServerJson.S(video, "s3Key") && ServerJson.S(f, "contentType") == "video/mp4");
 	}
 
+	// A photo and a video in the gallery (their files held by the backend), the gallery open.
+	async Task<(Session, TeamGalleryViewModel, JsonObject Photo, JsonObject Video)> GalleryWithMediaAsync()
+	{
+		var session = await CoachWithSeasonAsync("Photos", "Videos");
+		var (photos, videos) = Galleries(session);
+		string Url(string extension, string type, string path)
+		{
+			var key = $"gallery/{Guid.NewGuid():N}{extension}";
+			server.Store.Add("files", new JsonObject { ["key"] = key, ["contentType"] = type, ["data"] = Convert.ToBase64String(File.ReadAllBytes(path)) });
+			return $"{server.Url}/files/{key}";
+		}
+		var photoUrl = Url(".jpg", "image/jpeg", MediaFile(".jpg"));
+		var videoUrl = Url(".mp4", "video/mp4", MediaFile(".mp4"));
+		var photo = server.Store.Add("gallery_photos", new JsonObject
+		{
+			["photoGalleryId"] = int.Parse(photos), ["description"] = "Opening day", ["userName"] = "Ana Lee", ["selfLocation"] = photoUrl, ["createdOn"] = new DateTime(2026, 3, 5),
+			["thumbnails"] = new JsonObject { ["large"] = photoUrl, ["small"] = photoUrl },
+		});
+		var video = server.Store.Add("uploaded_videos", new JsonObject
+		{
+			["videoGalleryId"] = int.Parse(videos), ["description"] = "Highlights", ["userName"] = "Ana Lee", ["selfLocation"] = videoUrl, ["links"] = new JsonArray(videoUrl),
+		});
+		var gallery = await OpenGalleryAsync(session, "Spring season");
+		await session.App.WaitUntilAsync(() => gallery.GalleryItems.Count == 2, "the photo and the video");
+		return (session, gallery, photo, video);
+	}
+
+	// A gallery item tapped: the full-screen view, its options shown.
+	static async Task<ViewMediaPageViewModel> ViewAsync(AppHost app, TeamGalleryViewModel gallery, MediaFormatType type)
+	{
+		await app.OnUiAsync(() => gallery.GalleryItems.Single(m => m.MediaFormatType == type).Command.Execute(null));
+		var view = await app.ViewModelAsync<ViewMediaPage, ViewMediaPageViewModel>();
+		await app.WaitUntilAsync(() => view.HasMediaOptions && view.MediaViewItem.MediaFormatType == type, "the media's options");
+		return view;
+	}
+
+	[Fact]
+	public async Task L3_a_photo_full_screen_is_shared_and_saved_to_the_album()
+	{
+		var (session, gallery, _, _) = await GalleryWithMediaAsync();
+		using var _ = session;
+		var app = session.App;
+		var view = await ViewAsync(app, gallery, MediaFormatType.Photo);
+		var album = Path.Combine(DeviceEssentials.Home, "Photos");
+		var saved = Directory.Exists(album) ? Directory.GetFiles(album).Length : 0;
+
+		Assert.Equal(("Opening day", false), (view.MediaViewItem.MediaSubtitle, view.IsVideo));
+		app.Answer(nameof(MediaOptions.Share));
+		var shared = await ConsoleAsync(app, () => view.EditMediaCommand.Execute(null), "[share]");
+		app.Answer(nameof(MediaOptions.Save));
+		var toast = await ConsoleAsync(app, () => view.EditMediaCommand.Execute(null), "[toast]");
+
+		Assert.StartsWith($" {AppResources.ShareTeam}: https://", shared);
+		Assert.Equal(" Media Saved", toast);
+		Assert.Equal(saved + 1, Directory.GetFiles(album).Length);
+	}
+
+	[Fact]
+	public async Task L4_a_coach_edits_a_photos_caption()
+	{
+		var (session, gallery, photo, _) = await GalleryWithMediaAsync();
+		using var _ = session;
+		var app = session.App;
+		var view = await ViewAsync(app, gallery, MediaFormatType.Photo);
+
+		app.Answer(nameof(MediaOptions.Edit));
+		await app.OnUiAsync(() => view.EditMediaCommand.Execute(null));
+		var page = await app.WaitForPageAsync<ManageMediaPage>();
+		await app.WaitUntilAsync(async () => await app.OnUiAsync(() => page.ToolbarItems.Count) > 0, "the save button");
+		await app.OnUiAsync(() =>
+		{
+			((ManageMediaViewModel)page.BindingContext).MediaDescriptionViewItem.Value = "Opening day, 2026";
+			page.ToolbarItems.Last().Command.Execute(null);
+		});
+
+		await app.WaitForPageAsync<ViewMediaPage>();
+		Assert.Equal("Opening day, 2026", view.MediaViewItem.MediaSubtitle);
+		Assert.Equal("Opening day, 2026", ServerJson.S(photo, "description"));
+		await app.WaitUntilAsync(() => gallery.GalleryItems?.Any(m => m.MediaSubtitle == "Opening day, 2026") == true, "the new caption in the gallery");
+	}
+
+	[Fact]
+	public async Task L5_a_coach_deletes_a_photo_and_a_video()
+	{
+		var (session, gallery, photo, video) = await GalleryWithMediaAsync();
+		using var _ = session;
+		var app = session.App;
+
+		foreach (var type in new[] { MediaFormatType.Photo, MediaFormatType.Video })
+		{
+			var view = await ViewAsync(app, gallery, type);
+			app.Answer(nameof(MediaOptions.Delete));
+			app.Answer(AppResources.Delete);
+			await app.OnUiAsync(() => view.EditMediaCommand.Execute(null));
+			await app.WaitForPageAsync<TeamGalleryPage>();
+			await app.WaitUntilAsync(() => gallery.GalleryItems?.Any(m => m.MediaFormatType == type) == false, $"the {type} gone from the gallery");
+		}
+
+		Assert.Empty(gallery.GalleryItems);
+		Assert.DoesNotContain(photo, server.Store.All("gallery_photos"));
+		Assert.DoesNotContain(video, server.Store.All("uploaded_videos"));
+	}
+
 	string Player(Session session, string first, string last, string jersey) => ServerJson.S(server.Store.Add("roster_personas", new JsonObject
 	{
 		["rosterId"] = session.TeamId, ["firstName"] = first, ["lastName"] = last, ["jerseyNumber"] = jersey, ["rosterRole"] = "player",
