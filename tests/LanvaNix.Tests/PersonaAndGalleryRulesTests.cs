@@ -1,10 +1,11 @@
+using System.Text.Json;
 using LanvaNix.ExtensionMethods;
 using LanvaNix.Services.Model;
 using LanvaNix.Services.Models;
 
 namespace LanvaNix.Tests;
 
-// The roster, household and gallery jobs show people by these name rules and order media by these dates.
+// The roster, household and gallery jobs show people by these name rules, order media by these dates and send media in this shape.
 public class PersonaAndGalleryRulesTests
 {
 	[Fact]
@@ -27,6 +28,19 @@ public class PersonaAndGalleryRulesTests
 
 		Assert.Equal(taken, new TeamGalleryPhoto { CreatedOn = taken, CreatedAt = uploaded }.GetSortByDate());
 		Assert.Equal(uploaded, new GalleryUploadedVideo { CreatedAt = uploaded }.GetSortByDate());
+	}
+
+	[Fact]
+	public void Gallery_requests_sent_as_their_base_type_carry_the_photo_or_video_members()
+	{
+		var options = new JsonSerializerOptions(JsonSerializerDefaults.Web);
+		var media = new GalleryMedia { Description = "Huddle", S3Key = "tmp_photo/1" };
+
+		var photo = JsonSerializer.Serialize<BaseGalleryMediaRequest>(new GalleryPhotoMediaRequest { PhotoGalleryId = "12", GalleryPhoto = media }, options);
+		var video = JsonSerializer.Serialize<BaseGalleryMediaRequest>(new GalleryVideoMediaRequest { VideoGalleryId = "13", UploadedVideo = media }, options);
+
+		Assert.Equal("""{"galleryPhoto":{"description":"Huddle","filename":null,"s3Key":"tmp_photo/1"},"photoGalleryId":"12"}""", photo);
+		Assert.Equal("""{"uploadedVideo":{"description":"Huddle","filename":null,"s3Key":"tmp_photo/1"},"videoGalleryId":"13"}""", video);
 	}
 
 	[Theory]
