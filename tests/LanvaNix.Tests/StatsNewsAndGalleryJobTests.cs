@@ -10,9 +10,9 @@ using LanvaNix.Features;
 using LanvaNix.Resources.Strings;
 using LanvaNix.Services.Model;
 using LanvaNix.Tests.Support;
+using Microsoft.Maui.Controls;
 using Microsoft.Maui.Platform;
 using SkiaSharp;
-using Microsoft.Maui.Controls;
 using ServerJson = LanvaNix.ApiServer.J;
 
 namespace LanvaNix.Tests;
