@@ -35,6 +35,9 @@ public static class TeamRoutes
 		copy["isFavorite"] = favorite;
 		copy["userTeamRoles"] = J.Arr(new[] { (admin, "admin"), (mine.Count > 0, "roster member"), (favorite, "fan") }.Where(r => r.Item1).Select(r => JsonValue.Create(r.Item2)));
 		copy["triggerRosterPersonas"] = J.Arr(mine);
+		// The app finds the team's stats, standings and news id among its extended attributes.
+		if (J.S(team, "nginTeamId") is { } ngin)
+			copy["extendedAttributes"] = J.Arr((J.Get(team, "extendedAttributes") as JsonArray ?? []).OfType<JsonObject>().Where(a => !J.Eq(a, "key", "ngin_team_id")).Append(new JsonObject { ["key"] = "ngin_team_id", ["value"] = ngin }));
 		return copy;
 	}
 
@@ -198,7 +201,7 @@ public static class TeamRoutes
 	{
 		IEnumerable<JsonObject> Filter(HttpContext c, string collection, params (string Query, string Field)[] keys) =>
 			store.All(collection).Where(r => keys.All(k => J.Q(c, k.Query) is not { } v || J.S(r, k.Field) == v)
-				&& (J.QList(c, "stat_module_ids[]") is not { Count: > 0 } mods || mods.Contains(J.S(r, "statModuleId"))));
+				&& (J.QList(c, "stat_module_ids[]") is not { Count: > 0 } mods || J.S(r, "statModuleId") is not { } module || mods.Contains(module)));
 
 		g.MapGet("/stat_modules", (HttpContext c) => J.Send(J.Arr(Filter(c, "stat_modules", ("sport_id", "sportId")))));
 		g.MapGet("/standings", (HttpContext c) => J.Send(J.Arr(Filter(c, "standings", ("subseason_id", "subseasonId")))));
@@ -273,24 +276,42 @@ public static class TeamRoutes
 	/// <summary>Galleries (seed or created) and their media, created, edited and deleted by clients.</summary>
 	private static void MapGalleries(RouteGroupBuilder g, Store store)
 	{
-		foreach (var (galleries, media, galleryKey, route) in new[] { ("photo_galleries", "gallery_photos", "photoGalleryId", "gallery_photos"), ("video_galleries", "uploaded_videos", "videoGalleryId", "uploaded_videos") })
+		foreach (var (galleries, media, galleryKey, route, inner) in new[] { ("photo_galleries", "gallery_photos", "photoGalleryId", "gallery_photos", "galleryPhoto"), ("video_galleries", "uploaded_videos", "videoGalleryId", "uploaded_videos", "uploadedVideo") })
 		{
 			var wrapped = media == "uploaded_videos";
 			IResult Reply(JsonObject item) => J.Send(wrapped ? new JsonObject { ["uploadedVideo"] = item.DeepClone() } : item);
+			// The media's fields come inside galleryPhoto / uploadedVideo; the app reads them on the item, its gallery id a number.
+			JsonObject Fields(JsonObject body)
+			{
+				var fields = (J.Get(body, inner) as JsonObject ?? new JsonObject()).DeepClone().AsObject();
+				foreach (var (key, value) in body.Where(kv => J.Norm(kv.Key) != J.Norm(inner)))
+					fields[key] = key == galleryKey ? J.Num(J.Str(value)) : value?.DeepClone();
+				return fields;
+			}
 			g.MapGet($"/{galleries}", (HttpContext c) => J.Send(J.Arr(store.Where(galleries, "objectId", J.Q(c, "object_id")).Where(x => J.Q(c, "object_type") is not { } t || J.Eq(x, "objectType", t)))));
 			g.MapGet($"/{galleries}/{{galleryId}}", (string galleryId) => J.Send(J.Arr(store.Where(media, galleryKey, galleryId))));
 			g.MapPost($"/{route}", async (HttpContext c) =>
 			{
-				var item = Store.Merge(new JsonObject { ["userName"] = $"{J.S(J.User(c), "firstName")} {J.S(J.User(c), "lastName")}".Trim() }, await J.Body(c));
+				var item = Store.Merge(new JsonObject { ["userName"] = $"{J.S(J.User(c), "firstName")} {J.S(J.User(c), "lastName")}".Trim() }, Fields(await J.Body(c)));
 				if (J.Get(item, "galleryId") is { } gid && J.Get(item, galleryKey) is null)
 					item[galleryKey] = gid.DeepClone();
 				item["createdOn"] = DateTime.UtcNow;
+				// The uploaded file, processed: its address with the extension of its type, as the photo's sizes or the video's link.
+				if (store.Where("files", "key", J.S(item, "s3Key")).FirstOrDefault() is { } file)
+				{
+					var processed = file.DeepClone().AsObject();
+					processed.Remove("id");
+					processed["key"] = J.S(file, "key") + (J.S(file, "contentType") is "video/mp4" ? ".mp4" : J.S(file, "contentType") is "image/gif" ? ".gif" : ".jpg");
+					var url = ApiServerHost.FileUrl(c, J.S(store.Add("files", processed), "key"));
+					item[wrapped ? "links" : "thumbnails"] = wrapped ? new JsonArray(url) : new JsonObject { ["large"] = url, ["small"] = url };
+					item["selfLocation"] = url;
+				}
 				return Reply(store.Add(media, item));
 			});
 			g.MapPut($"/{route}/{{mediaId}}", async (string mediaId, HttpContext c) =>
 			{
 				var item = store.Find(media, mediaId);
-				return item is null ? J.Error(404, "media not found") : Reply(Store.Merge(item, await J.Body(c)));
+				return item is null ? J.Error(404, "media not found") : Reply(Store.Merge(item, Fields(await J.Body(c))));
 			});
 			g.MapDelete($"/{route}/{{mediaId}}", (string mediaId) => Deleted(store, media, mediaId));
 		}
