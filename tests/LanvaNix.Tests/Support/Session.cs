@@ -62,5 +62,19 @@ public sealed class Session : IDisposable
 		return session;
 	}
 
+	// One more team that the signed-in user creates and so coaches, made as CoachAsync makes its team; the team's id.
+	public async Task<string> CoachAnotherTeamAsync(string teamName)
+	{
+		var auth = App.Get<AuthenticationService>();
+		var team = await App.Get<TeamService>().CreateTeamAsync(new CreateTeamRequest { Name = teamName, AddFavorites = true, Status = "active" });
+		var persona = await auth.GetUserSelfPersonaAsync(false);
+		await App.Get<RosterService>().AddRosteredPersonaAsync(new RosteringPersonaRequest
+		{
+			RosterId = team.Id, RosterRole = "staff", TeamPermission = "admin", Name = persona.FirstLastName, PersonaId = persona.Id,
+		});
+		await auth.RefreshUserPermissionAsync();
+		return team.Id;
+	}
+
 	public void Dispose() => App.Dispose();
 }
