@@ -68,9 +68,10 @@ public class ChatAndMessageJobTests : IClassFixture<ServerFixture>
 		return chat;
 	}
 
-	// A long press on a message opens its options (the edit sheet) for that message.
+	// Once the last options sheet has closed, a long press on a message opens its options (the edit sheet).
 	static async Task LongPressAsync(AppHost app, ChatPageViewModel chat, MessageViewItem message)
 	{
+		await app.WaitUntilAsync(() => chat.SelectedMessage == null, "the options sheet closed");
 		await app.OnUiAsync(() => message.LongPressCommand.Execute(null));
 		await app.WaitUntilAsync(() => chat.SelectedMessage == message, "the message's options");
 	}
@@ -85,11 +86,12 @@ public class ChatAndMessageJobTests : IClassFixture<ServerFixture>
 		return path;
 	}
 
-	static void Tap(Element view, string handler)
+	// The user taps the first view under root that the test names and that has a tap recognizer.
+	static void Tap(Element root, Func<View, bool> which)
 	{
-		var tap = view.GetVisualTreeDescendants().OfType<View>().SelectMany(v => v.GestureRecognizers.OfType<TapGestureRecognizer>().Select(t => (v, t)))
-			.Single(x => x.t.GetType().GetField("Tapped", BindingFlags.Instance | BindingFlags.NonPublic)?.GetValue(x.t) is Delegate d && d.GetInvocationList().Any(h => h.Method.Name == handler));
-		typeof(TapGestureRecognizer).GetMethod("SendTapped", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(tap.t, [tap.v, null]);
+		var view = root.GetVisualTreeDescendants().OfType<View>().First(v => v.GestureRecognizers.OfType<TapGestureRecognizer>().Any() && which(v));
+		typeof(TapGestureRecognizer).GetMethod("SendTapped", BindingFlags.Instance | BindingFlags.NonPublic)
+			.Invoke(view.GestureRecognizers.OfType<TapGestureRecognizer>().First(), [view, null]);
 	}
 
 	[Fact]
@@ -196,6 +198,7 @@ public class ChatAndMessageJobTests : IClassFixture<ServerFixture>
 			Attachments = [new ChatAttachment { FileExtension = "image/jpeg", Stream = File.OpenRead(Photo()) }],
 		});
 		var chat = await OpenFromChatListAsync(app, "Tigers");
+		var page = await app.WaitForPageAsync<ChatPage>();
 		await app.WaitUntilAsync(() => Shown(chat).Count == 2, "the two messages");
 		MessageViewItem Text() => Shown(chat).Single(m => m.Content == "Who brings the balls?");
 
@@ -207,6 +210,7 @@ public class ChatAndMessageJobTests : IClassFixture<ServerFixture>
 		await LongPressAsync(app, chat, Text());
 		await app.OnUiAsync(() => chat.CopyMessageToClipboardCommand.ExecuteAsync(null));
 		Assert.Equal("Who brings the balls?", await Clipboard.Default.GetTextAsync());
+		await app.OnUiAsync(() => Tap(page.FindByName<ChatEditView>("chatEditView"), v => v is Image));
 
 		await LongPressAsync(app, chat, Text());
 		await app.OnUiAsync(() => chat.HideCommentCommand.Execute(null));
@@ -237,11 +241,11 @@ public class ChatAndMessageJobTests : IClassFixture<ServerFixture>
 		var settings = await app.OnUiAsync(() => page.FindByName<ChatSettingsView>("chatSettingsView"));
 		await app.WaitUntilAsync(() => app.OnUiAsync(() => settings.Channel == chat.Channel), "the chat settings");
 
-		await app.OnUiAsync(() => Tap(settings, "Members_Tapped"));
+		await app.OnUiAsync(() => Tap(settings, v => v is Label { Text: "See the 2 members" }));
 		var members = await app.OnUiAsync(() => settings.FindByName<ChatMembersView>("chatMembersView"));
 		Assert.Equal(new[] { "Ana Lee", "Bo Lee" }, await app.OnUiAsync(() => members.GetVisualTreeDescendants().OfType<Label>().Select(l => l.Text).Where(t => t?.EndsWith("Lee") == true).Order().ToArray()));
 
-		await app.OnUiAsync(() => Tap(settings, "Gallery_Tapped"));
+		await app.OnUiAsync(() => Tap(settings, v => v is Label { Text: "Gallery" }));
 		var gallery = await app.OnUiAsync(() => settings.FindByName<ChatGalleryView>("chatGalleryView"));
 		Assert.Equal(20, gallery.ImageUrlList.Count);
 	}

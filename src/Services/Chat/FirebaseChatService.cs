@@ -204,12 +204,12 @@ namespace LanvaNix.Services.Chat
 
                 if (!string.IsNullOrWhiteSpace(attachment.FileUrl))
                 {
-                    tasks.Add(storageService.DeleteImageAsync(path + "/photo"));
+                    tasks.Add(storageService.DeleteImageAsync(path + "/photo.jpeg"));
                 }
 
                 if (attachment.FileType == AttachmentType.Photo && !string.IsNullOrWhiteSpace(attachment.ThumbnailUrl))
                 {
-                    tasks.Add(storageService.DeleteImageAsync(path + "/thumb_photo"));
+                    tasks.Add(storageService.DeleteImageAsync(path + "/thumb_photo.jpeg"));
                 }
             }
 
