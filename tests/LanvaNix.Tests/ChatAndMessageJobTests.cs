@@ -8,6 +8,7 @@ using LanvaNix.Features.Chat;
 using LanvaNix.Features.Chat.Models;
 using LanvaNix._Common.Cells.Models;
 using LanvaNix.Resources.Strings;
+using LanvaNix.Services.AppLinks;
 using LanvaNix.Services.Chat;
 using LanvaNix.Services.Firebase;
 using LanvaNix.Tests.Support;
@@ -133,12 +134,7 @@ public class ChatAndMessageJobTests : IClassFixture<ServerFixture>
 			await OtherMemberSaysAsync(app, coach.Tigers, $"message {i}");
 		}
 
-		// The home card's chat icon goes through the chat app link.
-		var home = await app.ViewModelAsync<TeamListPage, TeamListViewModel>();
-		await app.WaitUntilAsync(() => home.Items?.OfType<TeamHomeItem>().Any(t => t.Team?.Id == coach.Tigers) == true, "the Tigers card");
-		var card = home.Items.OfType<TeamHomeItem>().First(t => t.Team.Id == coach.Tigers);
-		await app.OnUiAsync(() => card.ShowChatCommand.Execute(card));
-		var chat = await app.ViewModelAsync<ChatPage, ChatPageViewModel>();
+		var chat = await OpenFromChatListAsync(app, "Tigers");
 
 		await app.WaitUntilAsync(() => Shown(chat).Count == 20, "the newest page of messages");
 		Assert.Equal("message 25", Shown(chat)[^1].Content);
@@ -248,5 +244,22 @@ public class ChatAndMessageJobTests : IClassFixture<ServerFixture>
 		await app.OnUiAsync(() => Tap(settings, v => v is Label { Text: "Gallery" }));
 		var gallery = await app.OnUiAsync(() => settings.FindByName<ChatGalleryView>("chatGalleryView"));
 		Assert.Equal(20, gallery.ImageUrlList.Count);
+	}
+
+	// What the home card's chat icon (OnChatClicked) and the team hub's chat tile (OpenTeamChat) open.
+	[Fact]
+	public async Task The_team_chat_app_link_opens_the_teams_chat_and_stays_there()
+	{
+		using var coach = await CoachOfTwoTeamsAsync();
+		var app = coach.App;
+		await ChannelAsync(coach.Lions, "Lions", DateTime.UtcNow, (coach.Uuid, "Ana"));
+
+		await app.OnUiAsync(() => AppLinkHelper.HandleAppLinkUrl(AppLinkBuilder.GetChatDetailsUri(coach.Lions, coach.Lions)));
+
+		var chat = await app.ViewModelAsync<ChatPage, ChatPageViewModel>();
+		Assert.Equal(("Lions", coach.Lions), (chat.Channel.Title, chat.Channel.Value.ChannelId));
+		await app.IdleAsync();
+		await Task.Delay(500);
+		Assert.Equal("//home/team/chat", await app.LocationAsync());
 	}
 }
