@@ -218,17 +218,21 @@ public static class TeamRoutes
 			["personaId"] = J.Num(J.S(rp, "personaId")),
 			["firstName"] = J.S(rp, "firstName"),
 			["lastName"] = J.S(rp, "lastName"),
+			["name"] = J.S(rp, "name"),
 			["rosterRole"] = J.S(rp, "rosterRole"),
 		}), c, 100));
 	}
 
-	/// <summary>Team messages: one copy per mailbox (the sender's "sent", each recipient user's "inbox").</summary>
+	/// <summary>Team messages: one copy per mailbox (the sender's "sent", each recipient persona's "inbox", read by the persona's user).</summary>
 	private static void MapMessages(RouteGroupBuilder g, Store store)
 	{
+		bool Owns(HttpContext c, JsonObject m) => J.S(m, "ownerUserId") == J.UserId(c)
+			|| store.Where("personas", "userId", J.UserId(c)).Any(p => J.S(p, "id") == J.S(m, "ownerPersonaId"));
+
 		g.MapGet("/team_messages", (HttpContext c) =>
 		{
 			var folder = J.Q(c, "mail_folder_name") ?? "inbox";
-			var mine = store.Where("team_messages", "ownerUserId", J.UserId(c)).Where(m => J.Eq(m, "teamId", J.Q(c, "team_id")) && J.Eq(m, "mailFolderName", folder));
+			var mine = store.All("team_messages").Where(m => Owns(c, m) && J.Eq(m, "teamId", J.Q(c, "team_id")) && J.Eq(m, "mailFolderName", folder));
 			var sorted = (J.Q(c, "direction") ?? "desc").StartsWith("asc", StringComparison.OrdinalIgnoreCase)
 				? mine.OrderBy(m => J.Date(J.S(m, "sentOn"))) : mine.OrderByDescending(m => J.Date(J.S(m, "sentOn")));
 			return J.Paged(sorted, c, 15);
@@ -237,7 +241,7 @@ public static class TeamRoutes
 		g.MapPut("/team_messages/{messageId}", async (string messageId, HttpContext c) =>
 		{
 			var message = store.Find("team_messages", messageId);
-			if (message is null || J.S(message, "ownerUserId") != J.UserId(c))
+			if (message is null || !Owns(c, message))
 				return J.Error(404, "message not found");
 			return J.Wrap(Store.Merge(message, await J.Body(c)));
 		});
@@ -250,9 +254,10 @@ public static class TeamRoutes
 			var recipientPersonas = (J.Get(body, "recipients") as JsonArray ?? []).Select(r => store.Find("personas", J.Str(r))).Where(p => p is not null).ToList();
 			var senderPersona = store.Where("personas", "userId", J.UserId(c)).FirstOrDefault();
 			var message = J.Get(body, "message") as JsonObject ?? new JsonObject();
-			JsonObject Copy(string ownerUserId, string folder) => store.Add("team_messages", Store.Merge(message.DeepClone().AsObject(), new JsonObject
+			JsonObject Copy(string ownerUserId, string ownerPersonaId, string folder) => store.Add("team_messages", Store.Merge(message.DeepClone().AsObject(), new JsonObject
 			{
-				["ownerUserId"] = J.Num(ownerUserId),
+				["ownerUserId"] = ownerUserId is null ? null : J.Num(ownerUserId),
+				["ownerPersonaId"] = ownerPersonaId is null ? null : J.Num(ownerPersonaId),
 				["teamId"] = J.Num(teamId),
 				["seasonId"] = J.Get(body, "seasonId")?.DeepClone(),
 				["mailFolderName"] = folder,
@@ -264,9 +269,9 @@ public static class TeamRoutes
 				["fromPersonaIds"] = new JsonArray(senderPersona is null ? [] : [J.Num(J.S(senderPersona, "id"))]),
 				["recipients"] = J.Arr(recipientPersonas.Select(p => (JsonNode)new JsonObject { ["personaId"] = p["id"]!.DeepClone(), ["name"] = $"{J.S(p, "firstName")} {J.S(p, "lastName")}".Trim() })),
 			}));
-			foreach (var owner in recipientPersonas.Select(p => J.S(p, "userId")).Where(u => u is not null).Distinct())
-				Copy(owner, "inbox");
-			return J.Wrap(Copy(J.UserId(c), "sent"));
+			foreach (var persona in recipientPersonas.DistinctBy(p => J.S(p, "id")))
+				Copy(null, J.S(persona, "id"), "inbox");
+			return J.Wrap(Copy(J.UserId(c), null, "sent"));
 		});
 	}
 

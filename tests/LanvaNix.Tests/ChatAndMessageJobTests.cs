@@ -2,15 +2,20 @@
  * Chat (H1-H5) and team messages (I1-I4), each from the app's start through the view models, signed in as the coach of
  * two teams, against the in-process backend and the Firebase stand-in (its Realtime Database tree and storage folder).
  */
+using System.Net.Http.Json;
 using System.Reflection;
+using System.Text.Json.Nodes;
+using LanvaNix.Common;
 using LanvaNix.Features;
 using LanvaNix.Features.Chat;
 using LanvaNix.Features.Chat.Models;
 using LanvaNix._Common.Cells.Models;
 using LanvaNix.Resources.Strings;
 using LanvaNix.Services.AppLinks;
+using LanvaNix.Services;
 using LanvaNix.Services.Chat;
 using LanvaNix.Services.Firebase;
+using LanvaNix.Services.Models;
 using LanvaNix.Tests.Support;
 using Microsoft.Maui.ApplicationModel.DataTransfer;
 using Microsoft.Maui.Platform;
@@ -261,5 +266,158 @@ public class ChatAndMessageJobTests : IClassFixture<ServerFixture>
 		await app.IdleAsync();
 		await Task.Delay(500);
 		Assert.Equal("//home/team/chat", await app.LocationAsync());
+	}
+
+	// Team messages: Bo Lee (an account of its own, on the Tigers roster) and Max Ray (a player added by name, no account).
+	sealed record Members(HttpClient Bo, string BoPersona, string MaxPersona, string CoachPersona);
+
+	async Task<Members> MembersOfTigersAsync(Coach coach)
+	{
+		var email = await Session.CreateAccountAsync(server, "Bo", "Lee");
+		var bo = new HttpClient { BaseAddress = new Uri(server.Url) };
+		var token = await (await bo.PostAsJsonAsync("/user/oauth/token", new { grantType = "password", username = email, password = Session.Password })).Content.ReadFromJsonAsync<JsonObject>();
+		bo.DefaultRequestHeaders.Authorization = new("Bearer", token["accessToken"]!.ToString());
+		var boPersona = ServerJson.S(server.Store.Where("personas", "userId", ServerJson.S(server.Store.Where("users", "email", email).Single(), "id")).Single(), "id");
+		var roster = coach.App.Get<RosterService>();
+		await roster.AddRosteredPersonaAsync(new RosteringPersonaRequest { RosterId = coach.Tigers, RosterRole = "player", Name = "Bo Lee", PersonaId = int.Parse(boPersona) });
+		var max = await roster.AddRosteredPersonaAsync(new RosteringPersonaRequest { RosterId = coach.Tigers, RosterRole = "player", Name = "Max Ray" });
+		var maxPersona = ServerJson.S(server.Store.Find("roster_personas", max.Id), "personaId");
+		return new Members(bo, boPersona, maxPersona, coach.Session.PersonaId);
+	}
+
+	// Bo sends a message from the Tigers' (or another team's) messages to the given personas.
+	static async Task BoSendsAsync(Members members, string teamId, string subject, string body, params string[] personas) =>
+		(await members.Bo.PostAsJsonAsync("/api/team_messages", new
+		{
+			teamId = int.Parse(teamId), recipients = personas.Select(int.Parse), message = new { mode = "plaintext", subject, body },
+		})).EnsureSuccessStatusCode();
+
+	IEnumerable<JsonObject> StoredMessages(string teamId, string subject) =>
+		server.Store.All("team_messages").Where(m => ServerJson.S(m, "teamId") == teamId && ServerJson.S(m, "subject") == subject);
+
+	// The team hub's Messages tile: the team's info (as the hub reads it) to the messages page.
+	static async Task<TeamMessagesViewModel> OpenMessagesAsync(AppHost app, string teamId)
+	{
+		var info = await app.Get<TeamService>().TeamInfoAsync(teamId);
+		await app.GoToAsync(Routes.Instance.TeamMessagesRoute, TeamMessagesQueryProperty.Create(info));
+		var messages = await app.ViewModelAsync<TeamMessagesPage, TeamMessagesViewModel>();
+		await app.WaitUntilAsync(() => messages.Items != null, "the inbox");
+		return messages;
+	}
+
+	static async Task<ViewTeamMessageViewModel> OpenMessageAsync(AppHost app, TeamMessagesViewModel messages, string subject)
+	{
+		await app.OnUiAsync(() => messages.MessageClickedCommand.Execute(messages.Items.Single(i => i.Value.Subject == subject)));
+		var message = await app.ViewModelAsync<ViewTeamMessagePage, ViewTeamMessageViewModel>();
+		await app.WaitUntilAsync(() => message.TabBarItems != null, "the message");
+		return message;
+	}
+
+	static async Task<string[]> TabAsync(AppHost app, TeamMessagesViewModel messages, string tab)
+	{
+		await app.OnUiAsync(() => messages.TabbarSelectedCommand.ExecuteAsync(tab));
+		return messages.Items.Select(i => $"{i.Value.Subject} {i.RecipientDisplay}").ToArray();
+	}
+
+	[Fact]
+	public async Task I1_the_inbox_sent_and_trash_tabs_list_the_teams_messages()
+	{
+		using var coach = await CoachOfTwoTeamsAsync();
+		var app = coach.App;
+		var members = await MembersOfTigersAsync(coach);
+		await BoSendsAsync(members, coach.Tigers, "Saturday", "Bring water", members.CoachPersona);
+		await BoSendsAsync(members, coach.Tigers, "Old news", "-", members.CoachPersona);
+		await BoSendsAsync(members, coach.Lions, "Lions only", "-", members.CoachPersona);
+		var teams = app.Get<TeamService>();
+		await teams.PostTeamMessageAsync(new PostTeamMessage
+		{
+			TeamId = int.Parse(coach.Tigers), Recipients = [int.Parse(members.MaxPersona)], Message = new Message { Mode = "plaintext", Subject = "Kit", Body = "Both shirts" },
+		});
+		var old = (await teams.GetTeamMessagesAsync(int.Parse(coach.Tigers))).Single(m => m.Subject == "Old news");
+		await teams.UpdateTeamMessageAsync(old.Id, new UpdateTeamMessage { MailFolderName = AppResources.Trash, Read = true });
+
+		var messages = await OpenMessagesAsync(app, coach.Tigers);
+
+		Assert.Equal(["Saturday From: Bo Lee"], messages.Items.Select(i => $"{i.Value.Subject} {i.RecipientDisplay}"));
+		Assert.Equal(["Kit To: Max Ray"], await TabAsync(app, messages, AppResources.Sent));
+		Assert.Equal(["Old news From: Bo Lee"], await TabAsync(app, messages, AppResources.Trash));
+		Assert.Equal(["Saturday From: Bo Lee"], await TabAsync(app, messages, AppResources.Inbox));
+		// Max has no account: the message waits in his persona's inbox.
+		Assert.Contains(StoredMessages(coach.Tigers, "Kit"), m => ServerJson.S(m, "mailFolderName") == "inbox" && ServerJson.S(m, "ownerPersonaId") == members.MaxPersona);
+	}
+
+	[Fact]
+	public async Task I2_reading_a_message_marks_it_read_and_lists_its_recipients()
+	{
+		using var coach = await CoachOfTwoTeamsAsync();
+		var app = coach.App;
+		var members = await MembersOfTigersAsync(coach);
+		await BoSendsAsync(members, coach.Tigers, "Saturday", "Bring water", members.CoachPersona, members.MaxPersona);
+		var messages = await OpenMessagesAsync(app, coach.Tigers);
+		Assert.False(messages.Items.Single().Value.Read);
+
+		var message = await OpenMessageAsync(app, messages, "Saturday");
+
+		Assert.Equal(("Saturday", "Bring water"), (message.TeamMessageItem.Value.Subject, message.TeamMessageItem.Value.Body));
+		Assert.Contains("Bo Lee", message.MessageFrom);
+		await app.WaitUntilAsync(() => StoredMessages(coach.Tigers, "Saturday").Single(m => ServerJson.S(m, "ownerPersonaId") == members.CoachPersona)["read"]!.GetValue<bool>(), "the message read in the backend");
+		await app.WaitUntilAsync(() => messages.Items.Single().Value.Read, "the inbox showing it read");
+
+		await app.OnUiAsync(() => message.ShowRecipientsCommand.Execute(null));
+		await app.WaitUntilAsync(() => app.AlertsShown.Any(a => a.Contains("Ana Lee") && a.Contains("Max Ray")), "the recipients");
+	}
+
+	[Fact]
+	public async Task I3_a_message_is_composed_to_a_chosen_player_and_a_received_one_is_answered()
+	{
+		using var coach = await CoachOfTwoTeamsAsync();
+		var app = coach.App;
+		var members = await MembersOfTigersAsync(coach);
+		await BoSendsAsync(members, coach.Tigers, "Saturday", "Bring water", members.CoachPersona);
+		var messages = await OpenMessagesAsync(app, coach.Tigers);
+
+		await app.OnUiAsync(() => messages.TabBarItems.ActionItems[0].ActionItemCommand.Execute(null));
+		var compose = await app.ViewModelAsync<ComposeTeamMessagePage, ComposeTeamMessageViewModel>();
+		await app.WaitUntilAsync(() => compose.MessageEntryItem != null && compose.EmailItems.Count == 3, "the team's players");
+		var max = compose.EmailItems.Single(e => e.SeasonedTeamMemeber.Name == "Max Ray");
+		await app.OnUiAsync(() => compose.EmailSelectedCommand.Execute(max));
+		compose.MessageEntryItem.Value = "Both shirts";
+		await app.OnUiAsync(() => compose.SendClickedCommand.ExecuteAsync(null));
+		Assert.True(compose.SubjectEntryItem.ShowMessageError);
+		Assert.DoesNotContain(server.Store.All("team_messages"), m => ServerJson.S(m, "teamId") == coach.Tigers && ServerJson.S(m, "body") == "Both shirts");
+
+		compose.SubjectEntryItem.Value = "Kit";
+		await app.OnUiAsync(() => compose.SendClickedCommand.ExecuteAsync(null));
+		await app.WaitForPageAsync<TeamMessagesPage>();
+		Assert.Equal(["inbox " + members.MaxPersona, "sent "], StoredMessages(coach.Tigers, "Kit").Select(m => $"{ServerJson.S(m, "mailFolderName")} {ServerJson.S(m, "ownerPersonaId")}"));
+
+		var received = await OpenMessageAsync(app, messages, "Saturday");
+		await app.OnUiAsync(() => received.TabBarItems.ActionItems[0].ActionItemCommand.Execute(null));
+		var reply = await app.ViewModelAsync<ComposeTeamMessagePage, ComposeTeamMessageViewModel>();
+		await app.WaitUntilAsync(() => reply.MessageEntryItem != null, "the reply");
+		Assert.Equal("Re: Saturday", reply.SubjectEntryItem.Value);
+		Assert.True(reply.EmailItems.Single(e => e.SeasonedTeamMemeber.Name == "Bo Lee").IsItemSelected);
+		reply.MessageEntryItem.Value = "Will do";
+		await app.OnUiAsync(() => reply.SendClickedCommand.ExecuteAsync(null));
+		await app.WaitUntilAsync(() => StoredMessages(coach.Tigers, "Re: Saturday").Any(m => ServerJson.S(m, "ownerPersonaId") == members.BoPersona && ServerJson.S(m, "body") == "Will do"), "the reply in Bo's inbox");
+	}
+
+	[Fact]
+	public async Task I4_a_message_moved_to_the_trash_leaves_the_inbox_and_shows_in_trash()
+	{
+		using var coach = await CoachOfTwoTeamsAsync();
+		var app = coach.App;
+		var members = await MembersOfTigersAsync(coach);
+		await BoSendsAsync(members, coach.Tigers, "Saturday", "Bring water", members.CoachPersona);
+		var messages = await OpenMessagesAsync(app, coach.Tigers);
+		var message = await OpenMessageAsync(app, messages, "Saturday");
+
+		app.Answer(AppResources.Trash);
+		await app.OnUiAsync(() => message.TabBarItems.ActionItems[^1].ActionItemCommand.Execute(null));
+
+		await app.WaitForPageAsync<TeamMessagesPage>();
+		await app.WaitUntilAsync(() => messages.Items.Count == 0, "the message gone from the inbox");
+		Assert.Equal(["Saturday From: Bo Lee"], await TabAsync(app, messages, AppResources.Trash));
+		Assert.Equal(AppResources.Trash, ServerJson.S(StoredMessages(coach.Tigers, "Saturday").Single(m => ServerJson.S(m, "ownerPersonaId") == members.CoachPersona), "mailFolderName"));
 	}
 }

@@ -12,6 +12,7 @@ namespace LanvaNix.Services.Models
 		public string Mode { get; set; }
 		public List<MessageRecipient> Recipients { get; set; }
 		public string Subject { get; set; }
+		public string Body { get; set; }
 		public List<int> FromPersonaIds { get; set; }
 	}
 
