@@ -126,6 +126,12 @@ public class ChatAndMessageJobTests : IClassFixture<ServerFixture>
 		var chat = await app.ViewModelAsync<ChatPage, ChatPageViewModel>();
 		Assert.Equal("//home/chats/chat", await app.LocationAsync());
 		Assert.Same(lions, chat.Channel);
+
+		// Once read, the channel has no unread messages left.
+		await app.WaitUntilAsync(() => Shown(chat).Count == 1, "the message read");
+		await app.OnUiAsync(() => chat.NavigateBackCommand.Execute(null));
+		await app.WaitForLocationAsync("//home/chats");
+		await app.WaitUntilAsync(() => list.Items.FirstOrDefault(i => i.Title == "Lions")?.UnreadMessageCount == 0, "no unread messages in Lions");
 	}
 
 	[Fact]
@@ -419,5 +425,23 @@ public class ChatAndMessageJobTests : IClassFixture<ServerFixture>
 		await app.WaitUntilAsync(() => messages.Items.Count == 0, "the message gone from the inbox");
 		Assert.Equal(["Saturday From: Bo Lee"], await TabAsync(app, messages, AppResources.Trash));
 		Assert.Equal(AppResources.Trash, ServerJson.S(StoredMessages(coach.Tigers, "Saturday").Single(m => ServerJson.S(m, "ownerPersonaId") == members.CoachPersona), "mailFolderName"));
+	}
+
+	[Fact]
+	public async Task A_message_without_a_body_or_recipients_is_not_sent_and_what_is_missing_is_flagged()
+	{
+		using var coach = await CoachOfTwoTeamsAsync();
+		var app = coach.App;
+		var messages = await OpenMessagesAsync(app, coach.Lions);
+		await app.OnUiAsync(() => messages.TabBarItems.ActionItems[0].ActionItemCommand.Execute(null));
+		var compose = await app.ViewModelAsync<ComposeTeamMessagePage, ComposeTeamMessageViewModel>();
+		await app.WaitUntilAsync(() => compose.MessageEntryItem != null, "the composer");
+
+		compose.SubjectEntryItem.Value = "Kit";
+		await app.OnUiAsync(() => compose.SendClickedCommand.ExecuteAsync(null));
+
+		Assert.Equal((false, true, true), (compose.SubjectEntryItem.ShowMessageError, compose.MessageEntryItem.ShowMessageError, compose.EmailBottomSheetPicker.ShowRequriedWarning));
+		Assert.Empty(StoredMessages(coach.Lions, "Kit"));
+		Assert.IsType<ComposeTeamMessagePage>(await app.CurrentPageAsync());
 	}
 }

@@ -1,7 +1,6 @@
 /*
- * Schedule (E6, E1, E3), games (F1, F3), chat (H2, H3) and team messages (I3, I1), with the app started as Program.Main
- * starts it against the in-process backend and a signed-in coach of a new team: the chat through its page's view model,
- * the rest through the services the view models call.
+ * Schedule (E6, E1, E3) and games (F1, F3), with the app started as Program.Main starts it against the in-process
+ * backend and a signed-in coach of a new team, through the services the view models call.
  */
 using LanvaNix.Features;
 using LanvaNix.Features.Chat;
@@ -57,26 +56,6 @@ public class ScheduleChatAndMessageJobTests : IClassFixture<ServerFixture>
 	}
 
 	[Fact]
-	public async Task A_coach_sends_a_team_message_and_finds_it_in_the_inbox()
-	{
-		using var session = await Session.CoachAsync(server);
-		var (app, teamId, personaId) = (session.App, session.TeamId, session.PersonaId);
-		var teams = app.Get<TeamService>();
-
-		var sent = await teams.PostTeamMessageAsync(new PostTeamMessage
-		{
-			TeamId = int.Parse(teamId), Recipients = [int.Parse(personaId)],
-			Message = new Message { Mode = "plaintext", Subject = "Saturday", Body = "Bring water" }
-		});
-		var inbox = await teams.GetTeamMessagesAsync(int.Parse(teamId));
-
-		Assert.Equal("Saturday", sent.Subject);
-		var received = Assert.Single(inbox);
-		Assert.Equal(("Saturday", false), (received.Subject, received.Read));
-		Assert.Contains(server.Store.All("team_messages"), m => ServerJson.S(m, "mailFolderName") == "sent" && ServerJson.S(m, "subject") == "Saturday");
-	}
-
-	[Fact]
 	public async Task A_coach_creates_a_game_and_enters_its_final_score()
 	{
 		using var session = await Session.CoachAsync(server);
@@ -99,26 +78,5 @@ public class ScheduleChatAndMessageJobTests : IClassFixture<ServerFixture>
 		Assert.Equal("game", scored.EventType);
 		Assert.Equal(("3", "1"), (scored.GameDetails.Team1.Score, scored.GameDetails.Team2.Score));
 		Assert.Equal(game.Id, Assert.Single(server.Store.Where("events", "teamId", teamId), e => ServerJson.S(e, "type") == "game" || ServerJson.S(e, "eventType") == "game")["id"]!.ToString());
-	}
-
-	[Fact]
-	public async Task A_member_opens_the_team_chat_and_sends_a_message()
-	{
-		using var session = await Session.CoachAsync(server);
-		var (app, teamId) = (session.App, session.TeamId);
-		await app.WaitForLocationAsync("//home/team");
-		await app.GoToAsync("/chat", ChatQueryProperty.Create(new ChannelViewItem { Value = new ChatChannel { ChannelId = teamId, Title = "Tigers U12" } }));
-		var chat = await app.ViewModelAsync<ChatPage, ChatPageViewModel>();
-
-		await app.OnUiAsync(() =>
-		{
-			chat.UnsentMessage = "See you at six";
-			chat.SendMessageCommand.Execute(null);
-		});
-
-		var service = app.Get<IChatService>();
-		await app.WaitUntilAsync(async () => (await service.GetChatMessagesByIdAsync(teamId, 20)).Items?.Count == 1, "the message in the channel");
-		Assert.Equal("See you at six", (await service.GetChatMessagesByIdAsync(teamId, 20)).Items[0].Content);
-		await app.WaitUntilAsync(() => string.IsNullOrEmpty(chat.UnsentMessage), "the composer to clear");
 	}
 }
