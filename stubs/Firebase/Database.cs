@@ -1,7 +1,8 @@
 // Stands in for Firebase.Database (the Realtime Database) and its backend: one tree of JSON values for the whole process.
 // References read and write it (SetValue, UpdateChildValues, RemoveValue, GetData), GetChildByAutoId makes time-ordered
 // push ids, queries order by key, child or value, filter by start/end values and limit to the first/last children, and
-// observers are fired Value, ChildAdded, ChildChanged, ChildMoved and ChildRemoved events whenever the tree changes.
+// observers are fired Value, ChildAdded, ChildChanged, ChildMoved and ChildRemoved events whenever the tree changes
+// (a lasting observer on the app's main thread, when the app runs one, as the iOS SDK calls back on the main queue).
 // Values cross as Foundation types: NSDictionary (and NSArray) for objects, NSString and NSNumber for leaves, NSNull for none.
 using System.Collections.Immutable;
 using System.Globalization;
@@ -342,7 +343,18 @@ namespace Firebase.Database
 							return;
 						}
 					}
-					if (next.Observer.Once || !next.Observer.Removed)
+					if (!next.Observer.Once && NSRunLoop.Main is { IsStopped: false, IsRunLoopThread: false } main)
+					{
+						// As the iOS SDK does, a listener hears of changes on the main thread (when the app runs one).
+						main.Perform(() =>
+						{
+							if (!next.Observer.Removed)
+							{
+								next.Observer.Callback(next.Snapshot, next.PreviousKey);
+							}
+						});
+					}
+					else if (next.Observer.Once || !next.Observer.Removed)
 					{
 						next.Observer.Callback(next.Snapshot, next.PreviousKey);
 					}
