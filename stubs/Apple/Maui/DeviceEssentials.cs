@@ -2,8 +2,9 @@
 // (NSUserDefaults, kept in memory), the display (UIScreen), the device (UIDevice), the app (the main bundle), the
 // file system (the app's folders under a temporary folder), and what leaves the app: the share sheet, URLs opened,
 // the dialer and mail (each written to the console), the clipboard (holds its text), the photo library and camera
-// (the files DevicePicks queues, which open for reading and give their type) and permissions (granted, as once the user allowed access). They
-// are set through Essentials' internal setters; permissions and opening a picked file, which have none, by patching.
+// (the files DevicePicks queues) and permissions (granted, as once the user allowed access). They are set through
+// Essentials' internal setters; permissions, which have none, are answered by patching their platform base class,
+// and a picked file opens for reading and names its content type (FileResult) by patching its platform half the same way.
 using System.Collections.Concurrent;
 using System.Reflection;
 using Foundation;
@@ -46,11 +47,10 @@ namespace Microsoft.Maui.Platform
 				harmony.Patch(typeof(Permissions.BasePlatformPermission).GetMethod(name),
 					prefix: new HarmonyMethod(typeof(DeviceEssentials).GetMethod(nameof(Allowed), BindingFlags.Static | BindingFlags.NonPublic)));
 			}
-			foreach (var (name, patch) in new[] { ("PlatformOpenReadAsync", nameof(OpenRead)), ("PlatformGetContentType", nameof(ContentType)) })
-			{
-				harmony.Patch(typeof(FileBase).GetMethod(name, BindingFlags.Instance | BindingFlags.Static | BindingFlags.NonPublic),
-					prefix: new HarmonyMethod(typeof(DeviceEssentials).GetMethod(patch, BindingFlags.Static | BindingFlags.NonPublic)));
-			}
+			harmony.Patch(typeof(FileBase).GetMethod("PlatformOpenReadAsync", BindingFlags.Instance | BindingFlags.NonPublic),
+				prefix: new HarmonyMethod(typeof(DeviceEssentials).GetMethod(nameof(OpenRead), BindingFlags.Static | BindingFlags.NonPublic)));
+			harmony.Patch(typeof(FileBase).GetMethod("PlatformGetContentType", BindingFlags.Static | BindingFlags.NonPublic),
+				prefix: new HarmonyMethod(typeof(DeviceEssentials).GetMethod(nameof(ContentType), BindingFlags.Static | BindingFlags.NonPublic)));
 		}
 
 		// The device's own folder (the app's sandbox and the photo album) under a temporary folder of this run.
@@ -68,13 +68,15 @@ namespace Microsoft.Maui.Platform
 			return false;
 		}
 
-		// The MIME type iOS gives a file by its extension.
 		static bool ContentType(string extension, ref string __result)
 		{
 			__result = extension?.TrimStart('.').ToLowerInvariant() switch
 			{
-				"jpg" or "jpeg" => "image/jpeg", "png" or "gif" or "heic" => "image/" + extension.TrimStart('.').ToLowerInvariant(),
-				"mp4" => "video/mp4", "mov" => "video/quicktime", _ => "application/octet-stream",
+				"jpg" or "jpeg" => "image/jpeg",
+				"png" or "gif" or "heic" => $"image/{extension.TrimStart('.').ToLowerInvariant()}",
+				"mp4" => "video/mp4",
+				"mov" => "video/quicktime",
+				_ => "application/octet-stream",
 			};
 			return false;
 		}
