@@ -536,8 +536,9 @@ namespace LanvaNix.Features {
                     };
                     var rosterAdded = await this.RosterService.AddRosteredPersonaAsync(addRosterRequest);
                     updatedTeam = await TeamService.GetTeamByIdAsync(updatedTeam.Id);
+                    await Auth.RefreshUserPermissionAsync();
                     WeakReferenceMessenger.Default.Send(new TeamListAddItemMessage(updatedTeam));
-                    Navigation.NavigateTo(Common.Routes.Instance.TeamCreatedTeamRoute, TeamDetailsQueryProperty.Create(updatedTeam), animate: false);
+                    Navigation.NavigateTo(Common.Routes.Instance.TeamCreatedTeamRoute, TeamDetailsQueryProperty.Create(updatedTeam), concatRoute: false, animate: false);
                 }, true);
             }
         }

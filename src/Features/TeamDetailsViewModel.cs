@@ -152,6 +152,11 @@ public partial class TeamDetailsViewModel : BaseViewModel, IRecipient<EventChang
             Items = new ObservableCollection<ViewItem>(viewItems);
             viewItems = null;
         }
+        else
+        {
+            // The request to join a private team names the user
+            userPersona = await AuthenticationService.GetUserSelfPersonaAsync();
+        }
     }
 
     #endregion

@@ -22,7 +22,7 @@ public static class TeamRoutes
 			.ToHashSet();
 	}
 
-	/// <summary>A team as the signed-in user sees it: admin flag, roles ("admin", "roster member", "fan"), the user's roster personas on it.</summary>
+	/// <summary>A team as the signed-in user sees it: admin flag, roles ("admin", "roster member", "fan"), the user's roster personas on it (each as {"persona": ...}).</summary>
 	public static JsonObject View(Store store, JsonObject team, string userId)
 	{
 		var copy = team.DeepClone().AsObject();
@@ -34,7 +34,7 @@ public static class TeamRoutes
 		copy["isAdmin"] = admin;
 		copy["isFavorite"] = favorite;
 		copy["userTeamRoles"] = J.Arr(new[] { (admin, "admin"), (mine.Count > 0, "roster member"), (favorite, "fan") }.Where(r => r.Item1).Select(r => JsonValue.Create(r.Item2)));
-		copy["triggerRosterPersonas"] = J.Arr(mine);
+		copy["triggerRosterPersonas"] = J.Arr(mine.Select(rp => (JsonNode)new JsonObject { ["persona"] = rp.DeepClone() }));
 		return copy;
 	}
 

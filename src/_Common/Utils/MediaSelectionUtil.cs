@@ -208,7 +208,6 @@ public static class MediaSelectionUtil
                     using (var content = new System.Net.Http.StreamContent(stream))
                     {
                         string contentType = file.ContentType;
-                        contentType = $"image/{file.ContentType}";
                         content.Headers.ContentType = new System.Net.Http.Headers.MediaTypeHeaderValue(contentType);
                         var httpResponse = await httpClient.PutAsync(response.SignedUrl, content);
 

@@ -2,8 +2,8 @@
 // (NSUserDefaults, kept in memory), the display (UIScreen), the device (UIDevice), the app (the main bundle), the
 // file system (the app's folders under a temporary folder), and what leaves the app: the share sheet, URLs opened,
 // the dialer and mail (each written to the console), the clipboard (holds its text), the photo library and camera
-// (the files DevicePicks queues) and permissions (granted, as once the user allowed access). They are set through
-// Essentials' internal setters; permissions, which have none, are answered by patching their platform base class.
+// (the files DevicePicks queues, read from this machine) and permissions (granted, as once the user allowed access). They
+// are set through Essentials' internal setters; permissions and reading a file, which have none, are patched.
 using System.Collections.Concurrent;
 using System.Reflection;
 using Foundation;
@@ -46,6 +46,31 @@ namespace Microsoft.Maui.Platform
 				harmony.Patch(typeof(Permissions.BasePlatformPermission).GetMethod(name),
 					prefix: new HarmonyMethod(typeof(DeviceEssentials).GetMethod(nameof(Allowed), BindingFlags.Static | BindingFlags.NonPublic)));
 			}
+			harmony.Patch(typeof(FileBase).GetMethod("PlatformOpenReadAsync", BindingFlags.Instance | BindingFlags.NonPublic),
+				prefix: new HarmonyMethod(typeof(DeviceEssentials).GetMethod(nameof(OpenRead), BindingFlags.Static | BindingFlags.NonPublic)));
+			harmony.Patch(typeof(FileBase).GetMethod("PlatformGetContentType", BindingFlags.Static | BindingFlags.NonPublic),
+				prefix: new HarmonyMethod(typeof(DeviceEssentials).GetMethod(nameof(MimeType), BindingFlags.Static | BindingFlags.NonPublic)));
+		}
+
+		// A picked or saved file opens as the file on this machine.
+		static bool OpenRead(FileBase __instance, ref Task<Stream> __result)
+		{
+			__result = Task.FromResult<Stream>(File.OpenRead(__instance.FullPath));
+			return false;
+		}
+
+		// The MIME type that iOS gives a photo's or video's file extension (none for others).
+		static bool MimeType(string extension, ref string __result)
+		{
+			__result = extension?.TrimStart('.').ToLowerInvariant() switch
+			{
+				"jpg" or "jpeg" => "image/jpeg",
+				"png" or "gif" or "heic" => "image/" + extension.TrimStart('.').ToLowerInvariant(),
+				"mp4" => "video/mp4",
+				"mov" => "video/quicktime",
+				_ => null,
+			};
+			return false;
 		}
 
 		// The device's own folder (the app's sandbox and the photo album) under a temporary folder of this run.
