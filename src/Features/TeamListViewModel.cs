@@ -458,6 +458,8 @@ namespace LanvaNix.Features
 
             Task.Run(async () => 
             {
+                permission = await authenticationService.GetUserPermissionAsync();
+
                 var items = await GetHomeItemsAsync();
 
                 MainThread.BeginInvokeOnMainThread(() =>

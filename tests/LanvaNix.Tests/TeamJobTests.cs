@@ -5,6 +5,7 @@
  */
 using System.Text.Json.Nodes;
 using LanvaNix._Common.Cells.Models;
+using LanvaNix.Common;
 using LanvaNix.Features;
 using LanvaNix.Resources.Strings;
 using LanvaNix.Services;
@@ -55,7 +56,7 @@ public class TeamJobTests : IClassFixture<ServerFixture>
 		var add = await app.ViewModelAsync<AddTeamPage, AddTeamViewModel>();
 		await Run(app, add.Items.OfType<AddTeamCardViewItem>().ElementAt(1).ButtonCommand);
 		var create = await app.ViewModelAsync<CreateTeamPage, CreateTeamViewModel>();
-		await app.WaitUntilAsync(() => create.SportsCollectionViewItems?.Count > 0, "the sports");
+		await app.WaitUntilAsync(() => create.SportsCollectionViewItems?.Count > 0 && !create.IsBusy, "the sports");
 		DevicePicks.EnqueueColor(UIColor.FromRGB(0, 0, 255));
 		await app.OnUiAsync(() =>
 		{
@@ -78,10 +79,11 @@ public class TeamJobTests : IClassFixture<ServerFixture>
 		Assert.Equal(("soccer", "#FF0000FF"), (ServerJson.S(team, "sport"), ServerJson.S(team, "primaryColor")));
 		var me = Assert.Single(server.Store.Where("roster_personas", "rosterId", ServerJson.S(team, "id")));
 		Assert.Equal((PersonaOf(session), "staff"), (ServerJson.S(me, "personaId"), ServerJson.S(me, "rosterRole")));
-		// The creator's rights are known: the hub offers editing, the logo camera and the tile that schedules games and events.
+		// The creator's rights are known: the hub offers editing, the logo camera and the tile that schedules games and events;
+		// home offers + Event.
 		Assert.True(details.IsTeamCreator && details.AvatarImage.ShowUpdateAvatarCameraIcon);
 		Assert.Contains(details.Items.OfType<EmptyTeamDetailOption>(), t => t.ActionText == AppResources.ScheduleGamesandEvents);
-		await app.WaitUntilAsync(() => Cards(home).Any(c => c.TeamName == "Lions U10"), "the team on home");
+		await app.WaitUntilAsync(() => Cards(home).Any(c => c.TeamName == "Lions U10" && c.IsAddEventBtnVisible), "the team on home with its + Event");
 	}
 
 	// A team of an organization (the kind the team search finds), held by the backend as its own records are.
@@ -116,7 +118,7 @@ public class TeamJobTests : IClassFixture<ServerFixture>
 		await app.WaitUntilAsync(() => Cards(home).Any(c => c.TeamName == teamName), $"{teamName} on home");
 		await Run(app, Cards(home).Single(c => c.TeamName == teamName).ShowTeamDetailsCommand, Cards(home).Single(c => c.TeamName == teamName));
 		var details = await app.ViewModelAsync<TeamDetailsPage, TeamDetailsViewModel>();
-		await app.WaitUntilAsync(() => details.TeamName == teamName && details.Items != null && details.TabBarItems != null, "the team's hub");
+		await app.WaitUntilAsync(() => details.TeamName == teamName && details.Items != null && details.TabBarItems != null && !details.IsBusy, "the team's hub");
 		return details;
 	}
 
@@ -192,6 +194,23 @@ public class TeamJobTests : IClassFixture<ServerFixture>
 	}
 
 	[Fact]
+	public async Task Saving_an_empty_create_form_marks_each_required_field_and_creates_nothing()
+	{
+		using var session = await Session.SignedInAsync(server);
+		var app = session.App;
+		await app.GoToAsync(Routes.Instance.CreateOrEditTeamRoute);
+		var create = await app.ViewModelAsync<CreateTeamPage, CreateTeamViewModel>();
+		await app.WaitUntilAsync(() => create.SportsCollectionViewItems != null && !create.IsBusy, "the form");
+
+		await Run(app, create.SaveTeamCommand);
+		await app.IdleAsync();
+
+		Assert.True(create.TeamNameViewItem.ShowMessageError && create.SportsViewItem.ShowMessageError && create.AgeGroupViewItem.ShowMessageError && create.ChooseLocationViewItem.ShowMessageError);
+		Assert.EndsWith("create_edit_team", await app.LocationAsync());
+		Assert.Empty(server.Store.Where("role_assignments", "userId", session.UserId));
+	}
+
+	[Fact]
 	public async Task B5_sharing_a_team_from_home_hands_its_short_link_to_the_share_sheet()
 	{
 		using var session = await Session.CoachAsync(server);
@@ -259,8 +278,9 @@ public class TeamJobTests : IClassFixture<ServerFixture>
 		await app.WaitUntilAsync(() => search.Items?.Count == 1, "the search result");
 		await Run(app, ((TeamSearchItem)search.Items[0]).ShowTeamDetailCommand, search.Items[0]);
 		var hub = await app.ViewModelAsync<TeamDetailsPage, TeamDetailsViewModel>();
-		await app.WaitUntilAsync(() => hub.TeamName == "Hawks Green" && hub.TabBarItems != null, "the team's hub");
+		await app.WaitUntilAsync(() => hub.TeamName == "Hawks Green" && hub.TabBarItems != null && !hub.IsBusy, "the team's hub");
 
+		Assert.False(hub.IsTeamCreator || hub.AvatarImage.ShowUpdateAvatarCameraIcon || hub.Items.OfType<EmptyTeamDetailOption>().Any());
 		await Run(app, hub.UpdateTeamFavoriteStatusCommand);
 		await app.WaitUntilAsync(() => hub.IsFavoriteTeam && Following(), "the team followed");
 		await app.WaitUntilAsync(() => Cards(home).Any(c => c.TeamName == "Hawks Green"), "the team on home");
@@ -316,7 +336,7 @@ public class TeamJobTests : IClassFixture<ServerFixture>
 
 		await Run(app, edit.ActionItemCommand);
 		var form = await app.ViewModelAsync<CreateTeamPage, CreateTeamViewModel>();
-		await app.WaitUntilAsync(() => form.IsEditingTeam && form.SportsViewItem.Value == "Soccer", "the team's values in the form");
+		await app.WaitUntilAsync(() => form.IsEditingTeam && form.SportsViewItem.Value == "Soccer" && !form.IsBusy, "the team's values in the form");
 		await app.OnUiAsync(() => form.TeamNameViewItem.Value = "Tigers U13");
 		await Run(app, form.SaveTeamCommand);
 		await app.WaitForLocationAsync("//home/team/team_details");
@@ -345,7 +365,7 @@ public class TeamJobTests : IClassFixture<ServerFixture>
 		await app.WaitUntilAsync(() => search.Items?.Count == 1, "the search result");
 		await Run(app, ((TeamSearchItem)search.Items[0]).ShowTeamDetailCommand, search.Items[0]);
 		var hub = await app.ViewModelAsync<TeamDetailsPage, TeamDetailsViewModel>();
-		await app.WaitUntilAsync(() => hub.TeamName == "Owls Private", "the team's hub");
+		await app.WaitUntilAsync(() => hub.TeamName == "Owls Private" && !hub.IsBusy, "the team's hub");
 		Assert.True(hub.IsTeamPrivate);
 
 		var shared = await SharedAsync(app, () => Run(app, hub.RequestTeamAccessCommand));
