@@ -44,48 +44,6 @@ public class TeamJobTests : IClassFixture<ServerFixture>
 
 	static IEnumerable<TeamHomeItem> Cards(TeamListViewModel list) => list.Items?.OfType<TeamHomeItem>() ?? [];
 
-	[Fact]
-	public async Task B4_a_new_user_creates_a_team_and_reaches_its_details_as_its_coach()
-	{
-		Sports();
-		using var session = await Session.SignedInAsync(server);
-		var app = session.App;
-		var home = await HomeAsync(app);
-
-		await Run(app, home.NavigateToAddTeamCommand);
-		var add = await app.ViewModelAsync<AddTeamPage, AddTeamViewModel>();
-		await Run(app, add.Items.OfType<AddTeamCardViewItem>().ElementAt(1).ButtonCommand);
-		var create = await app.ViewModelAsync<CreateTeamPage, CreateTeamViewModel>();
-		await app.WaitUntilAsync(() => create.SportsCollectionViewItems?.Count > 0 && !create.IsBusy, "the sports");
-		DevicePicks.EnqueueColor(UIColor.FromRGB(0, 0, 255));
-		await app.OnUiAsync(() =>
-		{
-			create.TeamNameViewItem.Value = "Lions U10";
-			create.SportItemSelectedCommand.Execute(create.SportsCollectionViewItems.Single(s => s.Key == "soccer"));
-			create.AgeGroupItemSelectedCommand.Execute(create.AgeGroupsCollectionViewItems.First());
-			create.ColorPickerViewItem.Action(create.ColorPickerViewItem);
-			create.SelectLocationCommand.Execute(null);
-		});
-		await app.WaitForPageAsync<LanvaNix.Features.Schedules.ManageEvents.LocationSearchPage>();
-		// The venue comes back as the location page (G1) sends it.
-		await app.OnUiAsync(() => LanvaNix._Common.Utils.Navigation.NavigateBack(ManageEventQueryProperty.Create(venue: new Venue { Name = "North Field" })));
-		await app.WaitForPageAsync<CreateTeamPage>();
-		await Run(app, create.SaveTeamCommand);
-
-		var details = await app.ViewModelAsync<TeamDetailsPage, TeamDetailsViewModel>();
-		Assert.Equal("//home/team/team_details", await app.LocationAsync());
-		await app.WaitUntilAsync(() => details.TeamName == "Lions U10" && details.TabBarItems != null, "the team's details");
-		var team = Assert.Single(server.Store.Where("teams", "name", "Lions U10"));
-		Assert.Equal(("soccer", "#FF0000FF"), (ServerJson.S(team, "sport"), ServerJson.S(team, "primaryColor")));
-		var me = Assert.Single(server.Store.Where("roster_personas", "rosterId", ServerJson.S(team, "id")));
-		Assert.Equal((PersonaOf(session), "staff"), (ServerJson.S(me, "personaId"), ServerJson.S(me, "rosterRole")));
-		// The creator's rights are known: the hub offers editing, the logo camera and the tile that schedules games and events;
-		// home offers + Event.
-		Assert.True(details.IsTeamCreator && details.AvatarImage.ShowUpdateAvatarCameraIcon);
-		Assert.Contains(details.Items.OfType<EmptyTeamDetailOption>(), t => t.ActionText == AppResources.ScheduleGamesandEvents);
-		await app.WaitUntilAsync(() => Cards(home).Any(c => c.TeamName == "Lions U10" && c.IsAddEventBtnVisible), "the team on home with its + Event");
-	}
-
 	// A team of an organization (the kind the team search finds), held by the backend as its own records are.
 	JsonObject OrgTeam(string name, string displayStatus = "Public")
 	{
@@ -191,6 +149,48 @@ public class TeamJobTests : IClassFixture<ServerFixture>
 			await app.OnUiAsync(() => LanvaNix._Common.Utils.Navigation.NavigateBack());
 			await app.WaitForLocationAsync("//home/team/add_team");
 		}
+	}
+
+	[Fact]
+	public async Task B4_a_new_user_creates_a_team_and_reaches_its_details_as_its_coach()
+	{
+		Sports();
+		using var session = await Session.SignedInAsync(server);
+		var app = session.App;
+		var home = await HomeAsync(app);
+
+		await Run(app, home.NavigateToAddTeamCommand);
+		var add = await app.ViewModelAsync<AddTeamPage, AddTeamViewModel>();
+		await Run(app, add.Items.OfType<AddTeamCardViewItem>().ElementAt(1).ButtonCommand);
+		var create = await app.ViewModelAsync<CreateTeamPage, CreateTeamViewModel>();
+		await app.WaitUntilAsync(() => create.SportsCollectionViewItems?.Count > 0 && !create.IsBusy, "the sports");
+		DevicePicks.EnqueueColor(UIColor.FromRGB(0, 0, 255));
+		await app.OnUiAsync(() =>
+		{
+			create.TeamNameViewItem.Value = "Lions U10";
+			create.SportItemSelectedCommand.Execute(create.SportsCollectionViewItems.Single(s => s.Key == "soccer"));
+			create.AgeGroupItemSelectedCommand.Execute(create.AgeGroupsCollectionViewItems.First());
+			create.ColorPickerViewItem.Action(create.ColorPickerViewItem);
+			create.SelectLocationCommand.Execute(null);
+		});
+		await app.WaitForPageAsync<LanvaNix.Features.Schedules.ManageEvents.LocationSearchPage>();
+		// The venue comes back as the location page (G1) sends it.
+		await app.OnUiAsync(() => LanvaNix._Common.Utils.Navigation.NavigateBack(ManageEventQueryProperty.Create(venue: new Venue { Name = "North Field" })));
+		await app.WaitForPageAsync<CreateTeamPage>();
+		await Run(app, create.SaveTeamCommand);
+
+		var details = await app.ViewModelAsync<TeamDetailsPage, TeamDetailsViewModel>();
+		Assert.Equal("//home/team/team_details", await app.LocationAsync());
+		await app.WaitUntilAsync(() => details.TeamName == "Lions U10" && details.TabBarItems != null, "the team's details");
+		var team = Assert.Single(server.Store.Where("teams", "name", "Lions U10"));
+		Assert.Equal(("soccer", "#FF0000FF"), (ServerJson.S(team, "sport"), ServerJson.S(team, "primaryColor")));
+		var me = Assert.Single(server.Store.Where("roster_personas", "rosterId", ServerJson.S(team, "id")));
+		Assert.Equal((PersonaOf(session), "staff"), (ServerJson.S(me, "personaId"), ServerJson.S(me, "rosterRole")));
+		// The creator's rights are known: the hub offers editing, the logo camera and the tile that schedules games and events;
+		// home offers + Event.
+		Assert.True(details.IsTeamCreator && details.AvatarImage.ShowUpdateAvatarCameraIcon);
+		Assert.Contains(details.Items.OfType<EmptyTeamDetailOption>(), t => t.ActionText == AppResources.ScheduleGamesandEvents);
+		await app.WaitUntilAsync(() => Cards(home).Any(c => c.TeamName == "Lions U10" && c.IsAddEventBtnVisible), "the team on home with its + Event");
 	}
 
 	[Fact]
@@ -345,7 +345,7 @@ public class TeamJobTests : IClassFixture<ServerFixture>
 
 		await Run(app, edit.ActionItemCommand);
 		form = await app.ViewModelAsync<CreateTeamPage, CreateTeamViewModel>();
-		await app.WaitUntilAsync(() => form.DeleteTeamViewItem.IsVisible, "the delete item");
+		await app.WaitUntilAsync(() => form.DeleteTeamViewItem.IsVisible && !form.IsBusy, "the delete item");
 		app.Answer(AppResources.Delete);
 		await app.OnUiAsync(() => form.DeleteTeamViewItem.Action(form.DeleteTeamViewItem));
 

@@ -152,11 +152,13 @@ public sealed class AppHost : IDisposable
 		}
 	}
 
-	// Stops the app's run loop (as the user leaving it) and gives the process back the delegate it had before.
+	// Stops the app's run loop (as the user leaving it) and gives the process back the delegate it had before; the app's
+	// message recipients go with it (a next app in this process would otherwise reach its view models).
 	public void Dispose()
 	{
 		NSRunLoop.Main?.Stop();
 		mainThread.Join(TimeSpan.FromSeconds(10));
+		CommunityToolkit.Mvvm.Messaging.WeakReferenceMessenger.Default.Reset();
 		typeof(MauiUIApplicationDelegate).GetProperty(nameof(MauiUIApplicationDelegate.Current)).SetValue(null, previousDelegate);
 		IPlatformApplication.Current = previousApplication;
 	}
