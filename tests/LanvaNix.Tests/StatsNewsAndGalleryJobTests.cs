@@ -28,7 +28,8 @@ public class StatsNewsAndGalleryJobTests : IClassFixture<ServerFixture>
 	{
 		var session = await Session.CoachAsync(server);
 		var team = server.Store.Find("teams", session.TeamId);
-		team["sportId"] = 1;
+		// A sport of its own: the app keeps a sport's stat modules for a day, across the tests' app starts.
+		team["sportId"] = int.Parse(session.TeamId) + 1000;
 		team["seasons"] = JsonNode.Parse($$"""[{"id": 40, "name": "2026", "current": true, "seasonTeamId": {{session.TeamId}}, "subseasons": [{"id": 41, "name": "Spring", "current": true}]}]""");
 		foreach (var tile in tiles)
 		{
@@ -75,7 +76,7 @@ public class StatsNewsAndGalleryJobTests : IClassFixture<ServerFixture>
 		using var session = await CoachWithSeasonAsync("Stats");
 		var app = session.App;
 		var (ana, ben) = (Player(session, "Ana", "Diaz", "7"), Player(session, "Ben", "Cole", "9"));
-		server.Store.Add("stat_modules", JsonNode.Parse("""{"id": "101", "sportId": 1, "shortName": "Batting", "statTypes": [{"key": "h", "name": "Hits", "abbrev": "H"}, {"key": "r", "name": "Runs", "abbrev": "R"}]}""").AsObject());
+		server.Store.Add("stat_modules", JsonNode.Parse($$"""{"id": "101", "sportId": {{int.Parse(session.TeamId) + 1000}}, "shortName": "Batting", "statTypes": [{"key": "h", "name": "Hits", "abbrev": "H"}, {"key": "r", "name": "Runs", "abbrev": "R"}]}""").AsObject());
 		server.Store.Add("player_stats", JsonNode.Parse($$$"""{"teamId": {{{session.TeamId}}}, "subseasonId": 41, "statModuleId": "101", "playerId": "{{{ana}}}", "values": {"h": 3, "r": 1}}""").AsObject());
 		server.Store.Add("player_stats", JsonNode.Parse($$$"""{"teamId": {{{session.TeamId}}}, "subseasonId": 41, "statModuleId": "101", "playerId": "{{{ben}}}", "values": {"h": 5, "r": 2}}""").AsObject());
 		server.Store.Add("team_stats", JsonNode.Parse($$$"""{"teamId": {{{session.TeamId}}}, "subseasonId": 41, "currentTeamStats": [{"statModuleId": "101", "values": {"h": 8, "r": 3}}], "opponentStats": [{"statModuleId": "101", "values": {"h": 6, "r": 2}}]}""").AsObject());
