@@ -47,6 +47,8 @@ public partial class AppShellViewModel : ObservableObject
 	{
 		appLinkService.CancelDeferredAppLinks(SignedInEventId);
 		pushMessageService?.CancelDeferredPushMessages(SignedInEventId);
+		// The login item still holds the page the sign-in left it on (password, create account): back to its root before it shows.
+		MainThread.BeginInvokeOnMainThread(() => Shell.Current?.Items.SelectMany(i => i.Items).FirstOrDefault(s => s.CurrentItem?.Route == "login")?.Navigation.PopToRootAsync(false));
 		Navigation.NavigateTo(Routes.Instance.LoginPageRoute, null, true);
 	}
 

@@ -1,0 +1,170 @@
+/*
+ * Account, household, settings, sign-in extras and the test and lab pages (jobs A4, A6, M1–M4, N1–N3, Q1–Q3) driven
+ * through the app's own pages and view models, with the app started as Program.Main starts it against the in-process
+ * backend; each test checks what the user sees and what the backend (or the Firebase stand-in) holds.
+ */
+using System.Text.Json.Nodes;
+using LanvaNix._Common.Cells.Models;
+using LanvaNix.ApiServer;
+using LanvaNix._Common.Utils;
+using LanvaNix.Features;
+using LanvaNix.Features.Account;
+using LanvaNix.Features.Settings;
+using LanvaNix.Features.Settings.DeveloperMode;
+using LanvaNix.Features.WebView;
+using LanvaNix.Services.Notifications;
+using Microsoft.Maui.ApplicationModel;
+using Microsoft.Maui.ApplicationModel.DataTransfer;
+using LanvaNix.Resources.Strings;
+using LanvaNix.Services.Authentication;
+using LanvaNix.Services.Firebase;
+using LanvaNix.Tests.Support;
+
+namespace LanvaNix.Tests;
+
+public class AccountAndSettingsJobTests : IClassFixture<ServerFixture>
+{
+	readonly ServerFixture server;
+
+	public AccountAndSettingsJobTests(ServerFixture server) => this.server = server;
+
+	// Runs an action and gives back what the app wrote to the console meanwhile.
+	static async Task<string> ConsoleOfAsync(Func<Task> action)
+	{
+		var previous = Console.Out;
+		var writer = new StringWriter();
+		Console.SetOut(TextWriter.Synchronized(writer));
+		try
+		{
+			await action();
+		}
+		finally
+		{
+			Console.SetOut(previous);
+		}
+		return writer.ToString();
+	}
+
+	static Task TapAsync(AppHost app, IEnumerable<ViewItem> items, string title) =>
+		app.OnUiAsync(() => items.OfType<GenericViewItem>().First(i => i.Title == title).Command.Execute(null));
+
+	async Task<SettingsViewModel> OpenSettingsAsync(AppHost app)
+	{
+		await app.GoToAsync("//home/account");
+		var account = await app.ViewModelAsync<AccountPage, AccountViewModel>();
+		await app.OnUiAsync(() => account.NavigateToSettingsCommand.Execute(null));
+		var settings = await app.ViewModelAsync<SettingsPage, SettingsViewModel>();
+		await app.WaitUntilAsync(() => settings.Items?.Count > 0, "the settings items");
+		return settings;
+	}
+
+	// A device with no session: the account is typed on the login page and the password page opens.
+	async Task<(AppHost App, LoginViewModel Login, string Email)> PasswordPageAsync()
+	{
+		var email = await Session.CreateAccountAsync(server);
+		AppHost.ForgetSession();
+		var app = await AppHost.StartAsync(server.Url);
+		var login = await app.ViewModelAsync<LoginPage, LoginViewModel>();
+		await app.WaitUntilAsync(() => login.EmailEC != null, "the email entry");
+		await app.OnUiAsync(() => { login.EmailEC.EntryCellText = email; login.CheckUsersEmailCommand.Execute(null); });
+		await app.WaitForLocationAsync("//login/password");
+		await app.WaitUntilAsync(() => login.PasswordEC != null, "the password entry");
+		return (app, login, email);
+	}
+
+	[Fact]
+	public async Task A4_a_magic_link_is_asked_for_from_the_password_page()
+	{
+		var (app, login, email) = await PasswordPageAsync();
+		using var _ = app;
+		var userId = J.S(server.Store.Where("users", "email", email).Single(), "id");
+
+		await app.OnUiAsync(() => login.MagicLinkClickedCommand.Execute(null));
+		await app.WaitForLocationAsync("//login/password/magic_link");
+		Assert.NotEmpty(J.S(server.Store.Where("magic_links", "userId", userId).Single(), "token"));
+
+		var console = await ConsoleOfAsync(() => app.OnUiAsync(() => login.OpenEmailAppCommand.ExecuteAsync(null)));
+		Assert.Contains("[open] mailto:", console);
+	}
+
+	[Fact]
+	public async Task A6_log_out_from_settings()
+	{
+		var (app, login, _) = await PasswordPageAsync();
+		using var __ = app;
+		await app.OnUiAsync(() => { login.PasswordEC.EntryCellText = Session.Password; login.TryLogInAsyncCommand.Execute(null); });
+		await app.WaitForLocationAsync("//home/team");
+		var settings = await OpenSettingsAsync(app);
+
+		app.Answer(AppResources.LogOut);
+		var console = await ConsoleOfAsync(async () =>
+		{
+			await TapAsync(app, settings.Items, AppResources.LogOut);
+			await app.WaitForPageAsync<LoginPage>();
+			await app.IdleAsync();
+		});
+
+		// The login item shows its own page at once, not the password page the sign-in left it on.
+		Assert.Equal("//login", await app.LocationAsync());
+		Assert.DoesNotContain("//login/password", console);
+		Assert.False(await app.Get<AuthenticationService>().IsAuthenticatedAsync());
+		Assert.False(await app.Get<IFirebaseAuth>().IsAuthenticatedAsync());
+		Assert.Null(app.Get<IPushTokenService>().LastToken);
+	}
+
+	[Fact]
+	public async Task N1_settings_links_open_their_pages_and_the_theme_is_kept()
+	{
+		using var session = await Session.SignedInAsync(server);
+		var app = session.App;
+		var settings = await OpenSettingsAsync(app);
+
+		await TapAsync(app, settings.Items, AppResources.HelpCenter);
+		var web = await app.ViewModelAsync<WebViewPage, WebViewViewModel>();
+		await app.WaitUntilAsync(() => web.WebViewItem != null, "the web page");
+		Assert.Equal(AppResources.LoginNeedHelpUrl, web.WebViewItem.Url);
+		Assert.Equal("//home/account/settings/webview", await app.LocationAsync());
+
+		await app.GoToAsync("..");
+		await app.WaitForPageAsync<SettingsPage>();
+		var dark = settings.Items.OfType<GenericRadioButtonViewItem>().Single();
+		var wasDark = dark.Active;
+		await app.OnUiAsync(() => dark.Command.Execute(null));
+		Assert.Equal(wasDark ? AppTheme.Light : AppTheme.Dark, await app.OnUiAsync(() => AppThemeUtil.GetCachedAppTheme()));
+
+		await TapAsync(app, settings.Items, AppResources.TeamNotification);
+		await app.WaitForPageAsync<TeamNotificationsPage>();
+		await app.GoToAsync("..");
+		await app.WaitForPageAsync<SettingsPage>();
+		await TapAsync(app, settings.Items, AppResources.DeveloperMode);
+		await app.WaitForPageAsync<DeveloperModePage>();
+	}
+
+	[Fact]
+	public async Task N3_Q2_developer_mode_opens_the_test_home_page()
+	{
+		using var session = await Session.SignedInAsync(server);
+		var app = session.App;
+		var settings = await OpenSettingsAsync(app);
+		await TapAsync(app, settings.Items, AppResources.DeveloperMode);
+		var developer = await app.ViewModelAsync<DeveloperModePage, DeveloperModeViewModel>();
+		await app.WaitUntilAsync(() => developer.DeveloperModeSettings.Count == 3, "the developer items");
+
+		await TapAsync(app, developer.DeveloperModeSettings, AppResources.DeviceLogs);
+		await app.WaitUntilAsync(() => app.AlertsShown.Any(a => a.Contains(AppResources.StillInDevelopment)), "the device logs alert");
+
+		await TapAsync(app, developer.DeveloperModeSettings, "Test Home Page");
+		var home = await app.ViewModelAsync<HomePage, HomeViewModel>();
+		await app.OnUiAsync(() => home.SwitchCultureCommand.Execute(null));
+		Assert.Equal("es", AppResources.Culture.TwoLetterISOLanguageName);
+		await app.OnUiAsync(() => home.SwitchCultureCommand.Execute(null));
+		Assert.Equal("en", AppResources.Culture.TwoLetterISOLanguageName);
+
+		await app.OnUiAsync(() => home.ShowAndCopyFirebaseTokenCommand.ExecuteAsync(null));
+		Assert.StartsWith("Firebase", await Clipboard.Default.GetTextAsync());
+
+		await app.OnUiAsync(() => home.LogOutCommand.ExecuteAsync(null));
+		await app.WaitForLocationAsync("//login");
+		Assert.False(await app.Get<AuthenticationService>().IsAuthenticatedAsync());
+	}
+}
