@@ -80,5 +80,6 @@ public partial class AppShell : Shell
 
 		// Lab
 		RegisterRoute(routes.BlazorTest, typeof(_Lab.BlazorMain));
+		RegisterRoute(routes.TestHomePage, typeof(Features.HomePage));
 	}
 }

@@ -213,6 +213,8 @@ public static class MauiProgram
 		services.AddTransient<Features.ManageMediaViewModel>();
 		services.AddTransient<Features.ViewMediaPageViewModel>();
 		services.AddTransient<_Lab.BlazorMain>();
+		services.AddTransient<Features.HomePage>();
+		services.AddTransient<Features.HomeViewModel>();
 	}
 
 	static void RegisterCustomHandler(MauiAppBuilder builder)
