@@ -4,6 +4,7 @@
  * backend; each test checks what the user sees and what the backend (or the Firebase stand-in) holds.
  */
 using System.Text.Json.Nodes;
+using LanvaNix._Common.Cells;
 using LanvaNix._Common.Cells.Models;
 using LanvaNix.ApiServer;
 using LanvaNix._Common.Utils;
@@ -166,5 +167,22 @@ public class AccountAndSettingsJobTests : IClassFixture<ServerFixture>
 		await app.OnUiAsync(() => home.LogOutCommand.ExecuteAsync(null));
 		await app.WaitForLocationAsync("//login");
 		Assert.False(await app.Get<AuthenticationService>().IsAuthenticatedAsync());
+	}
+
+	[Fact]
+	public async Task M1_my_account_shows_my_name_and_edit_opens_the_profile_page()
+	{
+		using var session = await Session.SignedInAsync(server);
+		var app = session.App;
+		await app.GoToAsync("//home/account");
+		var account = await app.ViewModelAsync<AccountPage, AccountViewModel>();
+		await app.WaitUntilAsync(() => account.AccountItems?.OfType<AvatarNavigationModel>().Any() == true, "the account items");
+
+		var header = account.AccountItems.OfType<AvatarNavigationModel>().Single();
+		Assert.Equal("Ana Lee", header.SubLabel);
+		await app.OnUiAsync(() => header.EditCommand.Execute(null));
+		var web = await app.ViewModelAsync<WebViewPage, WebViewViewModel>();
+		await app.WaitUntilAsync(() => web.WebViewItem != null, "the profile web page");
+		Assert.Equal(AppResources.EditProfile, web.WebViewItem.Title);
 	}
 }
