@@ -765,7 +765,7 @@ public partial class EventDetailsViewModel : BaseViewModel, IRecipient<EventChan
     {
         if (!SelectedTab.Equals(tab, StringComparison.CurrentCultureIgnoreCase))
         {
-            switch (tab)
+            switch (tab.ToLowerInvariant())
             {
                 case "summary":
                     ViewManager?.SwitchTab(EventDetailsTab.Summary);

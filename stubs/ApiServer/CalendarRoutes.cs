@@ -12,7 +12,7 @@ public static class CalendarRoutes
 	private static DateTime? Start(JsonObject e) => J.Date(J.S(e, "startDateTime"));
 
 	/// <summary>Applies the calendar query (date_time + past, start_date/end_date, games_only) and pages the result.</summary>
-	private static IResult List(IEnumerable<JsonObject> events, HttpContext c)
+	private static IResult List(Store store, IEnumerable<JsonObject> events, HttpContext c)
 	{
 		var from = J.Date(J.Q(c, "start_date"));
 		var to = J.Date(J.Q(c, "end_date"));
@@ -21,7 +21,16 @@ public static class CalendarRoutes
 		var found = events.Where(e => (from is null || Start(e) >= from) && (to is null || Start(e) <= to)
 			&& (at is null || (past ? Start(e) < at : Start(e) >= at))
 			&& (!J.Flag(J.Q(c, "games_only")) || J.Eq(e, "eventType", "game")));
-		return J.Paged(past ? found.OrderByDescending(Start) : found.OrderBy(Start), c, 25);
+		return J.Paged((past ? found.OrderByDescending(Start) : found.OrderBy(Start)).Select(e => View(store, e, c)), c, 25);
+	}
+
+	/// <summary>An event as the asking user reads it: which attendees are their own personas.</summary>
+	private static JsonObject View(Store store, JsonObject ev, HttpContext c)
+	{
+		var copy = ev.DeepClone().AsObject();
+		foreach (var attendee in (copy["eventAttendees"] as JsonArray ?? []).OfType<JsonObject>())
+			attendee["isMyPersona"] = J.S(store.Find("personas", J.S(attendee, "personaId")), "userId") == J.UserId(c);
+		return copy;
 	}
 
 	private static JsonObject NewEvent(Store store, JsonObject team, JsonObject body)
@@ -31,8 +40,18 @@ public static class CalendarRoutes
 		ev["teamId"] = teamId;
 		ev["eventType"] = J.S(body, "eventType") ?? J.S(body, "type") ?? "event";
 		ev["principals"] = new JsonArray(new JsonObject { ["type"] = "team", ["id"] = teamId, ["team"] = team.DeepClone() });
-		ev["eventAttendees"] = new JsonArray();
-		return store.Add("events", ScoresAsText(ev));
+		store.Add("events", ScoresAsText(ev));
+		// The team's roster is invited: one attendee each, no response yet.
+		ev["eventAttendees"] = J.Arr(store.Where("roster_personas", "rosterId", teamId).Select(m => (JsonNode)new JsonObject
+		{
+			["id"] = store.Add("rsvps", new JsonObject())["id"]!.DeepClone(),
+			["eventId"] = ev["id"]!.DeepClone(),
+			["personaId"] = m["personaId"]?.DeepClone(),
+			["principalId"] = teamId,
+			["name"] = J.S(m, "name"),
+			["response"] = "no_response",
+		}));
+		return ev;
 	}
 
 	private static JsonObject ScoresAsText(JsonObject ev) { foreach (var side in new[] { "team1", "team2" }) if (ev["gameDetails"]?[side] is JsonObject t && t["score"] is not null) t["score"] = J.Str(t["score"]); return ev; }
@@ -49,19 +68,46 @@ public static class CalendarRoutes
 		return ScoresAsText(Store.Merge(ev, body));
 	}
 
-	/// <summary>The start times of a series: every interval days/weeks/months from its start up to its end (at most 500).</summary>
+	/// <summary>The start times of a series: every interval days/weeks/months from its start up to its end (at most 500);
+	/// weekly on the chosen week days (recurInfo's day), else on the start's.</summary>
 	private static IEnumerable<DateTime> Occurrences(JsonObject series)
 	{
 		var start = J.Date(J.S(series, "startDateTime")) ?? DateTime.UtcNow;
-		var seriesEnd = new[] { "seriesEndDate", "untilDate", "endDate", "repeatUntil" }.Select(k => J.Date(J.S(series, k))).FirstOrDefault(d => d is not null) ?? start;
+		var seriesEnd = new[] { "seriesEndDate", "untilDate", "endDate", "repeatUntil", "endDateTime" }.Select(k => J.Date(J.S(series, k))).FirstOrDefault(d => d is not null) ?? start;
 		var interval = Math.Max(1, int.TryParse(J.S(series, "interval"), out var n) ? n : 1);
 		var frequency = (J.S(series, "frequency") ?? "never").ToLowerInvariant();
+		var days = J.Get(series, "day") as JsonObject;
+		var weekDays = Enum.GetValues<DayOfWeek>().Where(d => J.Flag(J.S(days, d.ToString()))).ToHashSet();
+		if (frequency.StartsWith("week") && weekDays.Count > 0)
+		{
+			var weekStart = start.Date.AddDays(-(int)start.DayOfWeek);
+			for (var (d, i) = (start, 0); i < 500 && d.Date <= seriesEnd.Date; d = d.AddDays(1))
+				if (weekDays.Contains(d.DayOfWeek) && (d.Date - weekStart).Days / 7 % interval == 0)
+				{
+					i++;
+					yield return d;
+				}
+			yield break;
+		}
 		Func<DateTime, DateTime> step = frequency.StartsWith("day") || frequency.StartsWith("daily") ? d => d.AddDays(interval)
 			: frequency.StartsWith("week") ? d => d.AddDays(7 * interval)
 			: frequency.StartsWith("month") ? d => d.AddMonths(interval)
 			: frequency.StartsWith("year") ? d => d.AddYears(interval) : null;
 		for (var (d, i) = (start, 0); i < 500 && (i == 0 || step is not null && d.Date <= seriesEnd.Date); d = step?.Invoke(d) ?? d, i++)
 			yield return d;
+	}
+
+	/// <summary>A series as the app reads it: the request with its recurInfo (frequency, interval, day, series end) at
+	/// the top and the org of the team it is made in.</summary>
+	private static JsonObject Series(JsonObject team, JsonObject body)
+	{
+		if (J.Get(body, "recurInfo") is JsonObject recur)
+		{
+			body.Remove("recurInfo");
+			Store.Merge(body, recur);
+		}
+		body["orgId"] = J.Get(J.Get(team, "orgDetails") as JsonObject, "id")?.DeepClone();
+		return body;
 	}
 
 	private static JsonObject SeriesView(Store store, JsonObject series, bool withEvents)
@@ -75,12 +121,12 @@ public static class CalendarRoutes
 	private static void Expand(Store store, JsonObject team, JsonObject series)
 	{
 		var first = J.Date(J.S(series, "startDateTime")) ?? DateTime.UtcNow;
-		var length = (J.Date(J.S(series, "endDateTime")) ?? first) - first;
+		var length = int.TryParse(J.S(series, "durationMin"), out var minutes) ? TimeSpan.FromMinutes(minutes) : (J.Date(J.S(series, "endDateTime")) ?? first) - first;
 		if (length < TimeSpan.Zero || length > TimeSpan.FromDays(1)) length = TimeSpan.FromHours(1);
 		foreach (var start in Occurrences(series))
 		{
 			var body = series.DeepClone().AsObject();
-			foreach (var key in new[] { "id", "frequency", "interval", "day", "monthDay", "createdAt" }) body.Remove(key);
+			foreach (var key in new[] { "id", "frequency", "interval", "day", "monthDay", "dayStep", "durationMin", "createdAt" }) body.Remove(key);
 			body["startDateTime"] = start;
 			body["endDateTime"] = start + length;
 			body["eventSeriesId"] = J.S(series, "id");
@@ -94,15 +140,35 @@ public static class CalendarRoutes
 	private static IResult OnEvent(Store store, string teamId, string eventId, Func<JsonObject, IResult> act) =>
 		J.OrNotFound(store.Find("events", eventId) is { } ev && J.S(ev, "teamId") == teamId ? ev : null, act);
 
+	private static readonly Lazy<List<JsonObject>> deviceZones = new(() =>
+	{
+		// The zones a device can be in: the machine's time-zone database (its own zone too), with zone.tab's country codes.
+		var countries = File.Exists("/usr/share/zoneinfo/zone.tab")
+			? File.ReadLines("/usr/share/zoneinfo/zone.tab").Where(l => !l.StartsWith('#')).Select(l => l.Split('\t')).Where(f => f.Length > 2)
+				.GroupBy(f => f[2]).ToDictionary(g => g.Key, g => g.First()[0]) : new Dictionary<string, string>();
+		return TimeZoneInfo.GetSystemTimeZones().Append(TimeZoneInfo.Local).Append(TimeZoneInfo.Utc).DistinctBy(z => z.Id).Select(z => new JsonObject
+		{
+			["identifier"] = z.Id,
+			["name"] = z.StandardName,
+			["displayName"] = z.DisplayName,
+			["countryCode"] = countries.GetValueOrDefault(z.Id),
+			["offset"] = (z.BaseUtcOffset < TimeSpan.Zero ? "-" : "+") + z.BaseUtcOffset.ToString(@"hh\:mm"),
+		}).ToList();
+	});
+
+	/// <summary>The time zones the app offers: those the backend holds, then every zone a device can be in.</summary>
+	public static IEnumerable<JsonObject> TimeZones(Store store) =>
+		store.All("time_zones").Concat(deviceZones.Value.Where(z => !store.All("time_zones").Any(t => J.S(t, "identifier") == J.S(z, "identifier"))));
+
 	public static void Map(RouteGroupBuilder g, Store store)
 	{
 		g.MapGet("/v3/calendar/mine", (HttpContext c) =>
 		{
 			var teams = TeamRoutes.TeamIdsOf(store, J.UserId(c));
-			return List(store.All("events").Where(e => teams.Contains(J.S(e, "teamId"))), c);
+			return List(store, store.All("events").Where(e => teams.Contains(J.S(e, "teamId"))), c);
 		});
-		g.MapGet("/v3/calendar/team/{id}", (string id, HttpContext c) => OnTeam(store, id, c, _ => List(store.Where("events", "teamId", id), c)));
-		g.MapGet("/v3/calendar/team/{id}/event/{eventId}", (string id, string eventId) => OnEvent(store, id, eventId, J.Wrap));
+		g.MapGet("/v3/calendar/team/{id}", (string id, HttpContext c) => OnTeam(store, id, c, _ => List(store, store.Where("events", "teamId", id), c)));
+		g.MapGet("/v3/calendar/team/{id}/event/{eventId}", (string id, string eventId, HttpContext c) => OnEvent(store, id, eventId, ev => J.Wrap(View(store, ev, c))));
 
 		g.MapPost("/v3/calendar/team/{id}/event", async (string id, HttpContext c) =>
 		{
@@ -122,7 +188,7 @@ public static class CalendarRoutes
 			var body = await J.Body(c);
 			return OnTeam(store, id, c, team =>
 			{
-				var series = store.Add("event_series", Store.Merge(new JsonObject { ["teamId"] = id }, body));
+				var series = store.Add("event_series", Store.Merge(new JsonObject { ["teamId"] = id }, Series(team, body)));
 				Expand(store, team, series);
 				return J.Wrap(SeriesView(store, series, true));
 			});
@@ -137,7 +203,7 @@ public static class CalendarRoutes
 			return OnTeam(store, id, c, team => J.OrNotFound(store.Find("event_series", seriesId), series =>
 			{
 				RemoveSeriesEvents(store, seriesId, J.Q(c, "event_id"));
-				Store.Merge(series, body);
+				Store.Merge(series, Series(team, body));
 				Expand(store, team, series);
 				return J.Wrap(SeriesView(store, series, J.Flag(J.Q(c, "show_events"))));
 			}));
@@ -166,7 +232,7 @@ public static class CalendarRoutes
 				Store.Merge(attendee, body);
 				attendee["eventId"] = ev["id"]!.DeepClone();
 				attendee["personaId"] = J.Num(J.S(body, "personaId"));
-				attendee["principalId"] = J.S(body, "personaId");
+				attendee["principalId"] = J.S(ev, "teamId");
 				attendee["name"] = persona is null ? null : $"{J.S(persona, "firstName")} {J.S(persona, "lastName")}".Trim();
 				attendee["isMyPersona"] = persona is not null && J.S(persona, "userId") == J.UserId(c);
 				return J.Send(attendee);

@@ -140,7 +140,7 @@ public static class RosterRoutes
 
 		g.MapGet("/positions", (HttpContext c) => J.WrapList(store.Where("positions", "sportId", J.Q(c, "sport_id"))));
 		g.MapGet("/sports", () => J.Send(J.Arr(store.All("sports"))));
-		g.MapGet("/time_zones", () => J.WrapList(store.All("time_zones")));
+		g.MapGet("/time_zones", () => J.WrapList(CalendarRoutes.TimeZones(store)));
 
 		MapPersonas(g, store);
 	}

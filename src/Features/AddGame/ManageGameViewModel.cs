@@ -545,16 +545,13 @@ public partial class ManageGameViewModel : BaseViewModel
         if (teamId is null) return;
 
         var opponents = await TeamsProvider.GetOpponentsAsync(teamId);
-        if (opponents?.Count > 0)
+        var options = (opponents ?? new()).Select(x => new TeamSelector
         {
-            var options = opponents.Select(x => new TeamSelector
-            {
-                 Team = x,
-                 IsSelected = false,
-                 TeamName = x.Name
-            });
-            OpponentOptions = new ObservableCollection<TeamSelector>(options);
-        }
+             Team = x,
+             IsSelected = false,
+             TeamName = x.Name
+        });
+        OpponentOptions = new ObservableCollection<TeamSelector>(options);
     }
 
     protected virtual List<ViewItem> BuildTimeZoneList(List<SETimeZone> timeZones)

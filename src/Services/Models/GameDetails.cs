@@ -1,3 +1,4 @@
+using LanvaNix.ExtensionMethods;
 using LanvaNix.Features;
 
 namespace LanvaNix.Services.Models
@@ -6,7 +7,12 @@ namespace LanvaNix.Services.Models
 	{
 		public Team Team1 { get; set; }
 		public Team Team2 { get; set; }
-		public EventGameStatus GameStatus { get; set; }
+		// The status as the views read it, joined to the code that the backend sends and scoring writes (Status).
+		public EventGameStatus GameStatus
+		{
+			get => Status == null ? default : Enum.GetValues<EventGameStatus>().FirstOrDefault(s => s.EventGameStatusCode() == Status, EventGameStatus.Unknown);
+			set => Status = value.EventGameStatusCode();
+		}
 		public string Status { get; set; }
 	}
 
