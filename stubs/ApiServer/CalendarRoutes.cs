@@ -40,7 +40,7 @@ public static class CalendarRoutes
 		ev["teamId"] = teamId;
 		ev["eventType"] = J.S(body, "eventType") ?? J.S(body, "type") ?? "event";
 		ev["principals"] = new JsonArray(new JsonObject { ["type"] = "team", ["id"] = teamId, ["team"] = team.DeepClone() });
-		store.Add("events", ScoresAsText(ev));
+		store.Add("events", Named(store, ScoresAsText(ev)));
 		// The team's roster is invited: one attendee each, no response yet.
 		ev["eventAttendees"] = J.Arr(store.Where("roster_personas", "rosterId", teamId).Select(m => (JsonNode)new JsonObject
 		{
@@ -56,8 +56,17 @@ public static class CalendarRoutes
 
 	private static JsonObject ScoresAsText(JsonObject ev) { foreach (var side in new[] { "team1", "team2" }) if (ev["gameDetails"]?[side] is JsonObject t && t["score"] is not null) t["score"] = J.Str(t["score"]); return ev; }
 
+	/// <summary>A game's sides named as the app shows them: the team or the opponent that each side's id names.</summary>
+	private static JsonObject Named(Store store, JsonObject ev)
+	{
+		foreach (var side in new[] { "team1", "team2" })
+			if (ev["gameDetails"]?[side] is JsonObject t && (store.Find("teams", J.S(t, "id")) ?? store.Find("opponents", J.S(t, "id"))) is { } named)
+				t["name"] = J.S(named, "name");
+		return ev;
+	}
+
 	/// <summary>Changes an event from any of the bodies sharing the route (event, game, score: gameDetail lands in gameDetails).</summary>
-	private static JsonObject Change(JsonObject ev, JsonObject body)
+	private static JsonObject Change(Store store, JsonObject ev, JsonObject body)
 	{
 		if (J.Get(body, "gameDetail") is JsonObject score)
 		{
@@ -65,7 +74,7 @@ public static class CalendarRoutes
 			ev["gameDetails"] = Store.Merge(details, score);
 			body.Remove("gameDetail");
 		}
-		return ScoresAsText(Store.Merge(ev, body));
+		return Named(store, ScoresAsText(Store.Merge(ev, body)));
 	}
 
 	/// <summary>The start times of a series: every interval days/weeks/months from its start up to its end (at most 500);
@@ -178,7 +187,7 @@ public static class CalendarRoutes
 		g.MapPut("/v3/calendar/team/{id}/event/{eventId}", async (string id, string eventId, HttpContext c) =>
 		{
 			var body = await J.Body(c);
-			return OnEvent(store, id, eventId, ev => J.Wrap(Change(ev, body)));
+			return OnEvent(store, id, eventId, ev => J.Wrap(Change(store, ev, body)));
 		});
 		g.MapDelete("/v3/calendar/team/{id}/event/{eventId}", (string id, string eventId) =>
 			OnEvent(store, id, eventId, ev => store.Remove("events", ev) ? Results.NoContent() : Results.NotFound()));

@@ -80,7 +80,7 @@ public class ScheduleJobTests : IClassFixture<ServerFixture>
 	static async Task<ManageEventViewModel> EventFormAsync(AppHost app)
 	{
 		var form = await app.ViewModelAsync<ManageEventPage, ManageEventViewModel>();
-		await app.WaitUntilAsync(() => form.TimeZoneViewItem?.TimeZone != null, "the time zone preset");
+		await app.WaitUntilAsync(() => form.TimeZoneViewItem?.TimeZone != null && form.MonthDaysList != null, "the time zone preset");
 		return form;
 	}
 
@@ -261,6 +261,7 @@ public class ScheduleJobTests : IClassFixture<ServerFixture>
 		app.Answer(AppResources.Gotit);
 		await app.OnUiAsync(() => form.CreateEventCommand.Execute(null));
 		await app.WaitUntilAsync(() => server.Store.Where("events", "teamId", session.TeamId).Count() == 3, "three weekly events");
+		await app.WaitUntilAsync(() => app.AlertsShown.Count(a => a.StartsWith(AppResources.RecurringEvent + ":")) == 1, "the recurring event notice");
 		var series = server.Store.All("event_series").Single(s => ServerJson.S(s, "teamId") == session.TeamId);
 		Assert.Equal(("weekly", "7001"), (ServerJson.S(series, "frequency"), ServerJson.S(series, "orgId")));
 		var page = await app.WaitForPageAsync<SchedulesPage>();
@@ -281,6 +282,8 @@ public class ScheduleJobTests : IClassFixture<ServerFixture>
 			edit.CreateEventCommand.Execute(null);
 		});
 		await app.WaitUntilAsync(() => server.Store.Where("events", "teamId", session.TeamId).Count(e => ServerJson.S(e, "title") == "Late training") == 2, "the edited series");
+
+		await app.WaitUntilAsync(() => app.AlertsShown.Count(a => a.StartsWith(AppResources.RecurringEvent + ":")) == 2, "the recurring event notice");
 
 		// Turn one event of the series into a single event, then delete the series.
 		var third = server.Store.Where("events", "teamId", session.TeamId).OrderBy(e => ServerJson.Date(ServerJson.S(e, "startDateTime"))).Last();
@@ -403,7 +406,9 @@ public class ScheduleJobTests : IClassFixture<ServerFixture>
 				score.SaveScoreCommand.Execute(null);
 			});
 			await app.WaitForPageAsync<EventDetailsPage>();
-			await app.WaitUntilAsync(() => details.ShowSummary && details.Items?.FirstOrDefault() is GameSummaryScoreViewItem s && s.Score == $"{us} - {them}"
+			await app.WaitUntilAsync(() => details.ShowSummary && details.TabBarItems != null, "the summary tab");
+			await app.OnUiAsync(() => details.SwitchTabCommand.Execute("Summary"));
+			await app.WaitUntilAsync(() => details.Items?.FirstOrDefault() is GameSummaryScoreViewItem s && s.Score == $"{us} - {them}"
 				&& s.GameStatus == status.EventGameStatusToString(), $"the {status} score");
 		}
 		Assert.Equal("completed", ServerJson.S((JsonObject)server.Store.Where("events", "teamId", session.TeamId).First()["gameDetails"], "status"));

@@ -103,4 +103,18 @@ public class ScheduleRulesTests
 	[InlineData(null, Frequency.Repeats.Never)]
 	public void Series_frequency_is_read_from_its_code(string code, Frequency.Repeats repeats)
 		=> Assert.Equal(repeats, ManageEventViewModel.FrequencyCode(code));
+
+	[Theory]
+	[InlineData("in_progress", EventGameStatus.InProgress)]
+	[InlineData("completed", EventGameStatus.Final)]
+	[InlineData("scheduled", EventGameStatus.Scheduled)]
+	[InlineData("forfeit", EventGameStatus.Unknown)]
+	[InlineData(null, EventGameStatus.Scheduled)]
+	public void Game_status_shown_is_read_from_the_status_code_sent_and_written_back_as_it(string code, EventGameStatus status)
+	{
+		var details = new GameDetails { Status = code };
+		Assert.Equal(status, details.GameStatus);
+		details.GameStatus = EventGameStatus.Final;
+		Assert.Equal(("completed", EventGameStatus.Final), (details.Status, details.GameStatus));
+	}
 }

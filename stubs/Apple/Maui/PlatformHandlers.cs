@@ -1,7 +1,7 @@
 // Stands in for the iOS half of MAUI's application, window and page handlers: plain handlers whose platform views are
 // the stand-in UIKit objects (nothing is drawn). MAUI runs a page's alerts and other platform work only once the page
 // has a handler, so each page the Shell shows gets one (PlatformPageHandler.Show), and so do its views that the app
-// draws with a handler of its own.
+// draws wholly itself with a handler of its own.
 using Microsoft.Maui.Controls;
 using Microsoft.Maui.Handlers;
 using UIKit;
@@ -70,12 +70,17 @@ namespace Microsoft.Maui.Platform
 			var handler = new PlatformPageHandler();
 			handler.SetMauiContext(mauiContext);
 			page.Handler = handler;
-			// The views that the app draws with a handler of its own (the native schedule view) get it, as the page's
-			// platform view tree gives it to them on the phone.
+			// The views that the app draws wholly itself (a plain View of its own with a handler of its own: the native
+			// schedule view) get that handler, as the page's platform view tree gives it to them on the phone.
 			var handlers = mauiContext.Handlers;
-			foreach (var view in ((IVisualTreeElement)page).GetVisualTreeDescendants().OfType<IView>())
+			foreach (var view in ((IVisualTreeElement)page).GetVisualTreeDescendants().OfType<View>())
 			{
-				if (view.Handler == null && handlers.GetHandlerType(view.GetType()) is { } type && !type.Assembly.GetName().Name.StartsWith("Microsoft.Maui"))
+				var mauiBase = view.GetType();
+				while (!mauiBase.Assembly.GetName().Name.StartsWith("Microsoft.Maui"))
+				{
+					mauiBase = mauiBase.BaseType;
+				}
+				if (view.Handler == null && mauiBase == typeof(View) && handlers.GetHandlerType(view.GetType()) is { } type && !type.Assembly.GetName().Name.StartsWith("Microsoft.Maui"))
 				{
 					view.ToHandler(mauiContext);
 				}
