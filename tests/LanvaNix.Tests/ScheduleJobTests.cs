@@ -221,8 +221,9 @@ public class ScheduleJobTests : IClassFixture<ServerFixture>
 			form.EndDateTimeViewItem.DateTimeSpan = TimeSpan.FromHours(19);
 			form.TimeZoneViewItem.Action(form.TimeZoneViewItem);
 			form.TimeZonesViewItems.OfType<TimeZoneViewItem>().First(z => z.Value.Identifier == "America/Chicago").SelectItemCommand.Execute(null);
-			form.CreateEventCommand.Execute(null);
 		});
+		Assert.Equal("America/Chicago", form.TimeZoneViewItem.TimeZone.Identifier);
+		await app.OnUiAsync(() => form.CreateEventCommand.Execute(null));
 
 		var page = await app.WaitForPageAsync<SchedulesPage>();
 		await app.WaitUntilAsync(() => server.Store.Where("events", "teamId", session.TeamId).Any(), "the event in the backend");
