@@ -89,8 +89,9 @@ public static class RosterRoutes
 			member["firstName"] = firstName;
 			member["lastName"] = lastName;
 			member["name"] = $"{firstName} {lastName}".Trim();
-			if (member["invitation"] is JsonObject inv)
-				inv["status"] = persona["userId"] is null ? "pending" : "accepted";
+			var inv = member["invitation"] as JsonObject ?? new JsonObject();
+			inv["status"] = persona["userId"] is null ? "pending" : "accepted";
+			member["invitation"] = inv;
 			return J.Wrap(member);
 		});
 

@@ -1,0 +1,150 @@
+/*
+ * Roster and guardian jobs (D1–D5, M5–M7) run from the app's start, signed in as a team's coach, through the pages'
+ * view models against the in-process backend; each test checks what the user sees and what the backend holds.
+ */
+using System.Text.Json.Nodes;
+using LanvaNix._Common.Cells;
+using LanvaNix._Common.Cells.Models;
+using LanvaNix.ApiServer;
+using LanvaNix.Common;
+using LanvaNix.Features;
+using LanvaNix.Features.CreateOrganization.Models;
+using LanvaNix.Features.Roster;
+using LanvaNix.Resources.Strings;
+using LanvaNix.Services;
+using LanvaNix.Services.Models;
+using LanvaNix.Tests.Support;
+using Microsoft.Maui.Controls;
+
+namespace LanvaNix.Tests;
+
+public class RosterJobTests : IClassFixture<ServerFixture>
+{
+	readonly ServerFixture server;
+
+	public RosterJobTests(ServerFixture server) => this.server = server;
+
+	[Fact]
+	public async Task D1_the_roster_lists_players_and_staff_sorts_them_and_shares_the_team()
+	{
+		using var session = await Session.CoachAsync(server);
+		var app = session.App;
+		await AddMemberAsync(session, "Ben Young", "player", "7", await Session.CreateAccountAsync(server, "Ben", "Young"));
+		await AddMemberAsync(session, "Cara Diaz", "player", "12", await Session.CreateAccountAsync(server, "Cara", "Diaz"));
+		await AddMemberAsync(session, "Dan Cole", "staff");
+		var roster = await OpenRosterAsync(session);
+
+		await app.WaitUntilAsync(() => Names(roster) == "Ben Young,Cara Diaz", "the players by first name");
+		foreach (var (sortBy, order) in new[] { (AppResources.LastName, "Cara Diaz,Ben Young"), (AppResources.JerseyNumber, "Ben Young,Cara Diaz") })
+		{
+			app.Answer(sortBy);
+			await app.OnUiAsync(() => roster.SortRosterCommand.Execute(null));
+			await app.WaitUntilAsync(() => Names(roster) == order, $"the players by {sortBy}");
+		}
+
+		var page = await app.WaitForPageAsync<RosterPage>();
+		await app.OnUiAsync(() => page.FindByName<Button>("staffBtn").SendClicked());
+		await app.WaitUntilAsync(() => roster.IsStaffView && Names(roster) == "Dan Cole,Ana Lee", "the staff: pending, then active");
+		Assert.Equal([AppResources.PendingStaff, AppResources.ActiveStaff], roster.Items.OfType<HeaderCellModel>().Select(h => h.PrimaryText));
+
+		var console = await ConsoleOfAsync(() => app.OnUiAsync(() => roster.ShareTeamCommand.Execute(null)));
+		Assert.Contains($"[share] : {AppResources.ShareAppMessage}", console);
+	}
+
+	[Fact]
+	public async Task D2_a_members_details_show_profile_contacts_and_stats_and_call_or_mail_them()
+	{
+		using var session = await Session.CoachAsync(server);
+		var app = session.App;
+		var email = await Session.CreateAccountAsync(server, "Ben", "Young");
+		var ben = await AddMemberAsync(session, "Ben Young", "player", "7", email);
+		server.Store.Find("personas", ben.PersonaId.ToString())["phoneNumbers"] = new JsonArray(new JsonObject { ["number"] = "5551234567" });
+		SeedStats(session.TeamId, ben.Id);
+		var roster = await OpenRosterAsync(session, withTeamInfo: true);
+
+		var details = await OpenDetailsAsync(session, roster, "Ben Young");
+		await app.WaitUntilAsync(() => details.Items?.OfType<PlayerStatsModuleCellModel>().Any() == true, "the member's stats");
+		var contact = details.Items.OfType<UserContactInfoModel>().Single();
+		Assert.Equal(("Ben Young", "(555) 123-4567", email), (contact.UserName, contact.PhoneNumber, contact.EmailAddress));
+		Assert.Contains(details.Items.OfType<InformationCellModel>(), i => i.Title == AppResources.JerseyNumber && i.Information == "7");
+		Assert.Equal("Soccer Stats", details.Items.OfType<PlayerStatsModuleCellModel>().Single().StatModuleTitle);
+
+		var console = await ConsoleOfAsync(() => app.OnUiAsync(() =>
+		{
+			var cell = new UserContactInfoCell { BindingContext = contact };
+			foreach (var (handler, tap) in new[] { ("PhoneNumberClicked", 0), ("EmailClicked", 1) })
+			{
+				var recognizer = cell.GetVisualTreeDescendants().OfType<Label>().SelectMany(l => l.GestureRecognizers).OfType<TapGestureRecognizer>().ElementAt(tap);
+				typeof(UserContactInfoCell).GetMethod(handler, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
+					.Invoke(cell, new object[] { recognizer, new TappedEventArgs(recognizer.CommandParameter) });
+			}
+		}));
+		Assert.Contains("[dial] (555) 123-4567", console);
+		Assert.Contains($"[mail] {email}: ", console);
+	}
+
+	static Task<RosterPersona> AddMemberAsync(Session session, string name, string role, string jersey = null, string email = null) =>
+		session.App.Get<RosterService>().AddRosteredPersonaAsync(new RosteringPersonaRequest
+		{
+			RosterId = session.TeamId, RosterRole = role, Name = name, JerseyNumber = jersey,
+			Invitation = email is null ? null : new RosterInvitation { EmailAddress = email },
+		});
+
+	// The roster page, reached with the query that the team page's Roster tile sends (the team, and its info once read).
+	static async Task<RosterViewModel> OpenRosterAsync(Session session, bool withTeamInfo = false)
+	{
+		var teams = session.App.Get<TeamService>();
+		var team = await teams.GetTeamByIdAsync(session.TeamId, true);
+		var info = withTeamInfo ? await teams.TeamInfoAsync(team.OriginatorId, true) : null;
+		await session.App.GoToAsync(Routes.Instance.TeamRosterRoute, RosterQueryProperty.Create(team, info));
+		return await session.App.ViewModelAsync<RosterPage, RosterViewModel>();
+	}
+
+	// A tap on the member's cell in the roster opens the member's details.
+	static async Task<RosterMemberDetailsViewModel> OpenDetailsAsync(Session session, RosterViewModel roster, string name)
+	{
+		await session.App.WaitUntilAsync(() => roster.Items?.ToList().OfType<RosterActiveMemberItem>().Any(i => i.PrimaryText == name) == true, name);
+		await session.App.OnUiAsync(() => roster.Items.OfType<RosterActiveMemberItem>().First(i => i.PrimaryText == name).OnCellClickCommand.Execute(null));
+		var details = await session.App.ViewModelAsync<RosterMemberDetailsPage, RosterMemberDetailsViewModel>();
+		await session.App.WaitUntilAsync(() => details.Items?.Count > 1, "the member's details");
+		return details;
+	}
+
+	// The league's reference data for the team's sport: a current season, a stat module and the player's season and game stats.
+	void SeedStats(string teamId, string memberId)
+	{
+		var sportId = 700 + int.Parse(teamId);
+		server.Store.Find("teams", teamId)["sportId"] = sportId;
+		server.Store.Find("roster_personas", memberId)["originatorId"] = $"p{memberId}";
+		server.Store.Add("seasons", new JsonObject { ["teamId"] = teamId, ["current"] = true, ["seasonTeamId"] = 500, ["name"] = "2026",
+			["subseasons"] = new JsonArray(new JsonObject { ["id"] = 600, ["current"] = true, ["name"] = "Spring" }) });
+		server.Store.Add("stat_modules", new JsonObject { ["id"] = $"m{sportId}", ["sportId"] = sportId, ["shortName"] = "Soccer",
+			["statTypes"] = new JsonArray(new JsonObject { ["key"] = "goals", ["name"] = "Goals", ["abbrev"] = "G" }) });
+		server.Store.Add("player_stats", new JsonObject { ["teamId"] = 500, ["subseasonId"] = 600, ["statModuleId"] = $"m{sportId}", ["playerId"] = $"p{memberId}",
+			["values"] = new JsonObject { ["goals"] = 3 } });
+		server.Store.Add("game_player_stats", new JsonObject { ["playerId"] = $"p{memberId}", ["statModuleId"] = $"m{sportId}",
+			["results"] = new JsonArray(new JsonObject { ["values"] = new JsonObject { ["goals"] = 2 }, ["event"] = new JsonObject { ["startDateTime"] = "2026-04-04T10:00:00Z" },
+				["opponentTeam"] = new JsonObject { ["abbrev"] = "LIO" } }) });
+	}
+
+	static string Names(RosterViewModel roster) =>
+		string.Join(",", roster.Items?.ToList().OfType<RosterActiveMemberItem>().Select(i => i.PrimaryText) ?? []);
+
+	// What the app wrote to the console while the action ran (the device stand-in's share sheet, dialer, mail).
+	static async Task<string> ConsoleOfAsync(Func<Task> action)
+	{
+		var before = Console.Out;
+		var writer = new StringWriter();
+		Console.SetOut(TextWriter.Synchronized(writer));
+		try
+		{
+			await action();
+			await Task.Delay(300);
+		}
+		finally
+		{
+			Console.SetOut(before);
+		}
+		return writer.ToString();
+	}
+}
