@@ -98,7 +98,14 @@ public static class RosterRoutes
 		g.MapPut("/v3/roster_personas/{id}", async (string id, HttpContext c) =>
 		{
 			var member = store.Find("roster_personas", id);
-			return member is null ? J.Error(404, "roster persona not found") : J.Wrap(Store.Merge(member, await J.Body(c)));
+			if (member is null) return J.Error(404, "roster persona not found");
+			var body = await J.Body(c);
+			// A changed name is split as on create; the invitation's fields change one by one, not the whole invitation.
+			if (J.S(body, "name") is { } name)
+				(body["firstName"], body["lastName"]) = (name.Trim().Split(' ', 2)[0], name.Trim().Split(' ', 2).ElementAtOrDefault(1) ?? "");
+			if (body["invitation"] is JsonObject inv && member["invitation"] is JsonObject had)
+				body["invitation"] = Store.Merge(had.DeepClone().AsObject(), inv);
+			return J.Wrap(Store.Merge(member, body));
 		});
 
 		g.MapDelete("/v3/roster_personas/{id}", (string id) =>

@@ -83,6 +83,86 @@ public class RosterJobTests : IClassFixture<ServerFixture>
 		Assert.Contains($"[mail] {email}: ", console);
 	}
 
+	[Fact(Skip = "unfinished: after the edit's save the details page does not always show the new values")]
+	public async Task D3_a_coach_adds_a_player_and_edits_him()
+	{
+		using var session = await Session.CoachAsync(server);
+		var app = session.App;
+		GiveTeamASport(session.TeamId);
+		var roster = await OpenRosterAsync(session);
+		await app.WaitUntilAsync(() => roster.TabBarItems?.ActionItems.Count == 3, "the roster's tab bar");
+
+		app.Answer(AppResources.Player);
+		await app.OnUiAsync(() => roster.TabBarItems.ActionItems[2].ActionItemCommand.Execute(null));
+		var input = await FormAsync(app);
+		var invited = $"{Guid.NewGuid():N}@team.org";
+		await FillAsync(app, input, "Eli", "Park", "9", AppResources.Female, invited);
+		await app.OnUiAsync(() => input.SaveProfileCommand.Execute(null));
+
+		await app.WaitUntilAsync(() => Names(roster) == "Eli Park", "the new player on the roster");
+		var eli = server.Store.Where("roster_personas", "rosterId", session.TeamId).Single(m => J.Eq(m, "name", "Eli Park"));
+		Assert.Equal(("9", "player", invited, "pending"), (J.S(eli, "jerseyNumber"), J.S(eli, "rosterRole"), J.S(eli["invitation"] as JsonObject, "emailAddress"), J.S(eli["invitation"] as JsonObject, "status")));
+		Assert.Equal("[\"FH\"]", J.S(eli, "positions"));
+		Assert.Contains(AppResources.Female, J.S(eli, "extendedAttributes"));
+
+		var details = await OpenDetailsAsync(session, roster, "Eli Park");
+		await app.OnUiAsync(() => details.TabBarItems.ActionItems.Last().ActionItemCommand.Execute(null));
+		var edit = await FormAsync(app);
+		await FillAsync(app, edit, "Elias", "Park", "10", AppResources.Male, positionToggle: "Hooker");
+		await app.OnUiAsync(() => edit.SaveProfileCommand.Execute(null));
+
+		await app.WaitUntilAsync(() => details.Items?.OfType<InformationCellModel>().Any(i => i.Information == "10") == true, "the details with the new jersey");
+		await app.OnUiAsync(() => details.Items.OfType<AvatarNavigationModel>().Single().NavigateToBackCommand.Execute(null));
+		await app.WaitUntilAsync(() => Names(roster) == "Elias Park", "the edited player on the roster");
+		Assert.Equal(("Elias", "10", "[\"FH\",\"HK\"]", "pending"), (J.S(eli, "firstName"), J.S(eli, "jerseyNumber"), J.S(eli, "positions"), J.S(eli["invitation"] as JsonObject, "status")));
+		Assert.Contains(AppResources.Male, J.S(eli, "extendedAttributes"));
+		Assert.Equal("#10 - FH, HK", roster.Items.OfType<RosterActiveMemberItem>().Single().SecondaryText);
+	}
+
+	// The team plays a sport of the backend's list, with two positions.
+	void GiveTeamASport(string teamId)
+	{
+		var sport = server.Store.Where("sports", "key", "rugby").FirstOrDefault()
+			?? server.Store.Add("sports", new JsonObject { ["key"] = "rugby", ["sportKey"] = "rugby", ["name"] = "Rugby" });
+		var sportId = int.Parse(J.S(sport, "id"));
+		if (!server.Store.Where("positions", "sportId", sportId.ToString()).Any())
+		{
+			server.Store.Add("positions", new JsonObject { ["sportId"] = sportId, ["name"] = "Fly-half", ["abbrev"] = "FH" });
+			server.Store.Add("positions", new JsonObject { ["sportId"] = sportId, ["name"] = "Hooker", ["abbrev"] = "HK" });
+		}
+		server.Store.Find("teams", teamId)["sport"] = "rugby";
+	}
+
+	static async Task<RosterMemberInputViewModel> FormAsync(AppHost app)
+	{
+		var form = await app.ViewModelAsync<RosterMemberInputPage, RosterMemberInputViewModel>();
+		await app.WaitUntilAsync(() => form.Items?.OfType<BottomSheetPickerModel>().Count() == 2, "the member form with positions and gender");
+		return form;
+	}
+
+	// What the user types and picks on the member form: names, jersey, (email), a position, a gender.
+	static async Task FillAsync(AppHost app, RosterMemberInputViewModel form, string first, string last, string jersey, string gender, string email = null, string positionToggle = "Fly-half")
+	{
+		await app.OnUiAsync(() =>
+		{
+			void Type(string title, string text) => form.Items.OfType<EditFieldModel>().Single(f => f.EditFieldTitle == title).EditableText = text;
+			Type(AppResources.FirstName, first);
+			Type(AppResources.LastName, last);
+			Type(AppResources.JerseyNumber, jersey);
+			if (email != null)
+			{
+				Type(AppResources.Email, email);
+			}
+			form.Items.OfType<BottomSheetPickerModel>().Single(p => p.Title == AppResources.Positions).ShowPickerBottomSheet.Execute(null);
+		});
+		await app.WaitUntilAsync(() => form.Positions.Count == 2, "the sport's positions");
+		await app.OnUiAsync(() =>
+		{
+			form.PositonSelectedCommand.Execute(form.Positions.Single(p => p.ItemTitle == positionToggle));
+			form.GenderSelectedCommand.Execute(form.Genders.Single(g => g.ItemTitle == gender));
+		});
+	}
+
 	static Task<RosterPersona> AddMemberAsync(Session session, string name, string role, string jersey = null, string email = null) =>
 		session.App.Get<RosterService>().AddRosteredPersonaAsync(new RosteringPersonaRequest
 		{

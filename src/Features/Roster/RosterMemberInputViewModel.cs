@@ -167,6 +167,7 @@ public partial class RosterMemberInputViewModel : BaseViewModel
         }
 
         AddProfileInfoField();
+        AddGenderPicker();
 
         if (IsStaff)
         {
