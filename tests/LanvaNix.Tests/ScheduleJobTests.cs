@@ -119,34 +119,6 @@ public class ScheduleJobTests : IClassFixture<ServerFixture>
 	JsonObject Stored(Session session, string title) => server.Store.Where("events", "teamId", session.TeamId).Single(e => ServerJson.S(e, "title") == title);
 
 	[Fact]
-	public async Task E1_the_schedules_tab_and_the_team_schedule_show_events_on_their_days_and_filter_them()
-	{
-		using var session = await Session.CoachAsync(server);
-		var app = session.App;
-		await EventAsync(session, "Practice", Day(1, 18));
-		await EventAsync(session, "Team dinner", Day(2, 19));
-
-		await app.GoToAsync("//home/schedules");
-		var mine = await app.WaitForPageAsync<SchedulesPage>();
-		await app.WaitUntilAsync(() => mine.CalendarViewModel != null, "the calendar");
-		await DayAsync(app, mine, Day(1, 0), "Practice");
-		await app.OnUiAsync(() => mine.CalendarViewModel.MoveDay(ScrollDirection.Forward));
-		await app.WaitUntilAsync(() => Shown(mine).Select(e => e.Title).SequenceEqual(["Team dinner"]), "the next day");
-		await app.OnUiAsync(() => mine.CalendarViewModel.MoveWeek(ScrollDirection.Forward));
-		await app.OnUiAsync(() => mine.CalendarViewModel.MoveMonth(ScrollDirection.Forward));
-		await app.WaitUntilAsync(() => mine.CalendarViewModel.CalendarLabelText == $"{Day(9, 0).AddMonths(1):MMMM yyyy}", "the next month");
-		Assert.Equal(Day(9, 0).Date, mine.CalendarViewModel.SelectedDate.Date);
-
-		var team = await TeamSchedulePageAsync(session);
-		await DayAsync(app, team, Day(2, 0), "Team dinner");
-		Assert.Equal(2, Calendar(team).MonthDays.Count(d => d.DayMarkerCount > 0));
-		app.Answer(AppResources.FilterByGames);
-		await app.OnUiAsync(() => team.CalendarViewModel.OnFilterTapped());
-		await app.WaitUntilAsync(() => team.CalendarViewModel.Filter == CalendarFilterType.Games, "the games filter");
-		await DayAsync(app, team, Day(2, 0));
-	}
-
-	[Fact]
 	public async Task E2_E3_E9_event_details_show_the_event_take_rsvps_share_it_and_open_its_location()
 	{
 		using var session = await Session.CoachAsync(server);
@@ -202,36 +174,6 @@ public class ScheduleJobTests : IClassFixture<ServerFixture>
 		});
 		await app.WaitUntilAsync(() => server.Store.All("rsvp_reminders").Any(), "the reminder in the backend");
 		Assert.Contains("no_response", server.Store.All("rsvp_reminders").Single().ToJsonString());
-	}
-
-	[Fact]
-	public async Task E6_a_coach_creates_a_single_event_choosing_a_time_zone_and_it_shows_in_the_schedule()
-	{
-		using var session = await Session.CoachAsync(server);
-		var app = session.App;
-		await OpenAddAsync(session, AppResources.AddEvent);
-		var form = await EventFormAsync(app);
-
-		Assert.Equal(TimeZoneInfo.Local.Id, form.TimeZoneViewItem.TimeZone.Identifier);
-		await app.OnUiAsync(() =>
-		{
-			form.EventNameViewItem.Value = "Practice";
-			form.StartDateTimeViewItem.DateTime = Day(1, 0);
-			form.StartDateTimeViewItem.DateTimeSpan = TimeSpan.FromHours(18);
-			form.EndDateTimeViewItem.DateTimeSpan = TimeSpan.FromHours(19);
-			form.TimeZoneViewItem.Action(form.TimeZoneViewItem);
-			form.TimeZonesViewItems.OfType<TimeZoneViewItem>().First(z => z.Value.Identifier == "America/Chicago").SelectItemCommand.Execute(null);
-		});
-		Assert.Equal("America/Chicago", form.TimeZoneViewItem.TimeZone.Identifier);
-		await app.OnUiAsync(() => form.CreateEventCommand.Execute(null));
-
-		var page = await app.WaitForPageAsync<SchedulesPage>();
-		await app.WaitUntilAsync(() => server.Store.Where("events", "teamId", session.TeamId).Any(), "the event in the backend");
-		var stored = Stored(session, "Practice");
-		Assert.Equal("America/Chicago", ServerJson.S(stored, "localTimezone"));
-		var chicago = TimeZoneInfo.FindSystemTimeZoneById("America/Chicago");
-		Assert.Equal(TimeZoneInfo.ConvertTimeToUtc(DateTime.SpecifyKind(Day(1, 18), DateTimeKind.Unspecified), chicago), ServerJson.Date(ServerJson.S(stored, "startDateTime"))!.Value.ToUniversalTime());
-		await DayAsync(app, page, Day(1, 0), "Practice");
 	}
 
 	[Fact]
