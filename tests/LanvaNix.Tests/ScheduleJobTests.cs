@@ -48,7 +48,8 @@ public class ScheduleJobTests : IClassFixture<ServerFixture>
 		return page;
 	}
 
-	static ScheduleView Calendar(SchedulesPage page) => ((ScheduleViewHandler)((Microsoft.Maui.IView)page.FindByName("nativeScheduleView")).Handler).PlatformView;
+	// The page's calendar, once the page is shown and its view has its handler.
+	static ScheduleView Calendar(SchedulesPage page) => (((Microsoft.Maui.IView)page.FindByName("nativeScheduleView")).Handler as ScheduleViewHandler)?.PlatformView;
 
 	// The events the calendar's selected day (the carousel's middle page) shows.
 	static List<EventWrapper> Shown(SchedulesPage page)
@@ -63,8 +64,9 @@ public class ScheduleJobTests : IClassFixture<ServerFixture>
 	// Chooses a day on the calendar and waits until it shows these titles.
 	static async Task DayAsync(AppHost app, SchedulesPage page, DateTime day, params string[] expected)
 	{
+		await app.WaitUntilAsync(() => Calendar(page) != null, "the calendar view");
 		await app.OnUiAsync(() => page.CalendarViewModel.ChangeSelectedDate(day, false));
-		await app.WaitUntilAsync(() => Calendar(page).CarouselDays?[1].Date.Date == day.Date
+		await app.WaitUntilAsync(() => Calendar(page)?.CarouselDays?[1].Date.Date == day.Date
 			&& Shown(page).Select(e => e.Title).SequenceEqual(expected), $"{string.Join(", ", expected)} on {day:d}");
 	}
 
