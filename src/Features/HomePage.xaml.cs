@@ -55,7 +55,7 @@ public partial class HomeViewModel : BaseViewModel
     // Private Methods (7) 
 
     [RelayCommand]
-    async Task GoToBlazorMainPageAsync() => await MainThread.InvokeOnMainThreadAsync(async () => await Shell.Current.GoToAsync("/" + Common.Routes.Instance.BlazorTest));
+    async Task GoToBlazorMainPageAsync() => await MainThread.InvokeOnMainThreadAsync(async () => await Shell.Current.GoToAsync(Common.Routes.Instance.BlazorTest));
     [RelayCommand]
     async Task GoToRouterAsync() => await MainThread.InvokeOnMainThreadAsync(async () => await Shell.Current.GoToAsync("///" + Common.Routes.Instance.RouterPageRoute));
 

@@ -1,5 +1,6 @@
 // Stands in for Maui.ColorPicker (namespace ColorPicker.Maui, xmlns "https://trungnt2910.github.io/schemas/maui/2022/colorpicker"):
-// a view holding the picked colour and its layout settings; each change of the picked colour raises PickedColorChanged.
+// a view holding the picked colour and its layout settings; each change of the picked colour raises PickedColorChanged,
+// as does its first showing in a page (the real view reports the colour under its pointer when it first draws).
 using Microsoft.Maui.Controls;
 using Microsoft.Maui.Graphics;
 
@@ -56,6 +57,18 @@ namespace ColorPicker.Maui
 			BindableProperty.Create(nameof(PointerRingPositionYUnits), typeof(double), typeof(ColorPicker), 0.5);
 
 		public event EventHandler<PickedColorChangedEventArgs> PickedColorChanged;
+
+		bool shown;
+
+		protected override void OnParentSet()
+		{
+			base.OnParentSet();
+			if (Parent != null && !shown)
+			{
+				shown = true;
+				PickedColorChanged?.Invoke(this, new PickedColorChangedEventArgs(PickedColor, PickedColor));
+			}
+		}
 
 		public Color PickedColor
 		{

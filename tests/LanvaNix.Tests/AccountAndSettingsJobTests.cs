@@ -14,6 +14,9 @@ using LanvaNix.Features.Settings;
 using LanvaNix.Features.Settings.DeveloperMode;
 using LanvaNix.Features.WebView;
 using LanvaNix.Services.Notifications;
+using LanvaNix.Services;
+using LanvaNix.Services.Settings.Notifications;
+using Microsoft.Maui.Graphics;
 using Microsoft.Maui.ApplicationModel;
 using Microsoft.Maui.ApplicationModel.DataTransfer;
 using LanvaNix.Resources.Strings;
@@ -184,5 +187,50 @@ public class AccountAndSettingsJobTests : IClassFixture<ServerFixture>
 		var web = await app.ViewModelAsync<WebViewPage, WebViewViewModel>();
 		await app.WaitUntilAsync(() => web.WebViewItem != null, "the profile web page");
 		Assert.Equal(AppResources.EditProfile, web.WebViewItem.Title);
+	}
+
+	[Fact]
+	public async Task N2_team_notification_toggles_are_kept_and_read_back_on_the_next_visit()
+	{
+		var session = await Session.CoachAsync(server);
+		var lions = await session.CoachAnotherTeamAsync("Lions U10");
+		var settings = await OpenSettingsAsync(session.App);
+		await TapAsync(session.App, settings.Items, AppResources.TeamNotification);
+		var page = await session.App.ViewModelAsync<TeamNotificationsPage, TeamNotificationsViewModel>();
+		await session.App.WaitUntilAsync(() => page.Items.Count == 2, "the two teams");
+		await session.App.OnUiAsync(() => { var item = page.Items.OfType<TeamSettingItem>().Single(i => i.TeamId == lions); item.GameEventNotifications = false; item.MediaNotifications = false; });
+		await session.App.GoToAsync("..");
+		await session.App.WaitForPageAsync<SettingsPage>();
+		var user = await session.App.Get<AuthenticationService>().GetAuthenticatedUserAsync();
+		var store = new TeamNotificationsRepository(user.Uuid, session.App.Get<DeviceInfoService>().DeviceId);
+		await session.App.WaitUntilAsync(async () => !(await store.GetAsync(lions)).Notifications, "the kept settings");
+		Assert.True((await store.GetAsync(session.TeamId)).Notifications);
+		session.Dispose();
+
+		using var app = await AppHost.StartAsync(server.Url);
+		await app.WaitForLocationAsync("//home/team");
+		settings = await OpenSettingsAsync(app);
+		await TapAsync(app, settings.Items, AppResources.TeamNotification);
+		page = await app.ViewModelAsync<TeamNotificationsPage, TeamNotificationsViewModel>();
+		await app.WaitUntilAsync(() => page.Items.Count == 2, "the two teams again");
+		var shown = page.Items.OfType<TeamSettingItem>().Single(i => i.TeamId == lions);
+		Assert.Equal((false, true, false), (shown.GameEventNotifications, shown.GameEventReminders, shown.MediaNotifications));
+	}
+
+	[Fact]
+	public async Task Q3_the_lab_pages_open_and_the_colour_picker_returns_the_picked_colour()
+	{
+		using var session = await Session.SignedInAsync(server);
+		var app = session.App;
+		await app.GoToAsync("/test/home");
+		var home = await app.ViewModelAsync<HomePage, HomeViewModel>();
+		await app.OnUiAsync(() => home.GoToBlazorMainPageCommand.ExecuteAsync(null));
+		await app.WaitForPageAsync<LanvaNix._Lab.BlazorMain>();
+
+		await app.GoToAsync("/color_picker");
+		var picker = await app.WaitForPageAsync<MauiColorPickerPage>();
+		await app.OnUiAsync(() => { picker.FindByName<ColorPicker.Maui.ColorPicker>("ColorPicker").PickedColor = Colors.Red; picker.ClosePickerCommand.Execute(null); });
+		await app.WaitForPageAsync<LanvaNix._Lab.BlazorMain>();
+		Assert.Equal(Colors.Red, picker.SelectedColor);
 	}
 }
