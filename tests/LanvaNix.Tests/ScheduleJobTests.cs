@@ -61,13 +61,22 @@ public class ScheduleJobTests : IClassFixture<ServerFixture>
 		return source?.Items?.OfType<EventWrapper>().ToList() ?? [];
 	}
 
-	// Chooses a day on the calendar and waits until it shows these titles.
+	// Chooses a day on the calendar (again, as a user would, while it does not show them yet) until it shows these titles.
 	static async Task DayAsync(AppHost app, SchedulesPage page, DateTime day, params string[] expected)
 	{
 		await app.WaitUntilAsync(() => Calendar(page) != null, "the calendar view");
-		await app.OnUiAsync(() => page.CalendarViewModel.ChangeSelectedDate(day, false));
-		await app.WaitUntilAsync(() => Calendar(page)?.CarouselDays?[1].Date.Date == day.Date
-			&& Shown(page).Select(e => e.Title).SequenceEqual(expected), $"{string.Join(", ", expected)} on {day:d}");
+		var chosen = DateTime.MinValue;
+		await app.WaitUntilAsync(async () =>
+		{
+			if (Calendar(page)?.CarouselDays?[1].Date.Date == day.Date && Shown(page).Select(e => e.Title).SequenceEqual(expected))
+				return true;
+			if (DateTime.UtcNow - chosen > TimeSpan.FromSeconds(3))
+			{
+				chosen = DateTime.UtcNow;
+				await app.OnUiAsync(() => page.CalendarViewModel.ChangeSelectedDate(day, false));
+			}
+			return false;
+		}, $"{string.Join(", ", expected)} on {day:d}");
 	}
 
 	// "+ Event" on the team schedule's tab bar, then the action sheet's choice.
