@@ -150,7 +150,10 @@ public static class RosterRoutes
 		g.MapGet("/personas/mine", (HttpContext c) => J.WrapList(store.Where("personas", "userId", J.UserId(c))
 			.Where(p => J.Q(c, "type") is not { } type || J.Eq(p, "type", type)).Select(p => PersonaView(store, p))));
 		g.MapGet("/personas/{id}", (string id) => J.OrNotFound(store.Find("personas", id), p => J.Wrap(PersonaView(store, p))));
-		g.MapGet("/users/{id}/personas", (string id) => J.WrapList(store.Where("personas", "userId", id).Select(p => PersonaView(store, p))));
+		g.MapGet("/users/{id}/personas", (string id, HttpContext c) => J.WrapList(store.Where("personas", "userId", id)
+			.Concat(J.Q(c, "include_listeners") != "1" ? [] : store.All("persona_listenees").Where(l => J.Eq(l, "status", "accepted") && J.S(J.Get(l, "user") as JsonObject, "id") == id)
+				.Select(l => store.Find("personas", J.S(l, "personaId"))).OfType<JsonObject>().Distinct())
+			.Select(p => PersonaView(store, p))));
 
 		g.MapPut("/user_personas/{id}", async (string id, HttpContext c) =>
 		{
@@ -158,6 +161,19 @@ public static class RosterRoutes
 			if (persona is null) return J.Error(404, "persona not found");
 			var body = await J.Body(c);
 			body.Remove("personaListeners");
+			if (body["profileImageRequest"] is JsonObject image && J.S(image, "data") is { } data)
+			{
+				// The image is kept as a file and shown as the persona's profile image.
+				var key = $"personas/{id}/{J.S(image, "fileName")}";
+				store.All("files").RemoveAll(f => J.S(f, "key") == key);
+				store.Add("files", new JsonObject { ["key"] = key, ["contentType"] = J.S(image, "fileType"), ["data"] = data });
+				body.Remove("profileImageRequest");
+				body["profileImages"] = new JsonArray(new JsonObject { ["imageType"] = "crop", ["url"] = ApiServerHost.FileUrl(c, key) });
+			}
+			// Rows sent with destroy = 1 are removed.
+			foreach (var rows in new[] { "emailAddresses", "phoneNumbers" }.Select(k => body[k] as JsonArray).OfType<JsonArray>())
+				foreach (var row in rows.OfType<JsonObject>().Where(r => J.S(r, "destroy") == "1").ToList())
+					rows.Remove(row);
 			return J.Wrap(PersonaView(store, Store.Merge(persona, body)));
 		});
 

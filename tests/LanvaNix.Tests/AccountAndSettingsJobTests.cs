@@ -10,6 +10,9 @@ using LanvaNix.ApiServer;
 using LanvaNix._Common.Utils;
 using LanvaNix.Features;
 using LanvaNix.Features.Account;
+using LanvaNix.Features.Account.GuardedAccount;
+using Microsoft.Maui.Platform;
+using SkiaSharp;
 using LanvaNix.Features.Settings;
 using LanvaNix.Features.Settings.DeveloperMode;
 using LanvaNix.Features.WebView;
@@ -184,5 +187,137 @@ public class AccountAndSettingsJobTests : IClassFixture<ServerFixture>
 		var web = await app.ViewModelAsync<WebViewPage, WebViewViewModel>();
 		await app.WaitUntilAsync(() => web.WebViewItem != null, "the profile web page");
 		Assert.Equal(AppResources.EditProfile, web.WebViewItem.Title);
+	}
+
+	// A dependant whose guardian is the signed-in user (an accepted persona_listenees link); its persona id.
+	string Dependant(Session session)
+	{
+		var persona = server.Store.Add("personas", new JsonObject
+		{
+			["type"] = "other", ["firstName"] = "Milo", ["lastName"] = "Lee",
+			["emailAddresses"] = new JsonArray(new JsonObject { ["address"] = "milo@team.org", ["isPrimary"] = true }),
+			["phoneNumbers"] = new JsonArray(new JsonObject { ["number"] = "5551234567" }),
+		});
+		var id = J.S(persona, "id");
+		server.Store.Add("persona_listenees", new JsonObject
+		{
+			["personaId"] = persona["id"]!.DeepClone(), ["listeneeEmailAddress"] = session.Email, ["status"] = "accepted",
+			["user"] = new JsonObject { ["id"] = J.Num(session.UserId), ["firstLastName"] = "Ana Lee" },
+		});
+		return id;
+	}
+
+	static string Photo()
+	{
+		var path = Path.Combine(Path.GetTempPath(), $"avatar-{Guid.NewGuid():N}.jpg");
+		using var bitmap = new SKBitmap(64, 48);
+		using var data = bitmap.Encode(SKEncodedImageFormat.Jpeg, 90);
+		File.WriteAllBytes(path, data.ToArray());
+		return path;
+	}
+
+	async Task<AccountViewModel> AccountWithDependantAsync(AppHost app)
+	{
+		await app.GoToAsync("//home/account");
+		var account = await app.ViewModelAsync<AccountPage, AccountViewModel>();
+		await app.WaitUntilAsync(() => Dependant(account) != null, "the household member");
+		return account;
+	}
+
+	static PersonaAvatarPrimarySecondaryStackedActionCellModel Dependant(AccountViewModel account) =>
+		account.AccountItems?.OfType<PersonaAvatarPrimarySecondaryStackedActionCellModel>().SingleOrDefault();
+
+	async Task<GuardedAccountViewModel> GuardedAccountAsync(AppHost app, AccountViewModel account)
+	{
+		await app.OnUiAsync(() => Dependant(account).OnCellClickCommand.Execute(null));
+		var guarded = await app.ViewModelAsync<GuardedAccountPage, GuardedAccountViewModel>();
+		await app.WaitUntilAsync(() => guarded.GuardedAccountItems?.Count > 0, "the household member's page");
+		return guarded;
+	}
+
+	[Fact]
+	public async Task M1_my_account_shows_my_household()
+	{
+		using var session = await Session.SignedInAsync(server);
+		Dependant(session);
+		var account = await AccountWithDependantAsync(session.App);
+
+		Assert.Equal("Milo Lee", Dependant(account).PrimaryText);
+	}
+
+	[Fact]
+	public async Task M2_my_photo_and_a_household_members_photo_are_changed()
+	{
+		using var session = await Session.SignedInAsync(server);
+		var app = session.App;
+		var dependantId = Dependant(session);
+		var account = await AccountWithDependantAsync(app);
+
+		DevicePicks.EnqueueFile(Photo());
+		app.Answer(AppResources.ChooseFromLibrary);
+		await app.OnUiAsync(() => account.AccountItems.OfType<AvatarNavigationModel>().Single().Avatar.UpdateAvatarCommand.Execute(null));
+		var mine = server.Store.Where("personas", "userId", session.UserId).Single(p => J.Eq(p, "type", "self"));
+		await app.WaitUntilAsync(() => J.Get(mine, "profileImages") is JsonArray { Count: 1 }, "my image in the backend");
+		var url = J.S((JsonObject)J.Get(mine, "profileImages")[0], "url");
+		await app.WaitUntilAsync(() => account.AccountItems?.OfType<AvatarNavigationModel>().SingleOrDefault()?.Avatar.ImageUrl == url, "my photo shown");
+
+		var guarded = await GuardedAccountAsync(app, account);
+		DevicePicks.EnqueueFile(Photo());
+		app.Answer(AppResources.ChooseFromLibrary);
+		await app.OnUiAsync(() => guarded.GuardedAccountItems.OfType<AvatarNavigationModel>().Single().Avatar.UpdateAvatarCommand.Execute(null));
+		var dependant = server.Store.Find("personas", dependantId);
+		await app.WaitUntilAsync(() => J.Get(dependant, "profileImages") is JsonArray { Count: 1 }, "the member's image in the backend");
+		Assert.NotNull(guarded.GuardedAccountItems.OfType<AvatarNavigationModel>().Single().Avatar.ImageUrl);
+	}
+
+	[Fact]
+	public async Task M3_a_household_members_page_leads_to_adding_a_guardian_and_editing()
+	{
+		using var session = await Session.SignedInAsync(server);
+		var app = session.App;
+		Dependant(session);
+		var guarded = await GuardedAccountAsync(app, await AccountWithDependantAsync(app));
+
+		Assert.Equal("Milo Lee", guarded.GuardedAccountItems.OfType<AvatarNavigationModel>().Single().SubLabel);
+		app.Answer(AppResources.AddGuardian);
+		await app.OnUiAsync(() => guarded.TabBarItems.ActionItems.First(i => i.ActionItemTitle == AppResources.Guardian).ActionItemCommand.Execute(null));
+		await app.WaitForPageAsync<AddAGuardianPage>();
+		await app.GoToAsync("..");
+		await app.WaitForPageAsync<GuardedAccountPage>();
+		await app.OnUiAsync(() => guarded.TabBarItems.ActionItems.First(i => i.ActionItemTitle == AppResources.Edit).ActionItemCommand.Execute(null));
+		await app.WaitForPageAsync<EditProfilePage>();
+	}
+
+	[Fact]
+	public async Task M4_a_household_members_profile_is_edited()
+	{
+		using var session = await Session.SignedInAsync(server);
+		var app = session.App;
+		var dependantId = Dependant(session);
+		var guarded = await GuardedAccountAsync(app, await AccountWithDependantAsync(app));
+		await app.OnUiAsync(() => guarded.TabBarItems.ActionItems.First(i => i.ActionItemTitle == AppResources.Edit).ActionItemCommand.Execute(null));
+		var edit = await app.ViewModelAsync<EditProfilePage, EditProfileViewModel>();
+		await app.WaitUntilAsync(() => edit.EmailCollectionViewItems.Count == 2 && edit.PhoneNumberCollectionViewItems.Count == 2, "the profile rows");
+
+		await app.OnUiAsync(() =>
+		{
+			edit.FirstNameViewItem.Value = "Mila";
+			edit.GenderViewItem.Command.Execute(null);
+			edit.BottomSheetItemSelectedCommand.Execute(edit.GenericCollectionViewItems.First(g => g.DisplayName == "Female"));
+			edit.EmailCollectionViewItems.Last().Value = "mila@team.org";
+			edit.EmailCollectionViewItems.Last().Command.Execute(null);
+		});
+		app.Answer(AppResources.OK);
+		await app.OnUiAsync(() => edit.PhoneNumberCollectionViewItems.First().Command.Execute(null));
+		await app.WaitUntilAsync(() => edit.PhoneNumberCollectionViewItems.Count == 1, "the phone row removed");
+		await app.OnUiAsync(() => edit.SaveTeamCommand.Execute(null));
+
+		await app.WaitForPageAsync<GuardedAccountPage>();
+		var dependant = server.Store.Find("personas", dependantId);
+		await app.WaitUntilAsync(() => J.S(dependant, "firstName") == "Mila", "the profile saved");
+		Assert.Equal("Female", J.S(dependant, "gender"));
+		Assert.Equal(2, ((JsonArray)J.Get(dependant, "emailAddresses")).Count);
+		Assert.Empty((JsonArray)J.Get(dependant, "phoneNumbers"));
+		await app.WaitUntilAsync(() => guarded.GuardedAccountItems?.OfType<AvatarNavigationModel>().SingleOrDefault()?.SubLabel == "Mila Lee", "the guarded page following");
 	}
 }
