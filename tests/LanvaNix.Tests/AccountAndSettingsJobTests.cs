@@ -35,22 +35,6 @@ public class AccountAndSettingsJobTests : IClassFixture<ServerFixture>
 
 	public AccountAndSettingsJobTests(ServerFixture server) => this.server = server;
 
-	// Runs an action and gives back what the app wrote to the console meanwhile.
-	static async Task<string> ConsoleOfAsync(Func<Task> action)
-	{
-		var previous = Console.Out;
-		var writer = new StringWriter();
-		Console.SetOut(TextWriter.Synchronized(writer));
-		try
-		{
-			await action();
-		}
-		finally
-		{
-			Console.SetOut(previous);
-		}
-		return writer.ToString();
-	}
 
 	static Task TapAsync(AppHost app, IEnumerable<ViewItem> items, string title) =>
 		app.OnUiAsync(() => items.OfType<GenericViewItem>().First(i => i.Title == title).Command.Execute(null));
@@ -90,7 +74,7 @@ public class AccountAndSettingsJobTests : IClassFixture<ServerFixture>
 		await app.WaitForLocationAsync("//login/password/magic_link");
 		Assert.NotEmpty(J.S(server.Store.Where("magic_links", "userId", userId).Single(), "token"));
 
-		var console = await ConsoleOfAsync(() => app.OnUiAsync(() => login.OpenEmailAppCommand.ExecuteAsync(null)));
+		var console = await AppHost.ConsoleOfAsync(() => app.OnUiAsync(() => login.OpenEmailAppCommand.ExecuteAsync(null)));
 		Assert.Contains("[open] mailto:", console);
 	}
 
@@ -104,7 +88,7 @@ public class AccountAndSettingsJobTests : IClassFixture<ServerFixture>
 		var settings = await OpenSettingsAsync(app);
 
 		app.Answer(AppResources.LogOut);
-		var console = await ConsoleOfAsync(async () =>
+		var console = await AppHost.ConsoleOfAsync(async () =>
 		{
 			await TapAsync(app, settings.Items, AppResources.LogOut);
 			await app.WaitForPageAsync<LoginPage>();

@@ -126,22 +126,6 @@ public class AppLinkAndPushJobTests : IClassFixture<ServerFixture>
 		return app;
 	}
 
-	// What the app writes to the console while the action runs.
-	static async Task<string> ConsoleOfAsync(Func<Task> action)
-	{
-		var previous = Console.Out;
-		var written = new StringWriter();
-		Console.SetOut(TextWriter.Synchronized(written));
-		try
-		{
-			await action();
-		}
-		finally
-		{
-			Console.SetOut(previous);
-		}
-		return written.ToString();
-	}
 
 	[Fact]
 	public async Task O2_a_magic_link_signs_the_user_in()
@@ -185,7 +169,7 @@ public class AppLinkAndPushJobTests : IClassFixture<ServerFixture>
 	public async Task O4_the_device_registers_for_push_at_launch_and_sign_in_and_sign_out_clears_its_token()
 	{
 		Session session = null;
-		var console = await ConsoleOfAsync(async () => session = await Session.SignedInAsync(server));
+		var console = await AppHost.ConsoleOfAsync(async () => session = await Session.SignedInAsync(server));
 		using var _ = session;
 		var app = session.App;
 		var uuid = ServerJson.S(server.Store.Find("users", session.UserId), "uuid");
@@ -266,19 +250,19 @@ public class AppLinkAndPushJobTests : IClassFixture<ServerFixture>
 	public async Task O7_each_page_that_loads_logs_its_screen_view_and_a_non_fatal_goes_to_crashlytics()
 	{
 		Session session = null;
-		var signIn = await ConsoleOfAsync(async () => session = await Session.SignedInAsync(server));
+		var signIn = await AppHost.ConsoleOfAsync(async () => session = await Session.SignedInAsync(server));
 		using var _ = session;
 		var app = session.App;
 		var home = await app.ViewModelAsync<TeamListPage, TeamListViewModel>();
 
-		var account = await ConsoleOfAsync(async () =>
+		var account = await AppHost.ConsoleOfAsync(async () =>
 		{
 			await app.OnUiAsync(() => home.NavigateToUserProfileCommand.Execute(null));
 			await app.WaitForPageAsync<AccountPage>();
 			await app.IdleAsync();
 		});
 		// A stale magic link: the sign-in is refused and reported.
-		var refused = await ConsoleOfAsync(async () =>
+		var refused = await AppHost.ConsoleOfAsync(async () =>
 		{
 			Assert.True(await OpenUrlAsync(app, $"{Site}/magic_links/stale"));
 			await app.WaitForLocationAsync("//login");

@@ -47,7 +47,7 @@ public class RosterJobTests : IClassFixture<ServerFixture>
 		await app.WaitUntilAsync(() => roster.IsStaffView && Names(roster) == "Dan Cole,Ana Lee", "the staff: pending, then active");
 		Assert.Equal([AppResources.PendingStaff, AppResources.ActiveStaff], roster.Items.OfType<HeaderCellModel>().Select(h => h.PrimaryText));
 
-		var console = await ConsoleOfAsync(() => app.OnUiAsync(() => roster.ShareTeamCommand.Execute(null)));
+		var console = await AppHost.ConsoleOfAsync(() => app.OnUiAsync(() => roster.ShareTeamCommand.Execute(null)), "[share]");
 		Assert.Contains($"[share] : {AppResources.ShareAppMessage}", console);
 	}
 
@@ -69,7 +69,7 @@ public class RosterJobTests : IClassFixture<ServerFixture>
 		Assert.Contains(details.Items.OfType<InformationCellModel>(), i => i.Title == AppResources.JerseyNumber && i.Information == "7");
 		Assert.Equal("Soccer Stats", details.Items.OfType<PlayerStatsModuleCellModel>().Single().StatModuleTitle);
 
-		var console = await ConsoleOfAsync(() => app.OnUiAsync(() =>
+		var console = await AppHost.ConsoleOfAsync(() => app.OnUiAsync(() =>
 		{
 			var cell = new UserContactInfoCell { BindingContext = contact };
 			foreach (var (handler, tap) in new[] { ("PhoneNumberClicked", 0), ("EmailClicked", 1) })
@@ -78,7 +78,7 @@ public class RosterJobTests : IClassFixture<ServerFixture>
 				typeof(UserContactInfoCell).GetMethod(handler, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
 					.Invoke(cell, new object[] { recognizer, new TappedEventArgs(recognizer.CommandParameter) });
 			}
-		}));
+		}), "[mail]");
 		Assert.Contains("[dial] (555) 123-4567", console);
 		Assert.Contains($"[mail] {email}: ", console);
 	}
@@ -130,21 +130,4 @@ public class RosterJobTests : IClassFixture<ServerFixture>
 	static string Names(RosterViewModel roster) =>
 		string.Join(",", roster.Items?.ToList().OfType<RosterActiveMemberItem>().Select(i => i.PrimaryText) ?? []);
 
-	// What the app wrote to the console while the action ran (the device stand-in's share sheet, dialer, mail).
-	static async Task<string> ConsoleOfAsync(Func<Task> action)
-	{
-		var before = Console.Out;
-		var writer = new StringWriter();
-		Console.SetOut(TextWriter.Synchronized(writer));
-		try
-		{
-			await action();
-			await Task.Delay(300);
-		}
-		finally
-		{
-			Console.SetOut(before);
-		}
-		return writer.ToString();
-	}
 }

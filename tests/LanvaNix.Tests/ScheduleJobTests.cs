@@ -109,23 +109,6 @@ public class ScheduleJobTests : IClassFixture<ServerFixture>
 	static Task TapAsync(AppHost app, TabBarActionModel bar, string title) =>
 		app.OnUiAsync(() => bar.ActionItems.First(i => i.ActionItemTitle == title).ActionItemCommand.Execute(null));
 
-	static async Task<string> ConsoleOfAsync(Func<Task> action, Func<string, bool> until)
-	{
-		var previous = Console.Out;
-		var output = new StringWriter();
-		Console.SetOut(TextWriter.Synchronized(output));
-		try
-		{
-			await action();
-			for (var i = 0; i < 100 && !until(output.ToString()); i++)
-				await Task.Delay(50);
-		}
-		finally
-		{
-			Console.SetOut(previous);
-		}
-		return output.ToString();
-	}
 
 	JsonObject Stored(Session session, string title) => server.Store.Where("events", "teamId", session.TeamId).Single(e => ServerJson.S(e, "title") == title);
 
@@ -143,7 +126,7 @@ public class ScheduleJobTests : IClassFixture<ServerFixture>
 		var feed = $"{server.Url}/ical/v3/calendar/ical?team_ids={session.TeamId}";
 		foreach (var (choice, line) in new[] { (subscribe.DeviceCalendarType, "[open] "), (AppResources.GoogleCalendar, "[open] https://calendar.google.com/calendar/u/0/r?cid=") })
 		{
-			var output = await ConsoleOfAsync(() => app.OnUiAsync(() => subscribe.SubscribeToCalendarCommand.Execute(choice)), o => o.Contains("[open]"));
+			var output = await AppHost.ConsoleOfAsync(() => app.OnUiAsync(() => subscribe.SubscribeToCalendarCommand.Execute(choice)), "[open]");
 			Assert.Contains(line + feed, output);
 		}
 		await app.OnUiAsync(() => subscribe.SubscribeToCalendarCommand.Execute(AppResources.OtherCalendar));

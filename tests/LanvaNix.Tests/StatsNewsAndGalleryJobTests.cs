@@ -164,20 +164,8 @@ public class StatsNewsAndGalleryJobTests : IClassFixture<ServerFixture>
 	// What the app writes to the console (the share sheet, the launcher) after the action, from the line starting with prefix.
 	static async Task<string> ConsoleAsync(AppHost app, Action action, string prefix)
 	{
-		var original = Console.Out;
-		var output = new StringWriter();
-		Console.SetOut(TextWriter.Synchronized(output));
-		try
-		{
-			await app.OnUiAsync(action);
-			await app.WaitUntilAsync(() => output.ToString().Contains(prefix), $"a console line {prefix}");
-		}
-		finally
-		{
-			Console.SetOut(original);
-		}
-		var line = output.ToString().Split('\n').First(l => l.StartsWith(prefix)).TrimEnd('\r');
-		return line[prefix.Length..];
+		var output = await AppHost.ConsoleOfAsync(() => app.OnUiAsync(action), prefix);
+		return output.Split('\n').First(l => l.StartsWith(prefix)).TrimEnd('\r')[prefix.Length..];
 	}
 
 	// The team's galleries: a photo and a video gallery of one connection (listed once), and a second photo gallery.

@@ -55,20 +55,8 @@ public class TeamJobTests : IClassFixture<ServerFixture>
 
 	static async Task<string> SharedAsync(AppHost app, Func<Task> act)
 	{
-		var before = Console.Out;
-		var lines = new StringWriter();
-		Console.SetOut(TextWriter.Synchronized(lines));
-		try
-		{
-			await act();
-			await app.WaitUntilAsync(() => lines.ToString().Contains("[share]"), "the share sheet");
-			var text = lines.ToString();
-			return text[text.IndexOf("[share]")..].Trim();
-		}
-		finally
-		{
-			Console.SetOut(before);
-		}
+		var text = await AppHost.ConsoleOfAsync(act, "[share]");
+		return text[text.IndexOf("[share]")..].Trim();
 	}
 
 	async Task<TeamDetailsViewModel> OpenFromHomeAsync(AppHost app, TeamListViewModel home, string teamName)

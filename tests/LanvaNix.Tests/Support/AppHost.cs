@@ -116,6 +116,28 @@ public sealed class AppHost : IDisposable
 		}
 	}
 
+	// What the app writes to the console while the action runs (the device stand-in's share sheet, launcher, mail, toasts),
+	// waiting after it, when until is given, for a line that holds until.
+	public static async Task<string> ConsoleOfAsync(Func<Task> action, string until = null)
+	{
+		var previous = Console.Out;
+		var written = new StringWriter();
+		Console.SetOut(TextWriter.Synchronized(written));
+		try
+		{
+			await action();
+			for (var end = DateTime.UtcNow + DefaultTimeout; until != null && !written.ToString().Contains(until) && DateTime.UtcNow < end;)
+			{
+				await Task.Delay(50);
+			}
+		}
+		finally
+		{
+			Console.SetOut(previous);
+		}
+		return written.ToString();
+	}
+
 	public Task WaitUntilAsync(Func<bool> condition, string what, TimeSpan? timeout = null) =>
 		WaitUntilAsync(() => Task.FromResult(condition()), what, timeout);
 
