@@ -81,5 +81,6 @@ public partial class AppShell : Shell
 		// Lab
 		RegisterRoute(routes.BlazorTest, typeof(_Lab.BlazorMain));
 		RegisterRoute(routes.TestHomePage, typeof(Features.HomePage));
+		RegisterRoute(routes.ComingSoonPage, typeof(Features.Test.ComingSoonPage));
 	}
 }

@@ -280,6 +280,8 @@ public static class ApiServerHost
 			return Results.Ok();
 		});
 
+		app.MapDelete("/files/{**key}", (string key) => store.All("files").RemoveAll(f => J.S(f, "key") == key) > 0 ? Results.Ok() : Results.NotFound());
+
 		app.MapGet("/files/{**key}", (string key) =>
 		{
 			var file = store.Where("files", "key", key).FirstOrDefault();

@@ -1,6 +1,7 @@
 // Stands in for FirebaseStorage.net (namespace Firebase.Storage: FirebaseStorage, FirebaseStorageOptions, FirebaseStorageReference):
-// a bucket kept as a folder under the temp directory. PutAsync asks for the user's token as the real client does, stores the
-// stream under the child path and returns a file:// download URL that reads it back; DeleteAsync removes the file.
+// a bucket kept in the file store of the backend stand-in ($LANVANIX_SERVER/files/firebase-storage/<bucket>/...). PutAsync
+// asks for the user's token as the real client does, stores the stream under the child path and returns the http download
+// URL that reads it back; DeleteAsync removes the object (an error when there is none).
 namespace Firebase.Storage
 {
 	public class FirebaseStorageOptions
@@ -20,7 +21,7 @@ namespace Firebase.Storage
 
 		internal FirebaseStorageOptions Options { get; }
 
-		internal string Folder => Path.Combine(Path.GetTempPath(), "FirebaseStorage", StorageBucket);
+		internal static readonly HttpClient Http = new();
 
 		public FirebaseStorageReference Child(string childRoot) => new FirebaseStorageReference(this, childRoot);
 	}
@@ -45,27 +46,18 @@ namespace Firebase.Storage
 		public async Task<string> PutAsync(Stream stream, CancellationToken cancellationToken = default)
 		{
 			await AuthorizeAsync();
-			var file = FilePath;
-			Directory.CreateDirectory(Path.GetDirectoryName(file));
-			await using (var target = File.Create(file))
-			{
-				await stream.CopyToAsync(target, cancellationToken);
-			}
-			return new Uri(file).AbsoluteUri;
+			(await FirebaseStorage.Http.PutAsync(Url, new StreamContent(stream), cancellationToken)).EnsureSuccessStatusCode();
+			return Url;
 		}
 
 		public async Task DeleteAsync()
 		{
 			await AuthorizeAsync();
-			var file = FilePath;
-			if (!File.Exists(file))
-			{
-				throw new FileNotFoundException($"No object at '{string.Join('/', children)}'.", file);
-			}
-			File.Delete(file);
+			(await FirebaseStorage.Http.DeleteAsync(Url)).EnsureSuccessStatusCode();
 		}
 
-		string FilePath => Path.Combine(new[] { storage.Folder }.Concat(children).ToArray());
+		string Url => $"{Environment.GetEnvironmentVariable("LANVANIX_SERVER")?.TrimEnd('/')}/files/firebase-storage/{storage.StorageBucket}/"
+			+ string.Join('/', children.Select(Uri.EscapeDataString));
 
 		async Task AuthorizeAsync()
 		{

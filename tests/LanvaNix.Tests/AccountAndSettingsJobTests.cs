@@ -76,6 +76,15 @@ public class AccountAndSettingsJobTests : IClassFixture<ServerFixture>
 
 		var console = await AppHost.ConsoleOfAsync(() => app.OnUiAsync(() => login.OpenEmailAppCommand.ExecuteAsync(null)));
 		Assert.Contains("[open] mailto:", console);
+
+		// An email the backend doesn't know: the page says the link is sent, as for any email, and none is made.
+		var links = server.Store.All("magic_links").Count();
+		await app.GoToAsync("..");
+		await app.WaitForLocationAsync("//login/password");
+		await app.OnUiAsync(() => { login.EmailEC.EntryCellText = "nobody@team.org"; login.MagicLinkClickedCommand.Execute(null); });
+		await app.WaitForLocationAsync("//login/password/magic_link");
+		Assert.Equal(links, server.Store.All("magic_links").Count());
+		Assert.Empty(app.AlertsShown);
 	}
 
 	[Fact]
@@ -219,6 +228,9 @@ public class AccountAndSettingsJobTests : IClassFixture<ServerFixture>
 		await app.OnUiAsync(() => { picker.FindByName<ColorPicker.Maui.ColorPicker>("ColorPicker").PickedColor = Colors.Red; picker.ClosePickerCommand.Execute(null); });
 		await app.WaitForPageAsync<LanvaNix._Lab.BlazorMain>();
 		Assert.Equal(Colors.Red, picker.SelectedColor);
+
+		await app.GoToAsync(LanvaNix.Common.Routes.Instance.ComingSoonPage);
+		await app.WaitForPageAsync<LanvaNix.Features.Test.ComingSoonPage>();
 	}
 
 	// A dependant whose guardian is the signed-in user (an accepted persona_listenees link); its persona id.

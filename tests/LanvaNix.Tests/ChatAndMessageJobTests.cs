@@ -163,7 +163,7 @@ public class ChatAndMessageJobTests : IClassFixture<ServerFixture>
 	}
 
 	[Fact]
-	public async Task H3_a_member_sends_a_text_and_a_photo_from_the_library()
+	public async Task H3_L3_a_member_sends_a_text_and_a_photo_from_the_library_and_saves_the_photo_from_full_screen()
 	{
 		using var coach = await CoachOfTwoTeamsAsync();
 		var app = coach.App;
@@ -188,9 +188,23 @@ public class ChatAndMessageJobTests : IClassFixture<ServerFixture>
 		var stored = (await StoredMessagesAsync(coach.Lions)).OfType<FirebasePhotoMessage>().Single();
 		Assert.Equal(coach.Uuid, stored.UserId);
 		Assert.EndsWith($"{coach.Lions}/{stored.Id}/photo.jpeg", stored.ContentUrl);
-		Assert.True(File.Exists(new Uri(stored.ContentUrl).LocalPath) && File.Exists(new Uri(stored.ThumbnailUrl).LocalPath));
-		Assert.Equal(stored.ContentUrl, Shown(chat).Single(m => m.Thumbnail != null).Thumbnail);
+		Assert.True(InStorage(stored.ContentUrl) && InStorage(stored.ThumbnailUrl));
+		var photo = Shown(chat).Single(m => m.Thumbnail != null);
+		Assert.Equal(stored.ContentUrl, photo.Thumbnail);
+
+		// L3 from the chat: the photo full screen, saved to the album.
+		var album = Path.Combine(DeviceEssentials.Home, "Photos");
+		var saved = Directory.Exists(album) ? Directory.GetFiles(album).Length : 0;
+		await app.OnUiAsync(() => photo.TapImageCommand.Execute(null));
+		var view = await app.ViewModelAsync<ViewMediaPage, ViewMediaPageViewModel>();
+		app.Answer(nameof(MediaOptions.Save));
+		var toast = await AppHost.ConsoleOfAsync(() => app.OnUiAsync(() => view.EditMediaCommand.ExecuteAsync(null)), "[toast]");
+		Assert.Contains("[toast] Media Saved", toast);
+		Assert.Equal(saved + 1, Directory.GetFiles(album).Length);
 	}
+
+	// Whether the Firebase Storage stand-in (the backend stand-in's file store) holds the object at url.
+	bool InStorage(string url) => server.Store.Where("files", "key", Uri.UnescapeDataString(new Uri(url).AbsolutePath)["/files/".Length..]).Any();
 
 	[Fact]
 	public async Task H4_a_member_reacts_to_copies_and_hides_a_message_and_an_admin_deletes_a_photo()
@@ -225,14 +239,14 @@ public class ChatAndMessageJobTests : IClassFixture<ServerFixture>
 		Assert.Equal([coach.Uuid], (await StoredMessagesAsync(coach.Tigers)).Single(m => m.Text == "Who brings the balls?").Hide.Keys);
 
 		var photo = Shown(chat).Single();
-		var files = new[] { photo.Value.Attachments[0].FileUrl, photo.Value.Attachments[0].ThumbnailUrl }.Select(u => new Uri(u).LocalPath).ToList();
-		Assert.All(files, f => Assert.True(File.Exists(f)));
+		var files = new[] { photo.Value.Attachments[0].FileUrl, photo.Value.Attachments[0].ThumbnailUrl };
+		Assert.All(files, f => Assert.True(InStorage(f)));
 		await LongPressAsync(app, chat, photo);
 		app.Answer(AppResources.Delete);
 		await app.OnUiAsync(() => chat.DeleteCommentCommand.Execute(null));
 		await app.WaitUntilAsync(() => Shown(chat).Count == 0, "the photo gone from the chat");
 		Assert.Single(await StoredMessagesAsync(coach.Tigers));
-		await app.WaitUntilAsync(() => files.All(f => !File.Exists(f)), "the photo and its thumbnail gone from storage");
+		await app.WaitUntilAsync(() => files.All(f => !InStorage(f)), "the photo and its thumbnail gone from storage");
 	}
 
 	[Fact]

@@ -96,7 +96,7 @@ public partial class SettingsViewModel : BaseViewModel
     protected virtual string GetWebLinkUrl(WebLinkType linkType) => linkType switch
     {
         WebLinkType.HelpCenter => AppResources.LoginNeedHelpUrl,
-        WebLinkType.ReportProblem => "https://example.org/help/report-a-problem",
+        WebLinkType.ReportProblem => Services.AppLinks.Impl.AppLinkService.ReportProblemUrl,
         WebLinkType.AdChoices => "https://example.org/legal/ad-choices",
         WebLinkType.TermsOfUse => AppResources.TermsofUseUrl,
         WebLinkType.PrivacyPolicy => "https://example.org/legal/privacy-policy",
