@@ -61,22 +61,13 @@ public class ScheduleJobTests : IClassFixture<ServerFixture>
 		return source?.Items?.OfType<EventWrapper>().ToList() ?? [];
 	}
 
-	// Chooses a day on the calendar (again, as a user would, while it does not show them yet) until it shows these titles.
+	// Chooses a day on the calendar, once it shows its first days (as a user can), and waits until it shows these titles.
 	static async Task DayAsync(AppHost app, SchedulesPage page, DateTime day, params string[] expected)
 	{
-		await app.WaitUntilAsync(() => Calendar(page) != null, "the calendar view");
-		var chosen = DateTime.MinValue;
-		await app.WaitUntilAsync(async () =>
-		{
-			if (Calendar(page)?.CarouselDays?[1].Date.Date == day.Date && Shown(page).Select(e => e.Title).SequenceEqual(expected))
-				return true;
-			if (DateTime.UtcNow - chosen > TimeSpan.FromSeconds(3))
-			{
-				chosen = DateTime.UtcNow;
-				await app.OnUiAsync(() => page.CalendarViewModel.ChangeSelectedDate(day, false));
-			}
-			return false;
-		}, $"{string.Join(", ", expected)} on {day:d}");
+		await app.WaitUntilAsync(() => Calendar(page)?.CarouselDays != null, "the calendar's days");
+		await app.OnUiAsync(() => page.CalendarViewModel.ChangeSelectedDate(day, false));
+		await app.WaitUntilAsync(() => Calendar(page).CarouselDays[1].Date.Date == day.Date
+			&& Shown(page).Select(e => e.Title).SequenceEqual(expected), $"{string.Join(", ", expected)} on {day:d}");
 	}
 
 	// "+ Event" on the team schedule's tab bar, then the action sheet's choice.
@@ -113,6 +104,222 @@ public class ScheduleJobTests : IClassFixture<ServerFixture>
 	JsonObject Stored(Session session, string title) => server.Store.Where("events", "teamId", session.TeamId).Single(e => ServerJson.S(e, "title") == title);
 
 	[Fact]
+	public async Task E1_the_schedules_tab_and_the_team_schedule_show_events_on_their_days_and_filter_them()
+	{
+		using var session = await Session.CoachAsync(server);
+		var app = session.App;
+		await EventAsync(session, "Practice", Day(1, 18));
+		await EventAsync(session, "Team dinner", Day(2, 19));
+
+		await app.GoToAsync("//home/schedules");
+		var mine = await app.WaitForPageAsync<SchedulesPage>();
+		await app.WaitUntilAsync(() => mine.CalendarViewModel != null, "the calendar");
+		await DayAsync(app, mine, Day(1, 0), "Practice");
+		await app.OnUiAsync(() => mine.CalendarViewModel.MoveDay(ScrollDirection.Forward));
+		await app.WaitUntilAsync(() => Shown(mine).Select(e => e.Title).SequenceEqual(["Team dinner"]), "the next day");
+		await app.OnUiAsync(() => mine.CalendarViewModel.MoveWeek(ScrollDirection.Forward));
+		await app.OnUiAsync(() => mine.CalendarViewModel.MoveMonth(ScrollDirection.Forward));
+		await app.WaitUntilAsync(() => mine.CalendarViewModel.CalendarLabelText == $"{Day(9, 0).AddMonths(1):MMMM yyyy}", "the next month");
+		Assert.Equal(Day(9, 0).Date, mine.CalendarViewModel.SelectedDate.Date);
+
+		var team = await TeamSchedulePageAsync(session);
+		await DayAsync(app, team, Day(2, 0), "Team dinner");
+		Assert.Equal(2, Calendar(team).MonthDays.Count(d => d.DayMarkerCount > 0));
+		app.Answer(AppResources.FilterByGames);
+		await app.OnUiAsync(() => team.CalendarViewModel.OnFilterTapped());
+		await app.WaitUntilAsync(() => team.CalendarViewModel.Filter == CalendarFilterType.Games, "the games filter");
+		await DayAsync(app, team, Day(2, 0));
+	}
+
+	[Fact]
+	public async Task E2_E3_E9_event_details_show_the_event_take_rsvps_share_it_and_open_its_location()
+	{
+		using var session = await Session.CoachAsync(server);
+		var app = session.App;
+		var ev = await EventAsync(session, "Practice", Day(1, 18), "Riverside Park");
+		var details = await DetailsAsync(session, Day(1, 0), "Practice");
+
+		Assert.Equal("Tigers U12", details.TeamName);
+		Assert.Equal("Practice", details.Items.OfType<EventHeaderViewItem>().Single().Title);
+		var me = details.Items.OfType<EventAttendeeItem>().Single();
+		await app.OnUiAsync(() => me.SelectResponseOptionYesCommand.Execute(null));
+		await app.WaitUntilAsync(() => me.Attendee.Response == "yes", "my yes");
+		Assert.Equal("yes", ServerJson.S((JsonObject)((JsonArray)Stored(session, "Practice")["eventAttendees"])[0], "response"));
+
+		var shared = await AppHost.ConsoleOfAsync(() => app.OnUiAsync(() => details.TabBarItems.ActionItems[0].ActionItemCommand.Execute(null)), "[share]");
+		Assert.Contains("Practice", shared);
+		var opened = await AppHost.ConsoleOfAsync(() => app.OnUiAsync(() => details.Items.OfType<EventLocationViewItem>().Single().Command.Execute(null)), "[open]");
+		Assert.Contains("[open] http://maps.apple.com/?q=100+River+Rd", opened);
+
+		// From the schedule's RSVP bubble: no.
+		var page = await TeamSchedulePageAsync(session);
+		await DayAsync(app, page, Day(1, 0), "Practice");
+		await app.OnUiAsync(() => Shown(page).Single().OnRsvpTapped());
+		await app.WaitUntilAsync(() => page.ViewModel.SelectedAttendees?.Count == 1, "the RSVP sheet");
+		await app.OnUiAsync(() => page.ViewModel.SelectedAttendees[0].SelectResponseOptionNoCommand.Execute(null));
+		await app.WaitUntilAsync(() => ServerJson.S((JsonObject)((JsonArray)Stored(session, "Practice")["eventAttendees"])[0], "response") == "no", "the no in the backend");
+		await app.WaitUntilAsync(() => Shown(page).Single().Attendees.Single().Response == EventAttendeeResponse.No, "the no on the schedule");
+		Assert.Equal(ev.Id, ServerJson.S(Stored(session, "Practice"), "id"));
+	}
+
+	[Fact]
+	public async Task E4_E5_the_rsvps_tab_lists_players_and_staff_and_a_reminder_is_sent()
+	{
+		using var session = await Session.CoachAsync(server);
+		var app = session.App;
+		await app.Get<RosterService>().AddRosteredPersonaAsync(new RosteringPersonaRequest { RosterId = session.TeamId, RosterRole = "player", Name = "Bo Park" });
+		await EventAsync(session, "Practice", Day(1, 18));
+		var details = await DetailsAsync(session, Day(1, 0), "Practice");
+
+		await app.OnUiAsync(() => details.SwitchTabCommand.Execute("Rsvps"));
+		await app.WaitUntilAsync(() => details.Items.OfType<EventAttendeeItem>().Count() == 2, "everyone's RSVP");
+		await app.OnUiAsync(() => details.LoadRsvpsItems(RosterRole.Player));
+		await app.WaitUntilAsync(() => details.Items.OfType<EventAttendeeItem>().Select(a => a.Attendee.Name).SequenceEqual(["Bo Park"]), "the players");
+		await app.OnUiAsync(() => details.LoadRsvpsItems(RosterRole.Staff));
+		await app.WaitUntilAsync(() => details.Items.OfType<EventAttendeeItem>().Select(a => a.Attendee.Name).SequenceEqual(["Ana Lee"]), "the staff");
+
+		await app.OnUiAsync(() => details.Items.OfType<EventRsvpSummaryViewItem>().Single().SendReminderCommand.Execute(null));
+		var reminder = await app.ViewModelAsync<SendRsvpReminderPage, SendRsvpReminderViewModel>();
+		await app.OnUiAsync(() =>
+		{
+			reminder.NoResponseToggleViewItem.Active = true;
+			reminder.SendRsvpReminderCommand.Execute(null);
+		});
+		await app.WaitUntilAsync(() => server.Store.All("rsvp_reminders").Any(), "the reminder in the backend");
+		Assert.Contains("no_response", server.Store.All("rsvp_reminders").Single().ToJsonString());
+		await app.WaitForPageAsync<EventDetailsPage>();
+	}
+
+	[Fact]
+	public async Task E6_a_coach_creates_a_single_event_choosing_a_time_zone_and_it_shows_in_the_schedule()
+	{
+		using var session = await Session.CoachAsync(server);
+		var app = session.App;
+		await OpenAddAsync(session, AppResources.AddEvent);
+		var form = await EventFormAsync(app);
+
+		Assert.Equal(TimeZoneInfo.Local.Id, form.TimeZoneViewItem.TimeZone.Identifier);
+		await app.OnUiAsync(() =>
+		{
+			form.EventNameViewItem.Value = "Practice";
+			form.StartDateTimeViewItem.DateTime = Day(1, 0);
+			form.StartDateTimeViewItem.DateTimeSpan = TimeSpan.FromHours(18);
+			form.EndDateTimeViewItem.DateTimeSpan = TimeSpan.FromHours(19);
+			form.TimeZoneViewItem.Action(form.TimeZoneViewItem);
+			form.TimeZonesViewItems.OfType<TimeZoneViewItem>().First(z => z.Value.Identifier == "America/Chicago").SelectItemCommand.Execute(null);
+		});
+		Assert.Equal("America/Chicago", form.TimeZoneViewItem.TimeZone.Identifier);
+		await app.OnUiAsync(() => form.CreateEventCommand.Execute(null));
+
+		var page = await app.WaitForPageAsync<SchedulesPage>();
+		await app.WaitUntilAsync(() => server.Store.Where("events", "teamId", session.TeamId).Any(), "the event in the backend");
+		var stored = Stored(session, "Practice");
+		Assert.Equal("America/Chicago", ServerJson.S(stored, "localTimezone"));
+		var chicago = TimeZoneInfo.FindSystemTimeZoneById("America/Chicago");
+		Assert.Equal(TimeZoneInfo.ConvertTimeToUtc(DateTime.SpecifyKind(Day(1, 18), DateTimeKind.Unspecified), chicago), ServerJson.Date(ServerJson.S(stored, "startDateTime"))!.Value.ToUniversalTime());
+		await DayAsync(app, page, Day(1, 0), "Practice");
+	}
+
+	[Fact]
+	public async Task E6_E7_a_weekly_series_is_made_edited_split_and_deleted()
+	{
+		using var session = await Session.CoachAsync(server);
+		var app = session.App;
+		server.Store.Find("teams", session.TeamId)["orgDetails"] = new JsonObject { ["id"] = 7001, ["name"] = "Springfield FC" };
+		await OpenAddAsync(session, AppResources.AddEvent);
+		var form = await EventFormAsync(app);
+		var start = Day(1, 0);
+		await app.OnUiAsync(() =>
+		{
+			form.EventNameViewItem.Value = "Training";
+			form.StartDateTimeViewItem.DateTime = start;
+			form.StartDateTimeViewItem.DateTimeSpan = TimeSpan.FromHours(17);
+			form.EndDateTimeViewItem.DateTimeSpan = TimeSpan.FromHours(18);
+			form.FrequencyViewItem.Action(form.FrequencyViewItem);
+			form.SelectedFrequency = form.FrequencyList[2];
+			form.EndsFrequency = start.AddDays(20);
+			form.WeekDay01 = form.WeekDay02 = form.WeekDay03 = form.WeekDay04 = form.WeekDay05 = form.WeekDay06 = form.WeekDay07 = false;
+		});
+		await app.OnUiAsync(() =>
+		{
+			typeof(ManageEventViewModel).GetProperty("WeekDay0" + (start.DayOfWeek == DayOfWeek.Sunday ? 7 : (int)start.DayOfWeek))!.SetValue(form, true);
+			form.SaveFrequencyCommand.Execute(null);
+		});
+		app.Answer(AppResources.Gotit);
+		await app.OnUiAsync(() => form.CreateEventCommand.Execute(null));
+		await app.WaitUntilAsync(() => server.Store.Where("events", "teamId", session.TeamId).Count() == 3, "three weekly events");
+		await app.WaitUntilAsync(() => app.AlertsShown.Count(a => a.StartsWith(AppResources.RecurringEvent + ":")) == 1, "the recurring event notice");
+		var series = server.Store.All("event_series").Single(s => ServerJson.S(s, "teamId") == session.TeamId);
+		Assert.Equal(("weekly", "7001"), (ServerJson.S(series, "frequency"), ServerJson.S(series, "orgId")));
+		var page = await app.WaitForPageAsync<SchedulesPage>();
+		await DayAsync(app, page, start.AddDays(7), "Training");
+
+		// Edit this and the following events.
+		await app.OnUiAsync(() => Shown(page).Single().OnEventTapped());
+		var details = await app.ViewModelAsync<EventDetailsPage, EventDetailsViewModel>();
+		await app.WaitUntilAsync(() => details.TabBarItems != null, "the event details");
+		await TapAsync(app, details.TabBarItems, AppResources.Edit);
+		var edit = await EventFormAsync(app);
+		await app.WaitUntilAsync(() => edit.EventSerie != null && edit.EventNameViewItem.Value == "Training", "the series in the form");
+		app.Answer(AppResources.ThisAndFollowingEvents);
+		app.Answer(AppResources.Gotit);
+		await app.OnUiAsync(() =>
+		{
+			edit.EventNameViewItem.Value = "Late training";
+			edit.CreateEventCommand.Execute(null);
+		});
+		await app.WaitUntilAsync(() => server.Store.Where("events", "teamId", session.TeamId).Count(e => ServerJson.S(e, "title") == "Late training") == 2, "the edited series");
+
+		await app.WaitUntilAsync(() => app.AlertsShown.Count(a => a.StartsWith(AppResources.RecurringEvent + ":")) == 2, "the recurring event notice");
+
+		// Turn one event of the series into a single event, then delete the series.
+		var third = server.Store.Where("events", "teamId", session.TeamId).OrderBy(e => ServerJson.Date(ServerJson.S(e, "startDateTime"))).Last();
+		await app.GoToAsync("/create_edit_event", ManageEventQueryProperty.Create(await app.Get<CalendarService>().GetCalendarEventByIdAsync(session.TeamId, ServerJson.S(third, "id"))));
+		var one = await EventFormAsync(app);
+		await app.WaitUntilAsync(() => one.EventSerie != null, "the series");
+		app.Answer(AppResources.ThisEvent);
+		await app.OnUiAsync(() => one.CreateEventCommand.Execute(null));
+		await app.WaitUntilAsync(() => server.Store.Where("events", "teamId", session.TeamId).Count(e => ServerJson.S(e, "eventSeriesId") == null) == 1, "a single event");
+
+		var first = server.Store.Where("events", "teamId", session.TeamId).Single(e => ServerJson.S(e, "title") == "Training");
+		await app.GoToAsync("/create_edit_event", ManageEventQueryProperty.Create(await app.Get<CalendarService>().GetCalendarEventByIdAsync(session.TeamId, ServerJson.S(first, "id"))));
+		var delete = await EventFormAsync(app);
+		await app.WaitUntilAsync(() => delete.EventSerie != null, "the series");
+		app.Answer(AppResources.ThisAndFollowingEvents);
+		app.Answer(AppResources.Gotit);
+		await app.OnUiAsync(() => delete.DeleteItemCellViewItem.Action(delete.DeleteItemCellViewItem));
+		await app.WaitUntilAsync(() => !server.Store.Where("events", "teamId", session.TeamId).Any(e => ServerJson.S(e, "eventSeriesId") != null), "the series deleted");
+		await app.WaitUntilAsync(() => app.AlertsShown.Count(a => a.StartsWith(AppResources.RecurringEvent + ":")) == 3, "the recurring event notice");
+		await app.WaitForPageAsync<SchedulesPage>();
+	}
+
+	[Fact]
+	public async Task E7_a_coach_edits_and_deletes_a_single_event()
+	{
+		using var session = await Session.CoachAsync(server);
+		var app = session.App;
+		await EventAsync(session, "Practice", Day(1, 18));
+		var details = await DetailsAsync(session, Day(1, 0), "Practice");
+		await TapAsync(app, details.TabBarItems, AppResources.Edit);
+		var form = await EventFormAsync(app);
+		await app.WaitUntilAsync(() => form.EventNameViewItem.Value == "Practice", "the event in the form");
+		await app.OnUiAsync(() =>
+		{
+			form.EventNameViewItem.Value = "Scrimmage";
+			form.CreateEventCommand.Execute(null);
+		});
+		await app.WaitUntilAsync(() => ServerJson.S(server.Store.Where("events", "teamId", session.TeamId).Single(), "title") == "Scrimmage", "the edit in the backend");
+		await app.WaitUntilAsync(() => details.Items?.OfType<EventHeaderViewItem>().SingleOrDefault()?.Title == "Scrimmage", "the edit on the details page");
+
+		await TapAsync(app, details.TabBarItems, AppResources.Edit);
+		form = await EventFormAsync(app);
+		app.Answer(AppResources.Delete);
+		await app.OnUiAsync(() => form.DeleteItemCellViewItem.Action(form.DeleteItemCellViewItem));
+		await app.WaitUntilAsync(() => !server.Store.Where("events", "teamId", session.TeamId).Any(), "the event deleted");
+		await app.WaitForPageAsync<SchedulesPage>();
+	}
+
+	[Fact]
 	public async Task E8_a_member_subscribes_to_the_team_calendar()
 	{
 		using var session = await Session.CoachAsync(server);
@@ -138,6 +345,77 @@ public class ScheduleJobTests : IClassFixture<ServerFixture>
 		var form = await app.ViewModelAsync<ManageGamePage, ManageGameViewModel>();
 		await app.WaitUntilAsync(() => form.OpponentOptions != null && form.TimeZoneViewItem.TimeZone != null, "the game form");
 		return form;
+	}
+
+	[Fact]
+	public async Task F1_F2_F3_a_coach_creates_a_game_adding_an_opponent_scores_it_edits_and_deletes_it()
+	{
+		using var session = await Session.CoachAsync(server);
+		var app = session.App;
+		await OpenAddAsync(session, AppResources.AddGame);
+		var form = await GameFormAsync(app);
+		Assert.Empty(form.OpponentOptions);
+		await app.OnUiAsync(() => form.AddOpponent("Owls"));
+		await app.WaitUntilAsync(() => form.OpponentOptions.Count == 1, "the new opponent");
+		await app.OnUiAsync(() =>
+		{
+			form.OpponentSelectedCommand.Execute(form.OpponentOptions[0].Team.Id);
+			form.IsHome = true;
+			form.StartDateTimeViewItem.DateTime = Day(1, 0);
+			form.StartDateTimeViewItem.DateTimeSpan = TimeSpan.FromHours(10);
+			form.DurationSelected(90);
+			form.CreateGameCommand.Execute(null);
+		});
+		await app.WaitUntilAsync(() => server.Store.Where("events", "teamId", session.TeamId).Any(), "the game in the backend");
+		Assert.Equal("Owls", ServerJson.S(server.Store.Find("opponents", form.OpponentOptions[0].Team.Id), "name"));
+		var page = await app.WaitForPageAsync<SchedulesPage>();
+		await DayAsync(app, page, Day(1, 0), "Tigers U12 vs Owls");
+
+		// A second game picks the existing opponent.
+		await app.GoToAsync("/create_edit_game", ManageGameQueryProperty.Create(team: page.ViewModel.Team, SelectedDate: Day(2, 0)));
+		var second = await GameFormAsync(app);
+		Assert.Equal("Owls", Assert.Single(second.OpponentOptions).TeamName);
+
+		// Score it: in progress, then final; event details show the score and the status.
+		await app.GoToAsync("..");
+		await DayAsync(app, page, Day(1, 0), "Tigers U12 vs Owls");
+		await app.OnUiAsync(() => Shown(page).Single().OnEventTapped());
+		var details = await app.ViewModelAsync<EventDetailsPage, EventDetailsViewModel>();
+		foreach (var (status, us, them) in new[] { (EventGameStatus.InProgress, 1, 0), (EventGameStatus.Final, 3, 1) })
+		{
+			await app.WaitUntilAsync(() => details.TabBarItems?.ActionItems.Any(i => i.ActionItemTitle == AppResources.Score) == true, "the Score action");
+			await TapAsync(app, details.TabBarItems, AppResources.Score);
+			var score = await app.ViewModelAsync<ScoreGamePage, ScoreGameViewModel>();
+			await app.WaitUntilAsync(() => score.Team1 != null, "the score form");
+			await app.OnUiAsync(() =>
+			{
+				score.SelectedStatus = status.EventGameStatusToString();
+				score.Team1.Score = us;
+				score.Team2.Score = them;
+				score.SaveScoreCommand.Execute(null);
+			});
+			await app.WaitForPageAsync<EventDetailsPage>();
+			await app.WaitUntilAsync(() => details.ShowSummary && details.TabBarItems != null, "the summary tab");
+			await app.OnUiAsync(() => details.SwitchTabCommand.Execute("Summary"));
+			await app.WaitUntilAsync(() => details.Items?.FirstOrDefault() is GameSummaryScoreViewItem s && s.Score == $"{us} - {them}"
+				&& s.GameStatus == status.EventGameStatusToString(), $"the {status} score");
+		}
+		Assert.Equal("completed", ServerJson.S((JsonObject)server.Store.Where("events", "teamId", session.TeamId).First()["gameDetails"], "status"));
+
+		await TapAsync(app, details.TabBarItems, AppResources.Edit);
+		var edit = await GameFormAsync(app);
+		await app.OnUiAsync(() =>
+		{
+			edit.IsHome = false;
+			edit.EditGameCommand.Execute(null);
+		});
+		await app.WaitUntilAsync(() => details.Items?.OfType<EventHeaderViewItem>().FirstOrDefault()?.Title == "Tigers U12 at Owls", "the edited game");
+		await TapAsync(app, details.TabBarItems, AppResources.Edit);
+		edit = await GameFormAsync(app);
+		app.Answer(AppResources.Delete);
+		await app.OnUiAsync(() => edit.DeleteGame(edit.DeleteGameViewItem));
+		await app.WaitUntilAsync(() => !server.Store.Where("events", "teamId", session.TeamId).Any(), "the game deleted");
+		await app.WaitForPageAsync<SchedulesPage>();
 	}
 
 	[Fact]
