@@ -122,16 +122,18 @@ public static class RosterRoutes
 		g.MapGet("/ngin/v2/rostering_personas/{id}", (string id) => J.OrNotFound(store.Find("personas", id), persona =>
 		{
 			var listeners = store.Where("persona_listenees", "personaId", id).ToList();
+			// A household member (type other) is owned by its account's own persona; any other persona owns itself.
+			var owner = (J.Eq(persona, "type", "other") ? store.Where("personas", "userId", J.S(persona, "userId")).FirstOrDefault(p => J.Eq(p, "type", "self")) : null) ?? persona;
 			return J.Wrap(new JsonObject
 			{
 				["id"] = persona["id"]!.DeepClone(),
-				["ownerPersonaId"] = persona["id"]!.DeepClone(),
-				["ownerFullName"] = FullName(persona),
-				["ownerPrimaryEmail"] = PrimaryEmail(persona),
-				["ownerPhoneNumbers"] = J.Get(persona, "phoneNumbers")?.DeepClone() ?? new JsonArray(),
-				["ownerProfileImages"] = J.Get(persona, "profileImages")?.DeepClone() ?? new JsonArray(),
+				["ownerPersonaId"] = owner["id"]!.DeepClone(),
+				["ownerFullName"] = FullName(owner),
+				["ownerPrimaryEmail"] = PrimaryEmail(owner),
+				["ownerPhoneNumbers"] = J.Get(owner, "phoneNumbers")?.DeepClone() ?? new JsonArray(),
+				["ownerProfileImages"] = J.Get(owner, "profileImages")?.DeepClone() ?? new JsonArray(),
 				["showContactInformation"] = true,
-				["guardians"] = J.Arr(listeners.Where(l => J.Eq(l, "status", "accepted")).Select(l => (JsonNode)new JsonObject
+				["guardians"] = J.Arr(listeners.Where(l => J.Eq(l, "status", "active")).Select(l => (JsonNode)new JsonObject
 				{
 					["primaryEmail"] = J.S(l, "listeneeEmailAddress"),
 					["phoneNumbers"] = J.Get(J.Get(l, "user") as JsonObject, "phoneNumbers")?.DeepClone() ?? new JsonArray(),
@@ -159,7 +161,7 @@ public static class RosterRoutes
 			.Where(p => J.Q(c, "type") is not { } type || J.Eq(p, "type", type)).Select(p => PersonaView(store, p))));
 		g.MapGet("/personas/{id}", (string id) => J.OrNotFound(store.Find("personas", id), p => J.Wrap(PersonaView(store, p))));
 		g.MapGet("/users/{id}/personas", (string id, HttpContext c) => J.WrapList(store.Where("personas", "userId", id)
-			.Concat(J.Q(c, "include_listeners") != "1" ? [] : store.All("persona_listenees").Where(l => J.Eq(l, "status", "accepted") && J.S(J.Get(l, "user") as JsonObject, "id") == id)
+			.Concat(J.Q(c, "include_listeners") != "1" ? [] : store.All("persona_listenees").Where(l => J.Eq(l, "status", "active") && J.S(J.Get(l, "user") as JsonObject, "id") == id)
 				.Select(l => store.Find("personas", J.S(l, "personaId"))).OfType<JsonObject>().Distinct())
 			.Select(p => PersonaView(store, p))));
 
@@ -198,7 +200,7 @@ public static class RosterRoutes
 				["personaId"] = J.Num(personaId),
 				["listeneeEmailAddress"] = email,
 				["emailAddress"] = new JsonObject { ["address"] = email },
-				["status"] = guardian is null ? "pending" : "accepted",
+				["status"] = guardian is null ? "pending" : "active",
 				["user"] = guardian is null ? null : new JsonObject { ["id"] = guardian["id"]!.DeepClone(), ["firstLastName"] = FullName(guardian), ["emailAddresses"] = new JsonArray(new JsonObject { ["address"] = email }) },
 				["invitesSent"] = 1,
 			}));

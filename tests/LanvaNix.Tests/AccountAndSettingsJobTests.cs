@@ -221,7 +221,7 @@ public class AccountAndSettingsJobTests : IClassFixture<ServerFixture>
 		Assert.Equal(Colors.Red, picker.SelectedColor);
 	}
 
-	// A dependant whose guardian is the signed-in user (an accepted persona_listenees link); its persona id.
+	// A dependant whose guardian is the signed-in user (an active persona_listenees link); its persona id.
 	string Dependant(Session session)
 	{
 		var persona = server.Store.Add("personas", new JsonObject
@@ -233,7 +233,7 @@ public class AccountAndSettingsJobTests : IClassFixture<ServerFixture>
 		var id = J.S(persona, "id");
 		server.Store.Add("persona_listenees", new JsonObject
 		{
-			["personaId"] = persona["id"]!.DeepClone(), ["listeneeEmailAddress"] = session.Email, ["status"] = "accepted",
+			["personaId"] = persona["id"]!.DeepClone(), ["listeneeEmailAddress"] = session.Email, ["status"] = "active",
 			["user"] = new JsonObject { ["id"] = J.Num(session.UserId), ["firstLastName"] = "Ana Lee" },
 		});
 		return id;
