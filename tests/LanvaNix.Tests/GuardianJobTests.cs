@@ -35,6 +35,9 @@ public class GuardianJobTests : IClassFixture<ServerFixture>
 
 		await app.OnUiAsync(() => details.TabBarItems.ActionItems.Single(i => i.ActionItemTitle == AppResources.Guardian).ActionItemCommand.Execute(null));
 		var add = await app.ViewModelAsync<AddAGuardianPage, AddAGuardianViewModel>();
+		await app.OnUiAsync(() => { add.EmailAddressViewItem.Value = "gran@family"; add.SendInviteCommand.Execute(null); });
+		await app.WaitUntilAsync(() => add.EmailAddressViewItem.ShowMessageError, "the invalid email's message");
+		Assert.Empty(server.Store.Where("persona_listenees", "personaId", childId));
 		await app.OnUiAsync(() => { add.EmailAddressViewItem.Value = "gran@family.org"; add.SendInviteCommand.Execute(null); });
 
 		await app.WaitForPageAsync<RosterMemberDetailsPage>();
