@@ -105,6 +105,13 @@ public static class RosterRoutes
 				(body["firstName"], body["lastName"]) = (name.Trim().Split(' ', 2)[0], name.Trim().Split(' ', 2).ElementAtOrDefault(1) ?? "");
 			if (body["invitation"] is JsonObject inv && member["invitation"] is JsonObject had)
 				body["invitation"] = Store.Merge(had.DeepClone().AsObject(), inv);
+			// An uploaded photo's key (sent as value) becomes the member's headshot.
+			if (J.S(body, "value") is { } value && store.Where("files", "key", Uri.UnescapeDataString(value)).FirstOrDefault() is { } file)
+			{
+				var url = ApiServerHost.FileUrl(c, J.S(file, "key"));
+				body.Remove("value");
+				body["headshot"] = new JsonObject { ["imageUrls"] = new JsonObject { ["large"] = url, ["medium"] = url, ["small"] = url, ["thumb"] = url } };
+			}
 			return J.Wrap(Store.Merge(member, body));
 		});
 

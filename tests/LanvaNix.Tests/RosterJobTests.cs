@@ -15,6 +15,7 @@ using LanvaNix.Services;
 using LanvaNix.Services.Models;
 using LanvaNix.Tests.Support;
 using Microsoft.Maui.Controls;
+using Microsoft.Maui.Platform;
 
 namespace LanvaNix.Tests;
 
@@ -83,6 +84,86 @@ public class RosterJobTests : IClassFixture<ServerFixture>
 		Assert.Contains($"[mail] {email}: ", console);
 	}
 
+	[Fact]
+	public async Task D3_a_player_is_added_and_edited_through_the_member_page_and_the_roster_shows_it()
+	{
+		using var session = await Session.CoachAsync(server);
+		var app = session.App;
+		SeedPositions(session.TeamId);
+		var roster = await OpenRosterAsync(session);
+
+		app.Answer(AppResources.Player);
+		await app.OnUiAsync(() => roster.TabBarItems.ActionItems.Last().ActionItemCommand.Execute(null));
+		var input = await InputAsync(app, (AppResources.FirstName, "Eli"), (AppResources.LastName, "Park"), (AppResources.Email, "eli@example.com"), (AppResources.JerseyNumber, "9"));
+		await app.OnUiAsync(() => input.GetandOpenPositionsCommand.Execute(null));
+		await app.WaitUntilAsync(() => input.Positions.Count == 2, "the sport's positions");
+		await app.OnUiAsync(() =>
+		{
+			input.PositonSelectedCommand.Execute(input.Positions.Single(p => p.ItemTitle == "Goalkeeper"));
+			input.GenderSelectedCommand.Execute(input.Genders.Single(g => g.ItemTitle == "Female"));
+			input.SaveProfileCommand.Execute(null);
+		});
+		await app.WaitUntilAsync(() => Cell(roster, "Eli Park")?.SecondaryText == "#9 - GK", "the new player in the roster");
+		var stored = server.Store.Where("roster_personas", "rosterId", session.TeamId).Single(m => J.Eq(m, "name", "Eli Park"));
+		Assert.Equal(("9", "[\"GK\"]", "Female", "eli@example.com"), (J.S(stored, "jerseyNumber"), stored["positions"]?.ToJsonString(),
+			J.S(stored["extendedAttributes"]?[0] as JsonObject, "value"), J.S(stored["invitation"] as JsonObject, "emailAddress")));
+
+		var details = await OpenDetailsAsync(session, roster, "Eli Park");
+		await app.OnUiAsync(() => details.TabBarItems.ActionItems.Single(a => a.ActionItemTitle == AppResources.Edit).ActionItemCommand.Execute(null));
+		input = await InputAsync(app, (AppResources.LastName, "Parker"), (AppResources.JerseyNumber, "10"));
+		await app.OnUiAsync(() => input.SaveProfileCommand.Execute(null));
+		await app.WaitUntilAsync(() => details.Items?.OfType<AvatarNavigationModel>().FirstOrDefault()?.SubLabel == "Eli Parker"
+			&& details.Items.OfType<InformationCellModel>().Any(i => i.Title == AppResources.JerseyNumber && i.Information == "10"), "the edited details");
+		await app.OnUiAsync(() => details.TabBarItems.ActionItems.Single(a => a.ActionItemTitle == AppResources.Edit).ActionItemCommand.Execute(null));
+		input = await InputAsync(app);
+		Assert.Equal(["Eli", "Parker", "10"], input.Items.OfType<EditFieldModel>().Select(f => f.EditableText));
+		await app.OnUiAsync(() => input.Items.OfType<AvatarNavigationModel>().First().NavigateToBackCommand.Execute(null));
+		await app.WaitForPageAsync<RosterMemberDetailsPage>();
+		Assert.Equal(("Eli Parker", "10", "[\"GK\"]"), (J.S(stored, "name"), J.S(stored, "jerseyNumber"), stored["positions"]?.ToJsonString()));
+
+		var photo = Path.Combine(Path.GetTempPath(), $"member-{Guid.NewGuid():N}.jpg");
+		File.WriteAllBytes(photo, [0xFF, 0xD8, 0xFF, 0xD9]);
+		DevicePicks.EnqueueFile(photo);
+		app.Answer(AppResources.ChooseFromLibrary);
+		await app.OnUiAsync(() => details.Items.OfType<AvatarNavigationModel>().First().Avatar.UpdateAvatarCommand.Execute(null));
+		await app.WaitUntilAsync(() => J.S(J.Get(stored, "headshot") as JsonObject, "imageUrls") is not null, "the photo in the backend");
+		Assert.EndsWith(Path.GetFileName(photo), J.S(stored["headshot"]["imageUrls"] as JsonObject, "large"));
+		Assert.Equal(photo, details.Items.OfType<AvatarNavigationModel>().First().Avatar.ImageUrl);
+
+		await app.OnUiAsync(() => details.Items.OfType<AvatarNavigationModel>().First().NavigateToBackCommand.Execute(null));
+		await app.WaitUntilAsync(() => Cell(roster, "Eli Parker")?.SecondaryText == "#10 - GK", "the edited player in the roster");
+	}
+
+	[Fact]
+	public async Task D3_a_staff_member_is_added_as_team_manager_and_the_flag_is_turned_off_on_the_details_page()
+	{
+		using var session = await Session.CoachAsync(server);
+		var app = session.App;
+		var roster = await OpenRosterAsync(session);
+
+		app.Answer(AppResources.Staff);
+		await app.OnUiAsync(() => roster.TabBarItems.ActionItems.Last().ActionItemCommand.Execute(null));
+		var input = await InputAsync(app, (AppResources.FirstName, "Gus"), (AppResources.LastName, "Hale"), (AppResources.Email, "gus@example.com"), (AppResources.StaffRole, "Trainer"));
+		await app.OnUiAsync(() =>
+		{
+			input.Items.OfType<TeamManagerToggleViewItem>().Single().Command.Execute(null);
+			input.SaveProfileCommand.Execute(null);
+		});
+		await app.WaitUntilAsync(() => server.Store.Where("roster_personas", "rosterId", session.TeamId).Any(m => J.Eq(m, "name", "Gus Hale")), "the new staff member in the backend");
+		var stored = server.Store.Where("roster_personas", "rosterId", session.TeamId).Single(m => J.Eq(m, "name", "Gus Hale"));
+		Assert.Equal(("staff", "admin"), (J.S(stored, "rosterRole"), J.S(stored, "teamPermission")));
+
+		var page = await app.WaitForPageAsync<RosterPage>();
+		await app.OnUiAsync(() => page.FindByName<Button>("staffBtn").SendClicked());
+		await app.WaitUntilAsync(() => Cell(roster, "Gus Hale")?.SecondaryText == "Trainer", "the staff member in the roster");
+		var details = await OpenDetailsAsync(session, roster, "Gus Hale");
+		var toggle = details.Items.OfType<TeamManagerToggleViewItem>().Single();
+		Assert.True(toggle.Active);
+		await app.OnUiAsync(() => toggle.Command.Execute(null));
+		await app.WaitUntilAsync(() => J.S(stored, "teamPermission") == "", "the flag off in the backend");
+		await app.WaitUntilAsync(() => details.RosterMemberPersona?.TeamPermission == "" && details.RosterMemberPersona.PersonaId.ToString() == J.S(stored, "personaId"), "the member's role");
+	}
+
 	static Task<RosterPersona> AddMemberAsync(Session session, string name, string role, string jersey = null, string email = null) =>
 		session.App.Get<RosterService>().AddRosteredPersonaAsync(new RosteringPersonaRequest
 		{
@@ -126,6 +207,30 @@ public class RosterJobTests : IClassFixture<ServerFixture>
 			["results"] = new JsonArray(new JsonObject { ["values"] = new JsonObject { ["goals"] = 2 }, ["event"] = new JsonObject { ["startDateTime"] = "2026-04-04T10:00:00Z" },
 				["opponentTeam"] = new JsonObject { ["abbrev"] = "LIO" } }) });
 	}
+
+	// The member page that the roster's Add or the details page's Edit opens, once loaded, with what the user types into its fields.
+	static async Task<RosterMemberInputViewModel> InputAsync(AppHost app, params (string Field, string Text)[] typed)
+	{
+		await app.WaitUntilAsync(async () => await app.CurrentPageAsync() is RosterMemberInputPage, "the member page");
+		var input = await app.ViewModelAsync<RosterMemberInputPage, RosterMemberInputViewModel>();
+		await app.WaitUntilAsync(() => input.Items?.OfType<BottomSheetPickerModel>().Any(p => p.Title == AppResources.Gender) == true, "the member page's fields");
+		foreach (var (field, text) in typed)
+			input.Items.OfType<EditFieldModel>().Single(f => f.EditFieldTitle == field).EditableText = text;
+		return input;
+	}
+
+	// The team's sport and its positions, as the backend's reference data holds them.
+	void SeedPositions(string teamId)
+	{
+		var sportId = 800 + int.Parse(teamId);
+		server.Store.Add("sports", new JsonObject { ["id"] = sportId, ["key"] = $"sport{sportId}", ["name"] = "Soccer" });
+		server.Store.Find("teams", teamId)["sport"] = $"sport{sportId}";
+		foreach (var (name, abbrev) in new[] { ("Goalkeeper", "GK"), ("Forward", "FW") })
+			server.Store.Add("positions", new JsonObject { ["sportId"] = sportId, ["name"] = name, ["abbrev"] = abbrev });
+	}
+
+	static RosterActiveMemberItem Cell(RosterViewModel roster, string name) =>
+		roster.Items?.ToList().OfType<RosterActiveMemberItem>().FirstOrDefault(i => i.PrimaryText == name);
 
 	static string Names(RosterViewModel roster) =>
 		string.Join(",", roster.Items?.ToList().OfType<RosterActiveMemberItem>().Select(i => i.PrimaryText) ?? []);

@@ -523,7 +523,7 @@ public partial class RosterMemberInputViewModel : BaseViewModel
         ExecuteTaskWithLoading(async () =>
         {
             await UpdateOrAddRosterMember();
-            Navigation.NavigateBack();
+            Navigation.NavigateBack(RosterMemberDetailQueryProperty.Create(rosterPersona: EditingPersona));
         });
     }
 
@@ -550,6 +550,7 @@ public partial class RosterMemberInputViewModel : BaseViewModel
         if (IsEditProfile)
         {
             var updatedPersona = await RosterService.UpdateRosteringPersonaByIdAsync(EditingPersona.Id, request);
+            EditingPersona = updatedPersona;
             WeakReferenceMessenger.Default.Send(new RosterMemberUpdateItemMessage(updatedPersona));
         }
         else

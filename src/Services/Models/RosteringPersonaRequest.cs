@@ -3,6 +3,9 @@ using System.Collections.Generic;
 
 namespace LanvaNix.Services.Models
 {
+	// Refit sends a body as its declared type: these let the roster persona's or the avatar request's own members travel.
+	[System.Text.Json.Serialization.JsonDerivedType(typeof(RosterPersona))]
+	[System.Text.Json.Serialization.JsonDerivedType(typeof(UpdateRosterAvatarImageRequest))]
 	public class RosteringPersonaRequest
 	{
 		public string JerseyNumber { get; set; }
