@@ -158,10 +158,61 @@ public class RosterJobTests : IClassFixture<ServerFixture>
 		await app.WaitUntilAsync(() => Cell(roster, "Gus Hale")?.SecondaryText == "Trainer", "the staff member in the roster");
 		var details = await OpenDetailsAsync(session, roster, "Gus Hale");
 		var toggle = details.Items.OfType<TeamManagerToggleViewItem>().Single();
+		var personaId = J.S(stored, "personaId");
 		Assert.True(toggle.Active);
 		await app.OnUiAsync(() => toggle.Command.Execute(null));
 		await app.WaitUntilAsync(() => J.S(stored, "teamPermission") == "", "the flag off in the backend");
-		await app.WaitUntilAsync(() => details.RosterMemberPersona?.TeamPermission == "" && details.RosterMemberPersona.PersonaId.ToString() == J.S(stored, "personaId"), "the member's role");
+		await app.WaitUntilAsync(() => details.RosterMemberPersona?.TeamPermission == "", "the member's role");
+		Assert.Equal((personaId, personaId), (J.S(stored, "personaId"), details.RosterMemberPersona.PersonaId.ToString()));
+	}
+
+	[Fact]
+	public async Task D4_a_member_removed_from_the_details_page_is_gone_from_the_backend_and_the_roster()
+	{
+		using var session = await Session.CoachAsync(server);
+		var app = session.App;
+		var ben = await AddMemberAsync(session, "Ben Young", "player", "7", await Session.CreateAccountAsync(server, "Ben", "Young"));
+		await AddMemberAsync(session, "Cara Diaz", "player", "12", await Session.CreateAccountAsync(server, "Cara", "Diaz"));
+		var roster = await OpenRosterAsync(session);
+		var details = await OpenDetailsAsync(session, roster, "Ben Young");
+
+		app.Answer(AppResources.Remove);
+		await app.OnUiAsync(() => details.TabBarItems.ActionItems.Single(a => a.ActionItemTitle == AppResources.Remove).ActionItemCommand.Execute(null));
+		await app.WaitForPageAsync<RosterPage>();
+		await app.WaitUntilAsync(() => server.Store.Find("roster_personas", ben.Id) is null, "the member gone from the backend");
+		await app.WaitUntilAsync(() => Names(roster) == "Cara Diaz", "the member gone from the roster");
+	}
+
+	[Fact]
+	public async Task D5_members_are_invited_and_reinvited_by_email_from_the_roster_and_the_details_page()
+	{
+		using var session = await Session.CoachAsync(server);
+		var app = session.App;
+		var dan = server.Store.Find("roster_personas", (await AddMemberAsync(session, "Dan Cole", "player", "5")).Id);
+		var eve = server.Store.Find("roster_personas", (await AddMemberAsync(session, "Eve Holt", "player", "6", "eve@example.com")).Id);
+		var roster = await OpenRosterAsync(session);
+		await app.WaitUntilAsync(() => Cell(roster, "Dan Cole") is RosterMemberMissingEmailItem, "the member missing an email");
+
+		app.Answer("dan@example.com");
+		await app.OnUiAsync(() => ((RosterMemberMissingEmailItem)Cell(roster, "Dan Cole")).OnAddEmailClickCommand.Execute(null));
+		await app.WaitUntilAsync(() => (Cell(roster, "Dan Cole") as RosterPendingMemberItem)?.EmailAddress == "dan@example.com", "the invited member's email");
+		app.Answer("dan.cole@example.com");
+		await app.OnUiAsync(() => ((RosterPendingMemberItem)Cell(roster, "Dan Cole")).OnEditEmailClickCommand.Execute(null));
+		await app.WaitUntilAsync(() => (Cell(roster, "Dan Cole") as RosterPendingMemberItem)?.EmailAddress == "dan.cole@example.com", "the changed email");
+		await app.OnUiAsync(() => ((RosterPendingMemberItem)Cell(roster, "Dan Cole")).OnResendInviteClickCommand.Execute(null));
+		await app.WaitUntilAsync(() => dan["invitation"]?["remindedAt"] is not null, "the reminder in the backend");
+		Assert.Equal(("dan.cole@example.com", "3"), (J.S(dan["invitation"] as JsonObject, "emailAddress"), J.S(dan["invitation"] as JsonObject, "sentCount")));
+
+		var details = await OpenDetailsAsync(session, roster, "Eve Holt");
+		var pending = details.Items.OfType<RosterPendingMemberItem>().Single();
+		Assert.Equal("eve@example.com", pending.EmailAddress);
+		app.Answer("eve.holt@example.com");
+		await app.OnUiAsync(() => pending.OnEditEmailClickCommand.Execute(null));
+		await app.WaitUntilAsync(() => details.Items.OfType<RosterPendingMemberItem>().Single().EmailAddress == "eve.holt@example.com", "the changed email on the details page");
+		await app.OnUiAsync(() => pending.OnResendInviteClickCommand.Execute(null));
+		await app.WaitUntilAsync(() => eve["invitation"]?["remindedAt"] is not null, "the reminder in the backend");
+		Assert.Equal(("eve.holt@example.com", "2"), (J.S(eve["invitation"] as JsonObject, "emailAddress"), J.S(eve["invitation"] as JsonObject, "sentCount")));
+		Assert.Equal(2, app.AlertsShown.Count(a => a.Contains(AppResources.InviteSentSuccesfully)));
 	}
 
 	static Task<RosterPersona> AddMemberAsync(Session session, string name, string role, string jersey = null, string email = null) =>

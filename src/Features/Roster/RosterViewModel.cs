@@ -251,7 +251,7 @@ public partial class RosterViewModel : BaseViewModel,
             LinkTitle = AppResources.AddEmail,
             SecondaryText = personaViewItemRecord?.SecondaryText,
             OnCellClickCommand = personaViewItemRecord?.OnCellClickedCommand,
-            OnAddEmailClickCommand = personaViewItemRecord?.OnEditEmailCommand
+            OnAddEmailClickCommand = new Command(() => EditEmail(personaViewItemRecord?.RosterPersona, isAddingEmail: true))
         };
 
         return viewItem;
@@ -300,7 +300,7 @@ public partial class RosterViewModel : BaseViewModel,
         {
             Items.RemoveAt(itemIndex);
             var personaViewItemRecord = GetRosterPersonaViewItemRecord(persona);
-            Items?.Insert(itemIndex, GetRosterPendingMemberViewItem(personaViewItemRecord));
+            Items?.Insert(itemIndex, GetRosterPendingMemberViewItem(personaViewItemRecord with { Email = prompt }));
         }
         else
         {
