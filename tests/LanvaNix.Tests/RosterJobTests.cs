@@ -90,7 +90,7 @@ public class RosterJobTests : IClassFixture<ServerFixture>
 		using var session = await Session.CoachAsync(server);
 		var app = session.App;
 		SeedPositions(session.TeamId);
-		var roster = await OpenRosterAsync(session);
+		var roster = await OpenRosterAsync(session, withTeamInfo: true);
 
 		app.Answer(AppResources.Player);
 		await app.OnUiAsync(() => roster.TabBarItems.ActionItems.Last().ActionItemCommand.Execute(null));
@@ -139,7 +139,7 @@ public class RosterJobTests : IClassFixture<ServerFixture>
 	{
 		using var session = await Session.CoachAsync(server);
 		var app = session.App;
-		var roster = await OpenRosterAsync(session);
+		var roster = await OpenRosterAsync(session, withTeamInfo: true);
 
 		app.Answer(AppResources.Staff);
 		await app.OnUiAsync(() => roster.TabBarItems.ActionItems.Last().ActionItemCommand.Execute(null));
@@ -270,12 +270,11 @@ public class RosterJobTests : IClassFixture<ServerFixture>
 		return input;
 	}
 
-	// The team's sport and its positions, as the backend's reference data holds them.
+	// The team's sport (read through the team's info) and its positions, as the backend's reference data holds them.
 	void SeedPositions(string teamId)
 	{
 		var sportId = 800 + int.Parse(teamId);
-		server.Store.Add("sports", new JsonObject { ["id"] = sportId, ["key"] = $"sport{sportId}", ["name"] = "Soccer" });
-		server.Store.Find("teams", teamId)["sport"] = $"sport{sportId}";
+		server.Store.Find("teams", teamId)["sportId"] = sportId;
 		foreach (var (name, abbrev) in new[] { ("Goalkeeper", "GK"), ("Forward", "FW") })
 			server.Store.Add("positions", new JsonObject { ["sportId"] = sportId, ["name"] = name, ["abbrev"] = abbrev });
 	}
