@@ -37,7 +37,7 @@ public class TeamJobTests : IClassFixture<ServerFixture>
 	{
 		foreach (var (key, name) in new[] { ("soccer", "Soccer"), ("hockey", "Hockey") })
 			if (!server.Store.Where("sports", "sportKey", key).Any())
-				server.Store.Add("sports", new JsonObject { ["sportKey"] = key, ["name"] = name });
+				server.Store.Add("sports", new JsonObject { ["key"] = key, ["sportKey"] = key, ["name"] = name });
 	}
 
 	string PersonaOf(Session session) => ServerJson.S(server.Store.Where("personas", "userId", session.UserId).Single(), "id");
