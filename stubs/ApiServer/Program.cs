@@ -275,8 +275,7 @@ public static class ApiServerHost
 		{
 			using var data = new MemoryStream();
 			await c.Request.Body.CopyToAsync(data);
-			store.All("files").RemoveAll(f => J.S(f, "key") == key);
-			store.Add("files", new JsonObject { ["key"] = key, ["contentType"] = c.Request.ContentType ?? "application/octet-stream", ["data"] = Convert.ToBase64String(data.ToArray()) });
+			KeepFile(store, key, c.Request.ContentType ?? "application/octet-stream", Convert.ToBase64String(data.ToArray()));
 			return Results.Ok();
 		});
 
@@ -287,6 +286,13 @@ public static class ApiServerHost
 			var file = store.Where("files", "key", key).FirstOrDefault();
 			return file is null ? Results.NotFound() : Results.Bytes(Convert.FromBase64String(J.S(file, "data")), J.S(file, "contentType"));
 		});
+	}
+
+	/// <summary>Keeps a file (its bytes in base64) under its key, in place of one kept there before.</summary>
+	public static void KeepFile(Store store, string key, string contentType, string data)
+	{
+		store.All("files").RemoveAll(f => J.S(f, "key") == key);
+		store.Add("files", new JsonObject { ["key"] = key, ["contentType"] = contentType, ["data"] = data });
 	}
 
 	/// <summary>The address a client can PUT a file to and read it back from.</summary>

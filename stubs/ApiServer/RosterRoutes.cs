@@ -182,8 +182,7 @@ public static class RosterRoutes
 			{
 				// The image is kept as a file and shown as the persona's profile image.
 				var key = $"personas/{id}/{J.S(image, "fileName")}";
-				store.All("files").RemoveAll(f => J.S(f, "key") == key);
-				store.Add("files", new JsonObject { ["key"] = key, ["contentType"] = J.S(image, "fileType"), ["data"] = data });
+				ApiServerHost.KeepFile(store, key, J.S(image, "fileType"), data);
 				body.Remove("profileImageRequest");
 				body["profileImages"] = new JsonArray(new JsonObject { ["imageType"] = "crop", ["url"] = ApiServerHost.FileUrl(c, key) });
 			}

@@ -229,7 +229,9 @@ public class RosterJobTests : IClassFixture<ServerFixture>
 		var team = await teams.GetTeamByIdAsync(session.TeamId, true);
 		var info = withTeamInfo ? await teams.TeamInfoAsync(team.OriginatorId, true) : null;
 		await session.App.GoToAsync(Routes.Instance.TeamRosterRoute, RosterQueryProperty.Create(team, info));
-		return await session.App.ViewModelAsync<RosterPage, RosterViewModel>();
+		var roster = await session.App.ViewModelAsync<RosterPage, RosterViewModel>();
+		await session.App.WaitUntilAsync(() => roster.TabBarItems != null, "the roster's tab bar");
+		return roster;
 	}
 
 	// A tap on the member's cell in the roster opens the member's details.

@@ -16,12 +16,6 @@ namespace Microsoft.Maui.Platform
 		// The colour that the next colour picker returns.
 		public static void EnqueueColor(UIColor color) => colors.Enqueue(color);
 
-		public static void Clear()
-		{
-			files.Clear();
-			colors.Clear();
-		}
-
 		internal static string NextFile() => files.TryDequeue(out var path) ? path : null;
 
 		internal static UIColor NextColor() => colors.TryDequeue(out var color) ? color : null;
