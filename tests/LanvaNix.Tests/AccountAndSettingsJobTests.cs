@@ -155,10 +155,13 @@ public class AccountAndSettingsJobTests : IClassFixture<ServerFixture>
 
 		await TapAsync(app, developer.DeveloperModeSettings, "Test Home Page");
 		var home = await app.ViewModelAsync<HomePage, HomeViewModel>();
+		var title = (Label)((VerticalStackLayout)(await app.WaitForPageAsync<HomePage>()).Content).Children[0];
 		await app.OnUiAsync(() => home.SwitchCultureCommand.Execute(null));
 		Assert.Equal("es", AppResources.Culture.TwoLetterISOLanguageName);
+		await app.WaitUntilAsync(() => title.Text == "Inicio", "the Spanish title");
 		await app.OnUiAsync(() => home.SwitchCultureCommand.Execute(null));
 		Assert.Equal("en", AppResources.Culture.TwoLetterISOLanguageName);
+		await app.WaitUntilAsync(() => title.Text == "Home", "the English title");
 
 		await app.OnUiAsync(() => home.ShowAndCopyFirebaseTokenCommand.ExecuteAsync(null));
 		Assert.StartsWith("Firebase", await Clipboard.Default.GetTextAsync());

@@ -1,3 +1,5 @@
+using System.Collections;
+using System.Globalization;
 using System.Reflection;
 using System.Text.RegularExpressions;
 using LanvaNix.Resources.Strings;
@@ -25,6 +27,21 @@ public class AppResourcesTests
 	{
 		Assert.Equal(AppResources.ActivePlayers, LocalizationResourceManager.Instance["ActivePlayers"]);
 		Assert.Equal("Active Players", AppResources.ActivePlayers);
+	}
+
+	// The Spanish strings (the es satellite assembly that ships with the app) hold every key of the neutral file, with its placeholders.
+	[Fact]
+	public void The_Spanish_strings_hold_every_key_with_the_same_placeholders()
+	{
+		Dictionary<string, string> Strings(CultureInfo culture) => AppResources.ResourceManager.GetResourceSet(culture, true, false)
+			.Cast<DictionaryEntry>().ToDictionary(e => (string)e.Key, e => (string)e.Value);
+		static string Placeholders(string value) => string.Join(" ", Regex.Matches(value, @"\{\d+[^}]*\}").Select(m => m.Value).Order());
+
+		var neutral = Strings(CultureInfo.InvariantCulture);
+		var spanish = Strings(new CultureInfo("es"));
+		Assert.True(neutral.Count > 400);
+		Assert.Empty(neutral.Where(e => !spanish.TryGetValue(e.Key, out var value) || Placeholders(value) != Placeholders(e.Value)).Select(e => e.Key));
+		Assert.Equal("Inicio", spanish["HomeTitle"]);
 	}
 
 	// Every string.Format in src/ whose format is a resource (AppResources.X, AppResourceManager["X"], nameof(AppResources.X),
