@@ -72,7 +72,7 @@ namespace LanvaNix.Features
         {
             if (!string.IsNullOrWhiteSpace(MediaViewItem?.ShareableLink))
             {
-                ShareUtil.ShareTeam(MediaViewItem?.ShareableLink);
+                ShareUtil.ShareText(MediaViewItem?.ShareableLink);
             }
         }
 

@@ -211,6 +211,23 @@ public class AccountAndSettingsJobTests : IClassFixture<ServerFixture>
 		await app.WaitUntilAsync(() => page.Items.Count == 2, "the two teams again");
 		var shown = page.Items.OfType<TeamSettingItem>().Single(i => i.TeamId == lions);
 		Assert.Equal((false, true, false), (shown.GameEventNotifications, shown.GameEventReminders, shown.MediaNotifications));
+
+		// Logged out and signed in again: each team once, read again for the new session.
+		await app.GoToAsync("..");
+		await app.WaitForPageAsync<SettingsPage>();
+		app.Answer(AppResources.LogOut);
+		await TapAsync(app, settings.Items, AppResources.LogOut);
+		await app.WaitForLocationAsync("//login");
+		await app.Get<AuthenticationService>().AuthenticateUserAsync(session.Email, Session.Password);
+		await app.WaitForLocationAsync("//home/team");
+		settings = await OpenSettingsAsync(app);
+		await TapAsync(app, settings.Items, AppResources.TeamNotification);
+		page = await app.ViewModelAsync<TeamNotificationsPage, TeamNotificationsViewModel>();
+		await app.WaitUntilAsync(() => page.Items.OfType<TeamSettingItem>().Any(i => i.TeamId == lions && i != shown), "the teams read again");
+		await app.IdleAsync();
+		Assert.Equal(2, page.Items.Count);
+		shown = page.Items.OfType<TeamSettingItem>().Single(i => i.TeamId == lions);
+		Assert.Equal((false, true, false), (shown.GameEventNotifications, shown.GameEventReminders, shown.MediaNotifications));
 	}
 
 	[Fact]
@@ -311,7 +328,15 @@ public class AccountAndSettingsJobTests : IClassFixture<ServerFixture>
 		await app.OnUiAsync(() => guarded.GuardedAccountItems.OfType<AvatarNavigationModel>().Single().Avatar.UpdateAvatarCommand.Execute(null));
 		var dependant = server.Store.Find("personas", dependantId);
 		await app.WaitUntilAsync(() => J.Get(dependant, "profileImages") is JsonArray { Count: 1 }, "the member's image in the backend");
-		Assert.NotNull(guarded.GuardedAccountItems.OfType<AvatarNavigationModel>().Single().Avatar.ImageUrl);
+		var photo = guarded.GuardedAccountItems.OfType<AvatarNavigationModel>().Single().Avatar.ImageUrl;
+		Assert.NotNull(photo);
+
+		// The camera again, cancelled: the member's photo stays.
+		var sheets = app.AlertsShown.Count;
+		app.Answer(AppResources.Cancel);
+		await app.OnUiAsync(() => guarded.GuardedAccountItems.OfType<AvatarNavigationModel>().Single().Avatar.UpdateAvatarCommand.Execute(null));
+		await app.WaitUntilAsync(() => app.AlertsShown.Count > sheets && !guarded.IsBusy, "the cancelled pick");
+		Assert.Equal(photo, guarded.GuardedAccountItems.OfType<AvatarNavigationModel>().Single().Avatar.ImageUrl);
 	}
 
 	[Fact]

@@ -237,6 +237,10 @@ public class ChatAndMessageJobTests : IClassFixture<ServerFixture>
 		await app.OnUiAsync(() => chat.HideCommentCommand.Execute(null));
 		await app.WaitUntilAsync(() => Shown(chat).All(m => m.Content != "Who brings the balls?"), "the message hidden");
 		Assert.Equal([coach.Uuid], (await StoredMessagesAsync(coach.Tigers)).Single(m => m.Text == "Who brings the balls?").Hide.Keys);
+		// Opened again: the hidden message stays hidden.
+		chat = await OpenFromChatListAsync(app, "Tigers");
+		await app.WaitUntilAsync(() => Shown(chat).Any(m => m.Thumbnail != null), "the chat opened again");
+		Assert.DoesNotContain(Shown(chat), m => m.Content == "Who brings the balls?");
 
 		var photo = Shown(chat).Single();
 		var files = new[] { photo.Value.Attachments[0].FileUrl, photo.Value.Attachments[0].ThumbnailUrl };

@@ -313,7 +313,7 @@ public class StatsNewsAndGalleryJobTests : IClassFixture<ServerFixture>
 	[Fact]
 	public async Task L3_a_photo_full_screen_is_shared_and_saved_to_the_album()
 	{
-		var (session, gallery, _, _) = await GalleryWithMediaAsync();
+		var (session, gallery, photo, _) = await GalleryWithMediaAsync();
 		using var _ = session;
 		var app = session.App;
 		var view = await ViewAsync(app, gallery, MediaFormatType.Photo);
@@ -326,7 +326,7 @@ public class StatsNewsAndGalleryJobTests : IClassFixture<ServerFixture>
 		app.Answer(nameof(MediaOptions.Save));
 		var toast = await ConsoleAsync(app, () => view.EditMediaCommand.Execute(null), "[toast]");
 
-		Assert.StartsWith($" {AppResources.ShareTeam}: https://", shared);
+		Assert.Equal($" : {ServerJson.S(photo, "selfLocation")}", shared);
 		Assert.Equal(" Media Saved", toast);
 		Assert.Equal(saved + 1, Directory.GetFiles(album).Length);
 	}

@@ -140,9 +140,9 @@ public partial class ChatPageViewModel : BaseViewModel
             if (loadMore is not null)
                 MainThread.BeginInvokeOnMainThread(() => Chats.Remove(loadMore));
 
-            var previousChats = results.Items?.Select(CreateMessageViewItem).ToList().Cast<ViewItem>().ToList() ?? new();
+            var previousChats = results.Items?.Where(x => !IsHiddenMessage(x)).Select(CreateMessageViewItem).ToList().Cast<ViewItem>().ToList() ?? new();
 
-            if (previousChats.Count == PageSize)
+            if (results.Items?.Count == PageSize)
             {
                 previousChats.Insert(0, new LoadMoreViewItem());
             }

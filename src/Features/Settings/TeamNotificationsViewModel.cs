@@ -180,6 +180,8 @@ public partial class TeamNotificationsViewModel : BaseViewModel
     {
         User = null;
         SettingsRepo = null;
+        MainThread.BeginInvokeOnMainThread(Items.Clear);
+        Settings.Clear();
 
         SetNeedsPageLoad();
     }

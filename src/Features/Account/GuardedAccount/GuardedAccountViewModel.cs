@@ -126,7 +126,7 @@ namespace LanvaNix.Features.Account.GuardedAccount
                 Microsoft.Maui.Storage.FileResult? fileResult = null;
                 await MainThread.InvokeOnMainThreadAsync(async () => fileResult = await MediaSelectionUtil.GetSelectedMediaFileResultAsync(false));
 
-                if (fileResult is not null || avatar?.Avatar?.ImageUrl is not null || !string.IsNullOrWhiteSpace(fileResult?.FullPath))
+                if (fileResult is not null || !string.IsNullOrWhiteSpace(fileResult?.FullPath))
                 {
                     string? imagePath = fileResult?.FullPath;
 
