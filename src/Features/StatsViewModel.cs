@@ -148,8 +148,8 @@ public partial class StatsViewModel : BaseViewModel
         {
             var currentTeamStat = this.teamStats?.CurrentTeamStats?.FirstOrDefault(x => x.StatModuleId.Equals(statModule.Id));
             var opponentStat = this.teamStats?.OpponentStats?.FirstOrDefault(x => x.StatModuleId.Equals(statModule.Id));
-            if (!string.IsNullOrWhiteSpace(currentTeamStat?.Values?.FirstOrDefault().Key) ||
-                !string.IsNullOrWhiteSpace(currentTeamStat?.Values?.FirstOrDefault().Key))
+            if (!string.IsNullOrWhiteSpace(currentTeamStat?.Values?.FirstOrDefault().Key) &&
+                !string.IsNullOrWhiteSpace(opponentStat?.Values?.FirstOrDefault().Key))
             {
                 teamStatsItems.Add(new TeamStatsHeaderModel() { StatModuleTitle = statModule.ShortName });
 

@@ -252,11 +252,11 @@ public class RosterJobTests : IClassFixture<ServerFixture>
 		server.Store.Find("roster_personas", memberId)["originatorId"] = $"p{memberId}";
 		server.Store.Add("seasons", new JsonObject { ["teamId"] = teamId, ["current"] = true, ["seasonTeamId"] = 500, ["name"] = "2026",
 			["subseasons"] = new JsonArray(new JsonObject { ["id"] = 600, ["current"] = true, ["name"] = "Spring" }) });
-		server.Store.Add("stat_modules", new JsonObject { ["id"] = $"m{sportId}", ["sportId"] = sportId, ["shortName"] = "Soccer",
+		server.Store.Add("stat_modules", new JsonObject { ["id"] = sportId, ["sportId"] = sportId, ["shortName"] = "Soccer",
 			["statTypes"] = new JsonArray(new JsonObject { ["key"] = "goals", ["name"] = "Goals", ["abbrev"] = "G" }) });
-		server.Store.Add("player_stats", new JsonObject { ["teamId"] = 500, ["subseasonId"] = 600, ["statModuleId"] = $"m{sportId}", ["playerId"] = $"p{memberId}",
+		server.Store.Add("player_stats", new JsonObject { ["teamId"] = 500, ["subseasonId"] = 600, ["statModuleId"] = sportId, ["playerId"] = $"p{memberId}",
 			["values"] = new JsonObject { ["goals"] = 3 } });
-		server.Store.Add("game_player_stats", new JsonObject { ["playerId"] = $"p{memberId}", ["statModuleId"] = $"m{sportId}",
+		server.Store.Add("game_player_stats", new JsonObject { ["playerId"] = $"p{memberId}", ["statModuleId"] = sportId,
 			["results"] = new JsonArray(new JsonObject { ["values"] = new JsonObject { ["goals"] = 2 }, ["event"] = new JsonObject { ["startDateTime"] = "2026-04-04T10:00:00Z" },
 				["opponentTeam"] = new JsonObject { ["abbrev"] = "LIO" } }) });
 	}

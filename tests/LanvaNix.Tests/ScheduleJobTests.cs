@@ -423,9 +423,9 @@ public class ScheduleJobTests : IClassFixture<ServerFixture>
 	{
 		using var session = await Session.CoachAsync(server);
 		var app = session.App;
-		server.Store.Find("teams", session.TeamId)["orgDetails"] = new JsonObject { ["id"] = 7002, ["name"] = "Springfield FC" };
-		var venue = server.Store.Add("venues", new JsonObject { ["orgId"] = 7002, ["name"] = "Riverside Park", ["address"] = new JsonObject { ["street"] = "100 River Rd", ["city"] = "Springfield" } });
-		server.Store.Add("subvenues", new JsonObject { ["venueId"] = venue["id"]!.DeepClone(), ["name"] = "Field 2" });
+		var venue = server.ExampleSeed("venues", "40");
+		server.ExampleSeed("subvenues", "41");
+		server.Store.Find("teams", session.TeamId)["orgDetails"] = new JsonObject { ["id"] = venue["orgId"]!.DeepClone(), ["name"] = "Springfield FC" };
 		server.Store.Add("places", JsonNode.Parse("""{ "placeId": "place-g2", "name": "Lakeside Gym", "formattedAddress": "5 Lake St, Shelbyville", "geometry": { "location": { "lat": 40.1, "lng": -75.2 } } }""")!.AsObject());
 		await OpenAddAsync(session, AppResources.AddEvent);
 		var form = await EventFormAsync(app);
@@ -437,7 +437,7 @@ public class ScheduleJobTests : IClassFixture<ServerFixture>
 		await app.WaitUntilAsync(() => search.Subvenues?.Count == 1, "the sub-venues");
 		await app.OnUiAsync(() => search.Subvenues[0].SelectItemCommand.Execute(null));
 		await app.WaitForPageAsync<ManageEventPage>();
-		await app.WaitUntilAsync(() => (form.LocationName, form.LocationDetails) == ("Riverside Park", "Field 2"), "the venue on the form");
+		await app.WaitUntilAsync(() => (form.LocationName, form.LocationDetails, form.LocationAddress) == ("Riverside Park", "Field 2", "100 River Rd, Springfield"), "the venue on the form");
 
 		await app.OnUiAsync(() => form.SelectLocationCommand.Execute(null));
 		search = await app.ViewModelAsync<LocationSearchPage, LocationSearchViewModel>();

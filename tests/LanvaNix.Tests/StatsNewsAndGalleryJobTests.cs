@@ -70,30 +70,47 @@ public class StatsNewsAndGalleryJobTests : IClassFixture<ServerFixture>
 		_ => Enumerable.Empty<TeamDetailOptionItem>(),
 	});
 
+	// The Stats tile of a team of the example seed's sport, its players and the team with stats in the seed's soccer module
+	// (its id a number, as the backend sends ids); the page once it shows the players' stats.
+	async Task<(Session, StatsPage, StatsViewModel)> SoccerStatsAsync(string opponentStats)
+	{
+		var session = await CoachWithSeasonAsync("Stats");
+		server.Store.Find("teams", session.TeamId)["sportId"] = server.ExampleSeed("stat_modules", "30")["sportId"]!.DeepClone();
+		foreach (var (player, goals, assists) in new[] { (Player(session, "Ana", "Diaz", "7"), 3, 1), (Player(session, "Ben", "Cole", "9"), 5, 2) })
+			server.Store.Add("player_stats", JsonNode.Parse($$"""{"teamId": {{session.TeamId}}, "subseasonId": 41, "statModuleId": 30, "playerId": "{{player}}", "values": {"g": {{goals}}, "a": {{assists}}} }""").AsObject());
+		server.Store.Add("team_stats", JsonNode.Parse($$$"""{"teamId": {{{session.TeamId}}}, "subseasonId": 41, "currentTeamStats": [{"statModuleId": 30, "values": {"g": 8, "a": 3}}], "opponentStats": {{{opponentStats}}} }""").AsObject());
+
+		await OpenTileAsync(session, MenuItemsEnum.Stats);
+		var page = await session.App.WaitForPageAsync<StatsPage>();
+		var stats = await session.App.OnUiAsync(() => (StatsViewModel)page.BindingContext);
+		await session.App.WaitUntilAsync(() => stats.Items?.Count > 0, "the players' stats");
+		return (session, page, stats);
+	}
+
 	[Fact]
 	public async Task J1_season_stats_show_the_players_and_the_team_tab()
 	{
-		using var session = await CoachWithSeasonAsync("Stats");
-		var app = session.App;
-		var (ana, ben) = (Player(session, "Ana", "Diaz", "7"), Player(session, "Ben", "Cole", "9"));
-		server.Store.Add("stat_modules", JsonNode.Parse($$"""{"id": "101", "sportId": {{int.Parse(session.TeamId) + 1000}}, "shortName": "Batting", "statTypes": [{"key": "h", "name": "Hits", "abbrev": "H"}, {"key": "r", "name": "Runs", "abbrev": "R"}]}""").AsObject());
-		server.Store.Add("player_stats", JsonNode.Parse($$$"""{"teamId": {{{session.TeamId}}}, "subseasonId": 41, "statModuleId": "101", "playerId": "{{{ana}}}", "values": {"h": 3, "r": 1}}""").AsObject());
-		server.Store.Add("player_stats", JsonNode.Parse($$$"""{"teamId": {{{session.TeamId}}}, "subseasonId": 41, "statModuleId": "101", "playerId": "{{{ben}}}", "values": {"h": 5, "r": 2}}""").AsObject());
-		server.Store.Add("team_stats", JsonNode.Parse($$$"""{"teamId": {{{session.TeamId}}}, "subseasonId": 41, "currentTeamStats": [{"statModuleId": "101", "values": {"h": 8, "r": 3}}], "opponentStats": [{"statModuleId": "101", "values": {"h": 6, "r": 2}}]}""").AsObject());
-
-		await OpenTileAsync(session, MenuItemsEnum.Stats);
-		var page = await app.WaitForPageAsync<StatsPage>();
-		var stats = await app.OnUiAsync(() => (StatsViewModel)page.BindingContext);
-		await app.WaitUntilAsync(() => stats.Items?.Count > 0, "the players' stats");
+		var (session, page, stats) = await SoccerStatsAsync("""[{"statModuleId": 30, "values": {"g": 6, "a": 2}}]""");
+		using var _ = session;
 
 		var module = Assert.IsType<PlayerStatsModuleCellModel>(Assert.Single(stats.Items));
-		Assert.Equal("Batting", module.StatModuleTitle);
+		Assert.Equal("Field Players", module.StatModuleTitle);
 		Assert.Equal(["Ben", "Ana"], module.PlayersNamesItems.OfType<PlayerNameModel>().Select(p => p.PlayersFirstName));
-		Assert.Equal(["H|5|3", "R|2|1"], module.PlayersStatsItems.Select(c => string.Join("|", c.StatsList.Select(s => s is PlayerStatModel v ? v.PlayerStat : s.HeaderTitle))));
+		Assert.Equal(["G|5|3", "A|2|1"], module.PlayersStatsItems.Select(c => string.Join("|", c.StatsList.Select(s => s is PlayerStatModel v ? v.PlayerStat : s.HeaderTitle))));
 
-		await app.OnUiAsync(() => page.FindByName<Button>("teamStatsBtn").SendClicked());
-		await app.WaitUntilAsync(() => stats.IsOnTeamStats && stats.Items?.FirstOrDefault() is TeamStatsHeaderModel, "the team's stats");
-		Assert.Equal(["Batting", "Hits 8:6", "Runs 3:2"], stats.Items.Cast<TeamStatsModel>().Select(s => s is TeamStatsHeaderModel h ? h.StatModuleTitle : $"{s.StatTitle} {s.CurrentTeamStat}:{s.OpponentTeamStat}"));
+		await session.App.OnUiAsync(() => page.FindByName<Button>("teamStatsBtn").SendClicked());
+		await session.App.WaitUntilAsync(() => stats.IsOnTeamStats && stats.Items?.FirstOrDefault() is TeamStatsHeaderModel, "the team's stats");
+		Assert.Equal(["Field Players", "Goals 8:6", "Assists 3:2"], stats.Items.Cast<TeamStatsModel>().Select(s => s is TeamStatsHeaderModel h ? h.StatModuleTitle : $"{s.StatTitle} {s.CurrentTeamStat}:{s.OpponentTeamStat}"));
+	}
+
+	[Fact]
+	public async Task J1_the_team_tab_leaves_out_a_module_without_the_opponents_stats()
+	{
+		var (session, page, stats) = await SoccerStatsAsync("[]");
+		using var _ = session;
+
+		await session.App.OnUiAsync(() => page.FindByName<Button>("teamStatsBtn").SendClicked());
+		await session.App.WaitUntilAsync(() => stats.IsOnTeamStats && stats.Items?.Count == 0, "the team's tab, empty");
 	}
 
 	[Fact]

@@ -1,9 +1,12 @@
 using System.Collections.Generic;
+using System.Text.Json.Serialization;
+using LanvaNix.Library.JsonConverters;
 namespace LanvaNix.Services.Models
 {
 	public class StatModules
 	{
 
+		[JsonConverter(typeof(StringOrIntConverter))]
 		public string Id { get; set; }
 		public string ShortName { get; set; }
 		public List<StatType> StatTypes { get; set; }

@@ -1,5 +1,6 @@
 using System.Net;
 using System.Net.Sockets;
+using System.Text.Json.Nodes;
 using LanvaNix.ApiServer;
 using Microsoft.AspNetCore.Builder;
 using Microsoft.Extensions.DependencyInjection;
@@ -20,6 +21,17 @@ public sealed class ServerFixture
 
 	/// <summary>What the backend holds now.</summary>
 	public Store Store => App.Services.GetRequiredService<Store>();
+
+	/// <summary>A record of the example seed (stubs/ApiServer/seed.example.json), put in the store the first time a test asks for it.</summary>
+	public JsonObject ExampleSeed(string collection, string id)
+	{
+		var root = new DirectoryInfo(AppContext.BaseDirectory);
+		while (!File.Exists(Path.Combine(root.FullName, "stubs", "ApiServer", "seed.example.json")))
+			root = root.Parent;
+		var seed = JsonNode.Parse(File.ReadAllText(Path.Combine(root.FullName, "stubs", "ApiServer", "seed.example.json")))!;
+		lock (Store)
+			return Store.Find(collection, id) ?? Store.Add(collection, seed[collection]!.AsArray().Single(r => J.Str(r["id"]) == id)!.DeepClone().AsObject());
+	}
 
 	public ServerFixture()
 	{
