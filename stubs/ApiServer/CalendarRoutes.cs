@@ -39,7 +39,9 @@ public static class CalendarRoutes
 		var teamId = J.S(team, "id");
 		ev["teamId"] = teamId;
 		ev["eventType"] = J.S(body, "eventType") ?? J.S(body, "type") ?? "event";
-		ev["principals"] = new JsonArray(new JsonObject { ["type"] = "team", ["id"] = teamId, ["team"] = team.DeepClone() });
+		// The principals a game request sends (the team's uniform, notes, arrival time) are kept; else the bare team.
+		if (ev["principals"] is not JsonArray)
+			ev["principals"] = new JsonArray(new JsonObject { ["type"] = "team", ["id"] = teamId, ["team"] = team.DeepClone() });
 		store.Add("events", Named(store, ScoresAsText(ev)));
 		// The team's roster is invited: one attendee each, no response yet.
 		ev["eventAttendees"] = J.Arr(store.Where("roster_personas", "rosterId", teamId).Select(m => (JsonNode)new JsonObject
@@ -71,6 +73,10 @@ public static class CalendarRoutes
 		if (J.Get(body, "gameDetail") is JsonObject score)
 		{
 			var details = ev["gameDetails"] as JsonObject ?? new JsonObject();
+			// A side's score lands on that side: what the score does not send (its home flag) stays.
+			foreach (var side in new[] { "team1", "team2" })
+				if (score[side] is JsonObject sent && details[side] is JsonObject had)
+					score[side] = Store.Merge(had.DeepClone().AsObject(), sent);
 			ev["gameDetails"] = Store.Merge(details, score);
 			body.Remove("gameDetail");
 		}

@@ -18,6 +18,9 @@ public static class RosterRoutes
 		var copy = persona.DeepClone().AsObject();
 		copy["firstLastName"] = FullName(persona);
 		copy["personaListeners"] = Listeners(store, J.S(persona, "id"));
+		// Its user (the account it belongs to) by name and primary email, as the household member's page shows the account's owner.
+		if (store.Find("users", J.S(persona, "userId")) is { } user)
+			copy["user"] = new JsonObject { ["id"] = user["id"]!.DeepClone(), ["uuid"] = J.S(user, "uuid"), ["firstLastName"] = FullName(user), ["emailAddresses"] = new JsonArray(new JsonObject { ["address"] = J.S(user, "email"), ["isPrimary"] = true }) };
 		return copy;
 	}
 
@@ -143,6 +146,7 @@ public static class RosterRoutes
 				["guardians"] = J.Arr(listeners.Where(l => J.Eq(l, "status", "active")).Select(l => (JsonNode)new JsonObject
 				{
 					["primaryEmail"] = J.S(l, "listeneeEmailAddress"),
+					["fullName"] = J.S(J.Get(l, "user") as JsonObject, "firstLastName"),
 					["phoneNumbers"] = J.Get(J.Get(l, "user") as JsonObject, "phoneNumbers")?.DeepClone() ?? new JsonArray(),
 					["profileImages"] = new JsonArray(),
 					["showContactInformation"] = true,
@@ -207,7 +211,7 @@ public static class RosterRoutes
 				["listeneeEmailAddress"] = email,
 				["emailAddress"] = new JsonObject { ["address"] = email },
 				["status"] = guardian is null ? "pending" : "active",
-				["user"] = guardian is null ? null : new JsonObject { ["id"] = guardian["id"]!.DeepClone(), ["firstLastName"] = FullName(guardian), ["emailAddresses"] = new JsonArray(new JsonObject { ["address"] = email }) },
+				["user"] = guardian is null ? null : new JsonObject { ["id"] = guardian["id"]!.DeepClone(), ["firstLastName"] = FullName(guardian), ["emailAddresses"] = new JsonArray(new JsonObject { ["address"] = email, ["isPrimary"] = true }) },
 				["invitesSent"] = 1,
 			}));
 		});

@@ -110,6 +110,8 @@ public static class TeamRoutes
 			team["originatorType"] ??= "independent_team";
 			team["nginTeamId"] = J.Num(id);
 			team["rosters"] = new JsonArray(new JsonObject { ["id"] = id });
+			// A team made in the app is an organization of its own (its series carry the org's id).
+			team["orgDetails"] ??= new JsonObject { ["id"] = store.Add("organizations", new JsonObject { ["name"] = J.S(team, "name") })["id"]!.DeepClone(), ["name"] = J.S(team, "name") };
 			var userId = J.User(c)["id"]!.DeepClone();
 			store.Add("role_assignments", new JsonObject { ["userId"] = userId, ["roleName"] = "admin", ["isAdmin"] = true, ["resourceType"] = "team", ["resourceId"] = J.Num(id), ["teamId"] = id });
 			if (J.Flag(J.S(body, "addFavorites")))

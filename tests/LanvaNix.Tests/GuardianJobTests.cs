@@ -44,6 +44,14 @@ public class GuardianJobTests : IClassFixture<ServerFixture>
 		await app.WaitUntilAsync(() => Pending(details.Items)?.EmailAddress == "gran@family.org", "the pending guardian in the details");
 		var invite = server.Store.Where("persona_listenees", "personaId", childId).Single();
 		Assert.Equal(("gran@family.org", "pending"), (J.S(invite, "listeneeEmailAddress"), J.S(invite, "status")));
+
+		// A guardian with an account is accepted at once and shows by name.
+		var email = await Session.CreateAccountAsync(server, "Gus", "Gray");
+		await app.OnUiAsync(() => details.TabBarItems.ActionItems.Single(i => i.ActionItemTitle == AppResources.Guardian).ActionItemCommand.Execute(null));
+		add = await app.ViewModelAsync<AddAGuardianPage, AddAGuardianViewModel>();
+		await app.OnUiAsync(() => { add.EmailAddressViewItem.Value = email; add.SendInviteCommand.Execute(null); });
+		await app.WaitForPageAsync<RosterMemberDetailsPage>();
+		await app.WaitUntilAsync(() => details.Items?.OfType<UserContactInfoModel>().Any(c => (c.UserName, c.EmailAddress) == ("Gus Gray", email)) == true, "the accepted guardian by name");
 	}
 
 	[Fact]
@@ -55,8 +63,8 @@ public class GuardianJobTests : IClassFixture<ServerFixture>
 		var email = await Session.CreateAccountAsync(server, "Gus", "Gray");
 		await app.Get<SEUserPersonaRefitProviderService>().PostPersonaListeneesAsync(new AddGuardianToHouseHoldMemeber { Email = email, PersonaId = childId });
 		var (account, guarded) = await GuardedAccountAsync(app);
-		Assert.Equal(string.Format(AppResources.GuardiansLists, "Gus Gray"), Household(account).SecondaryText);
-		Assert.Contains(guarded.GuardedAccountItems.OfType<UserContactInfoModel>(), c => c.UserName == "Gus Gray");
+		Assert.Equal(string.Format(AppResources.GuardiansLists, "Ana Lee, Gus Gray"), Household(account).SecondaryText);
+		Assert.Equal([("Ana Lee", session.Email), ("Gus Gray", email)], guarded.GuardedAccountItems.OfType<UserContactInfoModel>().Select(c => (c.UserName, c.EmailAddress)));
 
 		app.Answer(AppResources.RemoveGuardian);
 		await app.OnUiAsync(() => guarded.TabBarItems.ActionItems.Single(i => i.ActionItemTitle == AppResources.Guardian).ActionItemCommand.Execute(null));

@@ -3,6 +3,7 @@
  * view models, signed in as the coach of a new team, against the in-process backend.
  */
 using System.Text.Json.Nodes;
+using LanvaNix._Common.Cells;
 using LanvaNix._Common.Cells.Models;
 using LanvaNix._Common.Components;
 using LanvaNix._Common.ViewHandler;
@@ -225,7 +226,6 @@ public class ScheduleJobTests : IClassFixture<ServerFixture>
 	{
 		using var session = await Session.CoachAsync(server);
 		var app = session.App;
-		server.Store.Find("teams", session.TeamId)["orgDetails"] = new JsonObject { ["id"] = 7001, ["name"] = "Springfield FC" };
 		await OpenAddAsync(session, AppResources.AddEvent);
 		var form = await EventFormAsync(app);
 		var start = Day(1, 0);
@@ -250,7 +250,8 @@ public class ScheduleJobTests : IClassFixture<ServerFixture>
 		await app.WaitUntilAsync(() => server.Store.Where("events", "teamId", session.TeamId).Count() == 3, "three weekly events");
 		await app.WaitUntilAsync(() => app.AlertsShown.Count(a => a.StartsWith(AppResources.RecurringEvent + ":")) == 1, "the recurring event notice");
 		var series = server.Store.All("event_series").Single(s => ServerJson.S(s, "teamId") == session.TeamId);
-		Assert.Equal(("weekly", "7001"), (ServerJson.S(series, "frequency"), ServerJson.S(series, "orgId")));
+		var org = (await app.Get<TeamService>().GetTeamByIdAsync(session.TeamId, forceUpdate: true)).OrgDetails?.Id.ToString();
+		Assert.Equal(("weekly", org), (ServerJson.S(series, "frequency"), ServerJson.S(series, "orgId")));
 		var page = await app.WaitForPageAsync<SchedulesPage>();
 		await DayAsync(app, page, start.AddDays(7), "Training");
 
@@ -364,6 +365,9 @@ public class ScheduleJobTests : IClassFixture<ServerFixture>
 			form.StartDateTimeViewItem.DateTime = Day(1, 0);
 			form.StartDateTimeViewItem.DateTimeSpan = TimeSpan.FromHours(10);
 			form.DurationSelected(90);
+			form.ArrivalTimeSelected(30);
+			form.UniformViewItem.Value = "Red kit";
+			form.TeamNotesViewItem.Value = "Bring water";
 			form.CreateGameCommand.Execute(null);
 		});
 		await app.WaitUntilAsync(() => server.Store.Where("events", "teamId", session.TeamId).Any(), "the game in the backend");
@@ -381,6 +385,9 @@ public class ScheduleJobTests : IClassFixture<ServerFixture>
 		await DayAsync(app, page, Day(1, 0), "Tigers U12 vs Owls");
 		await app.OnUiAsync(() => Shown(page).Single().OnEventTapped());
 		var details = await app.ViewModelAsync<EventDetailsPage, EventDetailsViewModel>();
+		await app.WaitUntilAsync(() => details.Items?.OfType<EventHeaderViewItem>().Any() == true, "the game's details");
+		Assert.Equal(string.Format(AppResources.Arriveby, $"{Day(1, 10).AddMinutes(-30):h:mm tt}"), details.Items.OfType<EventHeaderViewItem>().Single().ArriveBy);
+		Assert.Equal(["Red kit", "Bring water"], details.Items.OfType<InformationCellModel>().Where(i => i.Title != AppResources.Location).Select(i => i.Information));
 		foreach (var (status, us, them) in new[] { (EventGameStatus.InProgress, 1, 0), (EventGameStatus.Final, 3, 1) })
 		{
 			await app.WaitUntilAsync(() => details.TabBarItems?.ActionItems.Any(i => i.ActionItemTitle == AppResources.Score) == true, "the Score action");
@@ -400,7 +407,8 @@ public class ScheduleJobTests : IClassFixture<ServerFixture>
 			await app.WaitUntilAsync(() => details.Items?.FirstOrDefault() is GameSummaryScoreViewItem s && s.Score == $"{us} - {them}"
 				&& s.GameStatus == status.EventGameStatusToString(), $"the {status} score");
 		}
-		Assert.Equal("completed", ServerJson.S((JsonObject)server.Store.Where("events", "teamId", session.TeamId).First()["gameDetails"], "status"));
+		var scored = (JsonObject)server.Store.Where("events", "teamId", session.TeamId).First()["gameDetails"];
+		Assert.Equal(("completed", "true"), (ServerJson.S(scored, "status"), ServerJson.S((JsonObject)scored["team1"], "isHomeTeam")));
 
 		await TapAsync(app, details.TabBarItems, AppResources.Edit);
 		var edit = await GameFormAsync(app);
@@ -410,6 +418,7 @@ public class ScheduleJobTests : IClassFixture<ServerFixture>
 			edit.EditGameCommand.Execute(null);
 		});
 		await app.WaitUntilAsync(() => details.Items?.OfType<EventHeaderViewItem>().FirstOrDefault()?.Title == "Tigers U12 at Owls", "the edited game");
+		Assert.Contains("\"uniform\":\"Red kit\"", server.Store.Where("events", "teamId", session.TeamId).First()["principals"]!.ToJsonString());
 		await TapAsync(app, details.TabBarItems, AppResources.Edit);
 		edit = await GameFormAsync(app);
 		app.Answer(AppResources.Delete);

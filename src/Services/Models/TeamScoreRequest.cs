@@ -3,7 +3,7 @@ namespace LanvaNix.Services.Models
 	public class TeamScoreRequest
 	{
 		public string Id { get; set; }
-		public bool IsHomeTeam { get; set; }
+		public bool? IsHomeTeam { get; set; }
 		public int Score { get; set; }
 	}
 }
