@@ -44,7 +44,7 @@ public partial class TeamDetailsViewModel : BaseViewModel, IRecipient<EventChang
     [ObservableProperty] string attendeesViewSubheader;
     [ObservableProperty] double attendeesViewHeight;
 
-    public TSTeam Team { get; set; }
+    [ObservableProperty] TSTeam team;
     public TeamDetailsPage ViewManager { get; internal set; }
     protected LanvaNix.Services.Models.TeamInfo teamInfo;
     protected Persona userPersona;
@@ -157,6 +157,13 @@ public partial class TeamDetailsViewModel : BaseViewModel, IRecipient<EventChang
             // The request to join a private team names the user
             userPersona = await AuthenticationService.GetUserSelfPersonaAsync();
         }
+    }
+
+    // A team handed back to the hub once it shows (the edit page's save) is shown in its place
+    partial void OnTeamChanged(TSTeam value)
+    {
+        if (PageWasLoaded)
+            ReloadPage();
     }
 
     #endregion

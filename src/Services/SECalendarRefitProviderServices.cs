@@ -36,7 +36,8 @@ namespace LanvaNix.Services
         public virtual Task<BaseResponse<List<Event>>> GetTeamCalendarEventsAsync(string teamId, DateTime? startRange, DateTime? endRange, int? start,
             bool past, bool showHiddenItems, bool postGameReportCompleted, int page, int pageSize, int sequence, int version)
         {
-            return GetTeamCalendarEventsAsync(teamId, null, startRange, endRange, past, page: page, perPage: pageSize);
+            // endRange is the point the events are counted from: upcoming ones after it, or past ones (past) before it
+            return GetTeamCalendarEventsAsync(teamId, endRange, startRange, null, past, page: page, perPage: pageSize);
         }
 
         public virtual async Task<Event> GetCalendarEventAsync(string teamId, string eventId)

@@ -297,4 +297,13 @@ public static class ApiServerHost
 
 	/// <summary>The address a client can PUT a file to and read it back from.</summary>
 	public static string FileUrl(HttpContext c, string key) => $"{c.Request.Scheme}://{c.Request.Host}/files/{key}";
+
+	/// <summary>An uploaded image's sizes (a headshot's, a logo's), all the address its file is served from; null when no file is kept under the key (sent with its slashes escaped).</summary>
+	public static JsonObject ImageUrls(Store store, HttpContext c, string key)
+	{
+		if (store.Where("files", "key", Uri.UnescapeDataString(key)).FirstOrDefault() is not { } file)
+			return null;
+		var url = FileUrl(c, J.S(file, "key"));
+		return new JsonObject { ["large"] = url, ["largeSquare"] = url, ["medium"] = url, ["small"] = url, ["thumb"] = url };
+	}
 }

@@ -106,11 +106,10 @@ public static class RosterRoutes
 			if (body["invitation"] is JsonObject inv && member["invitation"] is JsonObject had)
 				body["invitation"] = Store.Merge(had.DeepClone().AsObject(), inv);
 			// An uploaded photo's key (sent as value) becomes the member's headshot.
-			if (J.S(body, "value") is { } value && store.Where("files", "key", Uri.UnescapeDataString(value)).FirstOrDefault() is { } file)
+			if (J.S(body, "value") is { } value && ApiServerHost.ImageUrls(store, c, value) is { } urls)
 			{
-				var url = ApiServerHost.FileUrl(c, J.S(file, "key"));
 				body.Remove("value");
-				body["headshot"] = new JsonObject { ["imageUrls"] = new JsonObject { ["large"] = url, ["medium"] = url, ["small"] = url, ["thumb"] = url } };
+				body["headshot"] = new JsonObject { ["imageUrls"] = urls };
 			}
 			return J.Wrap(Store.Merge(member, body));
 		});

@@ -122,8 +122,9 @@ public static class TeamRoutes
 			var body = await J.Body(c);
 			return WithTeam(store, teamId, c, true, team =>
 			{
-				if (body.Count == 1 && J.S(body, "value") is { } url)
-					team["logo"] = new JsonObject { ["imageUrls"] = new JsonObject { ["large"] = url, ["medium"] = url, ["small"] = url, ["thumb"] = url } };
+				// An uploaded image's key (sent alone as value) becomes the team's logo.
+				if (body.Count == 1 && J.S(body, "value") is { } key)
+					team["logo"] = new JsonObject { ["imageUrls"] = ApiServerHost.ImageUrls(store, c, key) };
 				else
 					Store.Merge(team, body);
 				return J.Wrap(View(store, team, J.UserId(c)));

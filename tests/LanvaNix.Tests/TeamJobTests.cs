@@ -253,6 +253,27 @@ public class TeamJobTests : IClassFixture<ServerFixture>
 	}
 
 	[Fact]
+	public async Task C1_a_team_whose_only_event_is_tomorrow_shows_its_schedule_tile()
+	{
+		using var session = await Session.CoachAsync(server);
+		var app = session.App;
+		server.Store.Add("menu_items", new JsonObject { ["teamId"] = session.TeamId, ["displayName"] = "Schedule" });
+		var start = DateTime.UtcNow.AddDays(1);
+		await app.Get<SECalendarRefitProviderServices>().CreateSingleEventAsync(session.TeamId, new SingleEventRequest
+		{
+			Title = "Evening Practice", Type = "event", Status = "scheduled", StartDateTime = start, EndDateTime = start.AddHours(1), InitialStartDateTime = start, LocalTimezone = "UTC",
+		});
+		var home = await HomeAsync(app);
+		await app.OnUiAsync(() => home.ReloadPage());
+
+		var hub = await OpenFromHomeAsync(app, home, "Tigers U12");
+
+		Assert.Equal("Evening Practice", hub.Items.OfType<LanvaNix.Features.Schedules.Model.BaseCalendarEventItem>().Single().Event.Title);
+		Assert.Empty(hub.Items.OfType<EmptyTeamDetailOption>());
+		Assert.Equal("Schedule", hub.Items.OfType<TeamDetailOptionItem>().Single().Title);
+	}
+
+	[Fact]
 	public async Task C2_a_fan_follows_and_unfollows_a_team_from_its_hub_and_removes_it_from_home()
 	{
 		var team = OrgTeam("Hawks Green");
@@ -301,9 +322,12 @@ public class TeamJobTests : IClassFixture<ServerFixture>
 		await Run(app, hub.AvatarImage.UpdateAvatarCommand);
 
 		await app.WaitUntilAsync(() => server.Store.Find("teams", session.TeamId)["logo"] != null, "the new logo in the backend");
-		var logo = ServerJson.S(server.Store.Find("teams", session.TeamId)["logo"]["imageUrls"].AsObject(), "large");
-		Assert.Contains(".png", logo);
 		Assert.Equal(image, hub.AvatarImage.ImageUrl);
+		// Read back from the backend (home reloaded), the team's logo is the uploaded file where it is served.
+		await app.OnUiAsync(() => home.ReloadPage());
+		await app.WaitUntilAsync(() => Cards(home).SingleOrDefault()?.ImageUrl?.StartsWith($"{server.Url}/files/") == true, "the logo read back on home");
+		using var http = new HttpClient();
+		Assert.Equal(await File.ReadAllBytesAsync(image), await http.GetByteArrayAsync(Cards(home).Single().ImageUrl));
 	}
 
 	[Fact]
@@ -330,10 +354,13 @@ public class TeamJobTests : IClassFixture<ServerFixture>
 		await app.WaitForLocationAsync("//home/team/team_details");
 		Assert.Equal("Tigers U13", ServerJson.S(server.Store.Find("teams", session.TeamId), "name"));
 		await app.WaitUntilAsync(() => Cards(home).Single().TeamName == "Tigers U13", "the new name on home");
+		await app.WaitUntilAsync(() => hub.TeamName == "Tigers U13" && !hub.IsBusy, "the new name on the hub");
 
+		// The hub's team, handed back by the save, still has its location for the form.
 		await Run(app, edit.ActionItemCommand);
 		form = await app.ViewModelAsync<CreateTeamPage, CreateTeamViewModel>();
 		await app.WaitUntilAsync(() => form.DeleteTeamViewItem.IsVisible && !form.IsBusy, "the delete item");
+		Assert.Equal(("Tigers U13", "North Field"), (form.TeamNameViewItem.Value, form.LocationName));
 		app.Answer(AppResources.Delete);
 		await app.OnUiAsync(() => form.DeleteTeamViewItem.Action(form.DeleteTeamViewItem));
 
