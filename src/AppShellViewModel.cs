@@ -1,11 +1,12 @@
 /*
  * The shell's view model: it sends a signed-out user to the login page, and opens the push messages that
  * reach the app through the app link of what they name (AppLinkService opens links, signs in from magic
- * links and activates accounts), holding those that come before sign-in until the user is signed in.
+ * links and activates accounts), holding those that come before sign-in until the sign-in has brought Shell home.
  */
 using LanvaNix._Common.Utils;
 using LanvaNix.Common;
 using LanvaNix.Services.AppLinks;
+using LanvaNix.Services.AppLinks.Impl;
 using LanvaNix.Services.AppLinks.Interfaces;
 using LanvaNix.Services.AppLinks.Util;
 using LanvaNix.Services.Authentication;
@@ -36,9 +37,20 @@ public partial class AppShellViewModel : ObservableObject
 		}
 	}
 
+	// The login page's own handler moves Shell home: what was held (pushes, links) opens on top of home once Shell shows it.
 	void OnAuthenticationSuccess(object sender, AuthenticationSuccessEventArgs e)
 	{
-		pushMessageService?.HandleDeferredPushMessages(SignedInEventId);
+		MainThread.BeginInvokeOnMainThread(() => Shell.Current.Navigated += OnNavigatedAfterSignIn);
+	}
+
+	void OnNavigatedAfterSignIn(object sender, ShellNavigatedEventArgs e)
+	{
+		if (e.Current.Location.OriginalString.StartsWith("//" + Routes.Instance.HomeRoute))
+		{
+			Shell.Current.Navigated -= OnNavigatedAfterSignIn;
+			pushMessageService?.HandleDeferredPushMessages(SignedInEventId);
+			appLinkService.HandleDeferredAppLinks(AppLinkService.AuthenticationEventId);
+		}
 	}
 
 	void OnLogOutSuccess(object sender, LogOutSuccessEventArgs e)

@@ -98,23 +98,39 @@ public class AppLinkAndPushJobTests : IClassFixture<ServerFixture>
 	}
 
 	[Fact]
-	public async Task O1_a_dynamic_link_that_comes_while_signed_out_opens_after_sign_in()
+	public async Task O1_O5_a_link_or_a_push_that_comes_while_signed_out_opens_on_home_after_sign_in()
 	{
 		using var session = await Session.CoachAsync(server);
-		var app = session.App;
-		var shortLink = await AppLinkBuilder.CreateAppLink(AppLinkBuilder.GetTeamDetailsUri(session.TeamId));
-		var auth = app.Get<AuthenticationService>();
-		await auth.LogOutAsync();
-		await app.WaitForLocationAsync("//login");
+		var (app, teamId) = (session.App, session.TeamId);
+		var (eventId, gameId) = await EventAndGameAsync(app, teamId);
+		var shortLink = await AppLinkBuilder.CreateAppLink(AppLinkBuilder.GetTeamDetailsUri(teamId));
+		// Signed out, the item comes and waits on the login page; the user signs in there (email, then password).
+		async Task HeldUntilSignInAsync(Func<Task> comes)
+		{
+			var login = app.Get<LoginViewModel>();
+			var (email, password) = (login.EmailEC, login.PasswordEC);
+			await app.Get<AuthenticationService>().LogOutAsync();
+			await app.WaitUntilAsync(async () => await app.LocationAsync() == "//login" && login.EmailEC != email, "the login page");
+			await comes();
+			await app.IdleAsync();
+			Assert.Equal("//login", await app.LocationAsync());
+			await app.OnUiAsync(() => { login.EmailEC.EntryCellText = session.Email; login.CheckUsersEmailCommand.Execute(null); });
+			await app.WaitUntilAsync(async () => await app.LocationAsync() == "//login/password" && login.PasswordEC != password, "the password page");
+			await app.OnUiAsync(() => { login.PasswordEC.EntryCellText = Session.Password; login.TryLogInAsyncCommand.Execute(null); });
+		}
 
 		var activity = new NSUserActivity(NSUserActivityType.BrowsingWeb) { WebPageUrl = new NSUrl(shortLink.AbsoluteUri) };
-		Assert.True(await app.OnUiAsync(() => UIApplication.SharedApplication.Delegate.ContinueUserActivity(UIApplication.SharedApplication, activity, null)));
-		await app.IdleAsync();
-		Assert.Equal("//login", await app.LocationAsync());
-
-		await auth.AuthenticateUserAsync(session.Email, Session.Password);
-		await ShownAsync<TeamDetailsPage, TeamDetailsViewModel>(app, vm => vm.Team?.Id == session.TeamId);
+		await HeldUntilSignInAsync(async () => Assert.True(await app.OnUiAsync(() => UIApplication.SharedApplication.Delegate.ContinueUserActivity(UIApplication.SharedApplication, activity, null))));
+		await ShownAsync<TeamDetailsPage, TeamDetailsViewModel>(app, vm => vm.Team?.Id == teamId);
 		Assert.Equal("//home/team/team_details", await app.LocationAsync());
+
+		await HeldUntilSignInAsync(() => OpenUrlAsync(app, $"{Site}/team/{teamId}/events/{eventId}"));
+		await ShownAsync<EventDetailsPage, EventDetailsViewModel>(app, vm => vm.Event?.Id == eventId);
+		Assert.Equal("//home/team/event_details", await app.LocationAsync());
+
+		await HeldUntilSignInAsync(() => TapPushAsync(app, teamId, "games_update", gameId));
+		await ShownAsync<EventDetailsPage, EventDetailsViewModel>(app, vm => vm.Event?.Id == gameId);
+		Assert.Equal("//home/team/event_details", await app.LocationAsync());
 	}
 
 	// A device on which nobody is signed in, the app started and showing the login page.
@@ -128,13 +144,13 @@ public class AppLinkAndPushJobTests : IClassFixture<ServerFixture>
 
 
 	[Fact]
-	public async Task O2_a_magic_link_signs_the_user_in()
+	public async Task O2_a_magic_link_signs_the_user_in_and_a_refused_one_logs_them_out()
 	{
 		var email = await Session.CreateAccountAsync(server);
 		using var app = await SignedOutAsync(server);
 		await app.Get<AuthenticationService>().RequestMagicLinkAsync(email);
-		var userId = ServerJson.S(server.Store.Where("users", "email", email).Single(), "id");
-		var token = ServerJson.S(server.Store.Where("magic_links", "userId", userId).Single(), "token");
+		var user = server.Store.Where("users", "email", email).Single();
+		var token = ServerJson.S(server.Store.Where("magic_links", "userId", ServerJson.S(user, "id")).Single(), "token");
 
 		Assert.True(await OpenUrlAsync(app, $"{Site}/magic_links/{token}"));
 
@@ -142,6 +158,15 @@ public class AppLinkAndPushJobTests : IClassFixture<ServerFixture>
 		await app.IdleAsync();
 		Assert.Equal("//home/team", await app.LocationAsync());
 		Assert.Equal(email, (await app.Get<AuthenticationService>().GetAuthenticatedUserAsync(false))?.Email);
+
+		// The same link again, now refused while the user is signed in: logged out as Log Out does.
+		var record = new PushDeviceMetadataRepository(ServerJson.S(user, "uuid"), app.Get<DeviceInfoService>().DeviceId);
+		await app.WaitUntilAsync(async () => (await record.GetAsync("deviceMetaData"))?.Token != null, "the device record");
+		Assert.True(await OpenUrlAsync(app, $"{Site}/magic_links/{token}"));
+		await app.WaitForLocationAsync("//login");
+		await app.IdleAsync();
+		Assert.Null((await record.GetAsync("deviceMetaData")).Token);
+		Assert.False(await app.Get<AuthenticationService>().IsAuthenticatedAsync());
 	}
 
 	[Fact]

@@ -197,6 +197,8 @@ namespace LanvaNix.Services.Authentication
 
 		protected virtual async Task<bool> CompleteSignInAsync(OAuthTokenResponse token)
 		{
+			// A refused sign-in over a session ends that session as Log Out does (its sign-out tasks, LogOutSuccess).
+			var hadSession = await IsAuthenticatedAsync();
 			try
 			{
 				if (string.IsNullOrEmpty(token?.AccessToken))
@@ -222,7 +224,7 @@ namespace LanvaNix.Services.Authentication
 			catch (Exception ex)
 			{
 				ex.ReportNonFatalException();
-				await ClearStateAsync();
+				await (hadSession ? LogOutAsync() : ClearStateAsync());
 				AuthenticationError?.Invoke(this, new AuthenticationErrorEventArgs());
 				return false;
 			}

@@ -2,7 +2,8 @@
  * Opens the app's links: parses the link, then shows its page through Shell navigation (team
  * details, a team chat, event or game details, the user's schedule, the account, the web page for a
  * problem report, home) or finishes a magic-link sign-in or an account activation. Links to
- * content wait for a sign-in when nobody is signed in. Failures are raised through AppLinkError.
+ * content wait when nobody is signed in, until the shell hands them back once the sign-in has
+ * brought it home (AppShellViewModel). Failures are raised through AppLinkError.
  */
 using System;
 using System.Collections.Generic;
@@ -54,7 +55,6 @@ namespace LanvaNix.Services.AppLinks.Impl
 		{
 			Parser = parser ?? throw new ArgumentNullException(nameof(parser));
 			AuthenticationService = authenticationService ?? throw new ArgumentNullException(nameof(authenticationService));
-			AuthenticationService.AuthenticationSuccess += (sender, e) => HandleDeferredAppLinks(AuthenticationEventId);
 			AuthenticationService.LogOutSuccess += (sender, e) => CancelDeferredAppLinks(AuthenticationEventId);
 		}
 
