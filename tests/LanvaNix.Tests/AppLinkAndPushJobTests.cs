@@ -131,6 +131,16 @@ public class AppLinkAndPushJobTests : IClassFixture<ServerFixture>
 		await HeldUntilSignInAsync(() => TapPushAsync(app, teamId, "games_update", gameId));
 		await ShownAsync<EventDetailsPage, EventDetailsViewModel>(app, vm => vm.Event?.Id == gameId);
 		Assert.Equal("//home/team/event_details", await app.LocationAsync());
+
+		// A held event link, then a sign-in from a magic link for the account.
+		await app.Get<AuthenticationService>().LogOutAsync();
+		await app.WaitForLocationAsync("//login");
+		await OpenUrlAsync(app, $"{Site}/team/{teamId}/events/{eventId}");
+		await app.Get<AuthenticationService>().RequestMagicLinkAsync(session.Email);
+		Assert.True(await OpenUrlAsync(app, $"{Site}/magic_links/{ServerJson.S(server.Store.Where("magic_links", "userId", session.UserId).Single(), "token")}"));
+		await ShownAsync<EventDetailsPage, EventDetailsViewModel>(app, vm => vm.Event?.Id == eventId);
+		await app.IdleAsync();
+		Assert.Equal("//home/team/event_details", await app.LocationAsync());
 	}
 
 	// A device on which nobody is signed in, the app started and showing the login page.

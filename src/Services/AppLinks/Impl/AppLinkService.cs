@@ -189,7 +189,11 @@ namespace LanvaNix.Services.AppLinks.Impl
 
 				case LinkType.MagicLink:
 					var signedIn = await AuthenticationService.SignInWithMagicLinkAsync(Parameter(appLink, PathVars.Token));
-					Navigation.NavigateTo(signedIn ? routes.RouterPageRoute : routes.LoginPageRoute);
+					// Signed in, the login page's own AuthenticationSuccess handler brings Shell home (as a password sign-in does).
+					if (!signedIn)
+					{
+						Navigation.NavigateTo(routes.LoginPageRoute);
+					}
 					break;
 
 				case LinkType.AccountActivation:
