@@ -141,6 +141,18 @@ public class AppLinkAndPushJobTests : IClassFixture<ServerFixture>
 		await ShownAsync<EventDetailsPage, EventDetailsViewModel>(app, vm => vm.Event?.Id == eventId);
 		await app.IdleAsync();
 		Assert.Equal("//home/team/event_details", await app.LocationAsync());
+
+		// ... and a sign-in from a new account's activation link.
+		await app.Get<AuthenticationService>().LogOutAsync();
+		await app.WaitForLocationAsync("//login");
+		await OpenUrlAsync(app, $"{Site}/team/{teamId}/events/{gameId}");
+		var email = $"{Guid.NewGuid():N}@team.org";
+		await app.Get<AuthenticationService>().CreateAccountAsync(new CreateUserAccountRequest { User = new() { Email = email, Password = Session.Password, FirstName = "Bo", LastName = "Ray", DateOfBirth = "1990/01/01" } });
+		var user = ServerJson.S(server.Store.Where("users", "email", email).Single(), "id");
+		Assert.True(await OpenUrlAsync(app, $"lanvanix://account/activate/{ServerJson.S(server.Store.Where("activations", "userId", user).Single(), "token")}"));
+		await ShownAsync<EventDetailsPage, EventDetailsViewModel>(app, vm => vm.Event?.Id == gameId);
+		await app.IdleAsync();
+		Assert.Equal("//home/team/event_details", await app.LocationAsync());
 	}
 
 	// A device on which nobody is signed in, the app started and showing the login page.

@@ -189,7 +189,7 @@ namespace LanvaNix.Services.AppLinks.Impl
 
 				case LinkType.MagicLink:
 					var signedIn = await AuthenticationService.SignInWithMagicLinkAsync(Parameter(appLink, PathVars.Token));
-					// Signed in, the login page's own AuthenticationSuccess handler brings Shell home (as a password sign-in does).
+					// Signed in (here and by an activation), the login page's own AuthenticationSuccess handler brings Shell home (as a password sign-in does).
 					if (!signedIn)
 					{
 						Navigation.NavigateTo(routes.LoginPageRoute);
@@ -198,7 +198,10 @@ namespace LanvaNix.Services.AppLinks.Impl
 
 				case LinkType.AccountActivation:
 					await AuthenticationService.ActivateAccountAsync(Parameter(appLink, PathVars.Token));
-					Navigation.NavigateTo(await AuthenticationService.IsAuthenticatedAsync() ? routes.RouterPageRoute : routes.LoginPageRoute);
+					if (!await AuthenticationService.IsAuthenticatedAsync())
+					{
+						Navigation.NavigateTo(routes.LoginPageRoute);
+					}
 					break;
 
 				default:
