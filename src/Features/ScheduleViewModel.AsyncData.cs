@@ -235,6 +235,11 @@ public partial class ScheduleViewModel : IDisposable
     protected virtual async Task GetOrFetchEventListAsync(CarouselDay carouselDay, Action<List<DayWrapper>> callback,
         CancellationToken token, bool firstTime)
     {
+        if (token.IsCancellationRequested)
+        {
+            return;
+        }
+
         SetZeroState(carouselDay, ScheduleZeroState.Loading, callback);
 
         var startDateTime = carouselDay.Date.Date.AddDays(-1);

@@ -17,9 +17,12 @@ public sealed class Store
 
 	public List<JsonObject> All(string collection)
 	{
-		if (!sets.TryGetValue(collection, out var list))
-			sets[collection] = list = new List<JsonObject>();
-		return list;
+		lock (sets)
+		{
+			if (!sets.TryGetValue(collection, out var list))
+				sets[collection] = list = new List<JsonObject>();
+			return list;
+		}
 	}
 
 	public JsonObject Add(string collection, JsonObject record)
@@ -32,13 +35,23 @@ public sealed class Store
 		else if (int.TryParse(J.Str(record["id"]), out var given))
 			nextId = Math.Max(nextId, given);
 		record["createdAt"] ??= DateTime.UtcNow;
-		All(collection).Add(record);
+		lock (sets)
+			All(collection).Add(record);
 		return record;
 	}
 
-	public JsonObject Find(string collection, string id) => id is null ? null : All(collection).FirstOrDefault(r => J.Str(r["id"]) == id);
+	// Finds and filters read under the lock the writes take, so a test's reads can run beside the server's requests.
+	public JsonObject Find(string collection, string id)
+	{
+		lock (sets)
+			return id is null ? null : All(collection).FirstOrDefault(r => J.Str(r["id"]) == id);
+	}
 
-	public IEnumerable<JsonObject> Where(string collection, string key, string value) => All(collection).Where(r => J.Eq(r, key, value));
+	public IEnumerable<JsonObject> Where(string collection, string key, string value)
+	{
+		lock (sets)
+			return All(collection).Where(r => J.Eq(r, key, value)).ToList();
+	}
 
 	public static JsonObject Merge(JsonObject target, JsonObject changes)
 	{
@@ -49,7 +62,11 @@ public sealed class Store
 		return target;
 	}
 
-	public bool Remove(string collection, JsonObject record) => record is not null && All(collection).Remove(record);
+	public bool Remove(string collection, JsonObject record)
+	{
+		lock (sets)
+			return record is not null && All(collection).Remove(record);
+	}
 
 	/// <summary>Loads a seed file: one JSON object whose properties are collection names holding arrays of records.</summary>
 	public void Seed(string path)

@@ -147,7 +147,7 @@ public class ChatAndMessageJobTests : IClassFixture<ServerFixture>
 
 		var chat = await OpenFromChatListAsync(app, "Tigers");
 
-		await app.WaitUntilAsync(() => Shown(chat).Count == 20, "the newest page of messages");
+		await app.WaitUntilAsync(() => Shown(chat).Count == 20 && !chat.IsBusy, "the newest page of messages");
 		Assert.Equal("message 25", Shown(chat)[^1].Content);
 		Assert.IsType<LoadMoreViewItem>(chat.Chats[0]);
 
@@ -176,7 +176,7 @@ public class ChatAndMessageJobTests : IClassFixture<ServerFixture>
 			chat.SendMessageCommand.Execute(null);
 		});
 		await app.WaitUntilAsync(() => Shown(chat).Any(m => m.Content == "See you at six" && m.IsMyMessage), "the text in the chat");
-		Assert.True(string.IsNullOrEmpty(chat.UnsentMessage));
+		await app.WaitUntilAsync(() => string.IsNullOrEmpty(chat.UnsentMessage), "the editor cleared once sent");
 
 		DevicePicks.EnqueueFile(Photo());
 		app.Answer(AppResources.ChooseFromLibrary);

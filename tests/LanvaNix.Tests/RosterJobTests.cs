@@ -212,7 +212,7 @@ public class RosterJobTests : IClassFixture<ServerFixture>
 		await app.OnUiAsync(() => pending.OnResendInviteClickCommand.Execute(null));
 		await app.WaitUntilAsync(() => eve["invitation"]?["remindedAt"] is not null, "the reminder in the backend");
 		Assert.Equal(("eve.holt@example.com", "2"), (J.S(eve["invitation"] as JsonObject, "emailAddress"), J.S(eve["invitation"] as JsonObject, "sentCount")));
-		Assert.Equal(2, app.AlertsShown.Count(a => a.Contains(AppResources.InviteSentSuccesfully)));
+		await app.WaitUntilAsync(() => app.AlertsShown.Count(a => a.Contains(AppResources.InviteSentSuccesfully)) == 2, "the second invite's alert");
 	}
 
 	static Task<RosterPersona> AddMemberAsync(Session session, string name, string role, string jersey = null, string email = null) =>

@@ -126,6 +126,12 @@ public class ScheduleJobTests : IClassFixture<ServerFixture>
 		var team = await TeamSchedulePageAsync(session);
 		await DayAsync(app, team, Day(2, 0), "Team dinner");
 		Assert.Equal(2, Calendar(team).MonthDays.Count(d => d.DayMarkerCount > 0));
+
+		// A day's load that a newer one cancelled (a day shown before) puts nothing in the day's list, not even "Loading".
+		var staleShown = 0;
+		await app.OnUiAsync(() => Calendar(team).CarouselDays[0].UpdateEvents(Calendar(team).CarouselDays[0], _ => staleShown++, new CancellationToken(true), false));
+		await Task.Delay(500);
+		await app.OnUiAsync(() => Assert.Equal(0, staleShown));
 		app.Answer(AppResources.FilterByGames);
 		await app.OnUiAsync(() => team.CalendarViewModel.OnFilterTapped());
 		await app.WaitUntilAsync(() => team.CalendarViewModel.Filter == CalendarFilterType.Games, "the games filter");

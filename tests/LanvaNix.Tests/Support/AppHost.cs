@@ -150,7 +150,7 @@ public sealed class AppHost : IDisposable
 			{
 				throw new InvalidOperationException("The app stopped", mainError);
 			}
-			if (NSRunLoop.Main != null && !NSRunLoop.Main.IsStopped && await condition())
+			if (NSRunLoop.Main != null && !NSRunLoop.Main.IsStopped && await MetAsync(condition, end))
 			{
 				return;
 			}
@@ -159,6 +159,19 @@ public sealed class AppHost : IDisposable
 				throw new TimeoutException($"Timed out waiting for {what}; the app is at {await SafeLocationAsync()}");
 			}
 			await Task.Delay(50);
+		}
+	}
+
+	// A list the app is changing on its own thread while the test reads it is read again at the next poll.
+	static async Task<bool> MetAsync(Func<Task<bool>> condition, DateTime end)
+	{
+		try
+		{
+			return await condition();
+		}
+		catch (InvalidOperationException) when (DateTime.UtcNow < end)
+		{
+			return false;
 		}
 	}
 
@@ -175,12 +188,17 @@ public sealed class AppHost : IDisposable
 	}
 
 	// Stops the app's run loop (as the user leaving it) and gives the process back the delegate it had before; the app's
-	// message recipients go with it (a next app in this process would otherwise reach its view models).
+	// message recipients go with it (a next app in this process would otherwise reach its view models), and so does
+	// the spinner count of a load it left running (which would hold back the next app's navigations).
 	public void Dispose()
 	{
 		NSRunLoop.Main?.Stop();
 		mainThread.Join(TimeSpan.FromSeconds(10));
 		CommunityToolkit.Mvvm.Messaging.WeakReferenceMessenger.Default.Reset();
+		for (var shown = LanvaNix.Library.Maui.ProgressIndicator.Instance.Counter; shown > 0; shown--)
+		{
+			LanvaNix.Library.Maui.ProgressIndicator.Instance.HideProgress();
+		}
 		typeof(MauiUIApplicationDelegate).GetProperty(nameof(MauiUIApplicationDelegate.Current)).SetValue(null, previousDelegate);
 		IPlatformApplication.Current = previousApplication;
 	}
