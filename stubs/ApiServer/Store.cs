@@ -27,20 +27,22 @@ public sealed class Store
 
 	public JsonObject Add(string collection, JsonObject record)
 	{
-		if (record["id"] is null)
-		{
-			var id = ++nextId;
-			record["id"] = StringIds.Contains(collection) ? JsonValue.Create(id.ToString()) : JsonValue.Create(id);
-		}
-		else if (int.TryParse(J.Str(record["id"]), out var given))
-			nextId = Math.Max(nextId, given);
-		record["createdAt"] ??= DateTime.UtcNow;
 		lock (sets)
+		{
+			if (record["id"] is null)
+			{
+				var id = ++nextId;
+				record["id"] = StringIds.Contains(collection) ? JsonValue.Create(id.ToString()) : JsonValue.Create(id);
+			}
+			else if (int.TryParse(J.Str(record["id"]), out var given))
+				nextId = Math.Max(nextId, given);
+			record["createdAt"] ??= DateTime.UtcNow;
 			All(collection).Add(record);
-		return record;
+			return record;
+		}
 	}
 
-	// Finds and filters read under the lock the writes take, so a test's reads can run beside the server's requests.
+	// Reads and writes take one lock, and filters hand back a snapshot, so a test's reads and seeds can run beside the server's requests.
 	public JsonObject Find(string collection, string id)
 	{
 		lock (sets)

@@ -132,6 +132,7 @@ public class ScheduleJobTests : IClassFixture<ServerFixture>
 		await app.OnUiAsync(() => Calendar(team).CarouselDays[0].UpdateEvents(Calendar(team).CarouselDays[0], _ => staleShown++, new CancellationToken(true), false));
 		await Task.Delay(500);
 		await app.OnUiAsync(() => Assert.Equal(0, staleShown));
+
 		app.Answer(AppResources.FilterByGames);
 		await app.OnUiAsync(() => team.CalendarViewModel.OnFilterTapped());
 		await app.WaitUntilAsync(() => team.CalendarViewModel.Filter == CalendarFilterType.Games, "the games filter");
