@@ -286,6 +286,6 @@ public static class CalendarRoutes
 	private static void RemoveSeriesEvents(Store store, string seriesId, string fromEventId)
 	{
 		var from = Start(store.Find("events", fromEventId) ?? new JsonObject());
-		store.All("events").RemoveAll(e => J.S(e, "eventSeriesId") == seriesId && (from is null || Start(e) >= from));
+		store.RemoveAll("events", e => J.S(e, "eventSeriesId") == seriesId && (from is null || Start(e) >= from));
 	}
 }

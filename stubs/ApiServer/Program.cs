@@ -279,7 +279,7 @@ public static class ApiServerHost
 			return Results.Ok();
 		});
 
-		app.MapDelete("/files/{**key}", (string key) => store.All("files").RemoveAll(f => J.S(f, "key") == key) > 0 ? Results.Ok() : Results.NotFound());
+		app.MapDelete("/files/{**key}", (string key) => store.RemoveAll("files", f => J.S(f, "key") == key) > 0 ? Results.Ok() : Results.NotFound());
 
 		app.MapGet("/files/{**key}", (string key) =>
 		{
@@ -291,7 +291,7 @@ public static class ApiServerHost
 	/// <summary>Keeps a file (its bytes in base64) under its key, in place of one kept there before.</summary>
 	public static void KeepFile(Store store, string key, string contentType, string data)
 	{
-		store.All("files").RemoveAll(f => J.S(f, "key") == key);
+		store.RemoveAll("files", f => J.S(f, "key") == key);
 		store.Add("files", new JsonObject { ["key"] = key, ["contentType"] = contentType, ["data"] = data });
 	}
 

@@ -70,6 +70,12 @@ public sealed class Store
 			return record is not null && All(collection).Remove(record);
 	}
 
+	public int RemoveAll(string collection, Predicate<JsonObject> match)
+	{
+		lock (sets)
+			return All(collection).RemoveAll(match);
+	}
+
 	/// <summary>Loads a seed file: one JSON object whose properties are collection names holding arrays of records.</summary>
 	public void Seed(string path)
 	{

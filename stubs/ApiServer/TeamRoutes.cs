@@ -135,8 +135,8 @@ public static class TeamRoutes
 
 		g.MapDelete("/v3/teams/{teamId}", (string teamId, HttpContext c) => WithTeam(store, teamId, c, true, team =>
 		{
-			store.All("role_assignments").RemoveAll(r => J.S(r, "teamId") == teamId);
-			store.All("favorites").RemoveAll(f => J.S(f, "teamId") == teamId);
+			store.RemoveAll("role_assignments", r => J.S(r, "teamId") == teamId);
+			store.RemoveAll("favorites", f => J.S(f, "teamId") == teamId);
 			return Deleted(store, "teams", teamId);
 		}));
 
@@ -156,7 +156,7 @@ public static class TeamRoutes
 
 		g.MapDelete("/v3/user_favorite_teams/by_team_id/{teamId}", (string teamId, HttpContext c) =>
 		{
-			var removed = store.All("favorites").RemoveAll(f => J.S(f, "teamId") == teamId && J.S(f, "userId") == J.UserId(c));
+			var removed = store.RemoveAll("favorites", f => J.S(f, "teamId") == teamId && J.S(f, "userId") == J.UserId(c));
 			return removed > 0 ? Results.NoContent() : J.Error(404, "not a favourite");
 		});
 

@@ -106,7 +106,7 @@ public class AuthenticationTests(TestApp app)
 		Assert.NotEqual(oldToken, newToken);
 
 		// With the refresh token gone too, the call fails instead of retrying.
-		app.Server.Store.All("tokens").RemoveAll(t => J.S(t, "userId") == user.Id.ToString());
+		app.Server.Store.RemoveAll("tokens", t => J.S(t, "userId") == user.Id.ToString());
 		Assert.Null(await personas.GetUserPersonasByIdAsync(user.Id.ToString()));
 		Assert.Equal(newToken, await Auth.GetAccessTokenAsync());
 	}
