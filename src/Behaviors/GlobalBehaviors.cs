@@ -10,6 +10,8 @@ namespace LanvaNix.Behaviors
         public async static void ButtonFlashLabel(this Label label)
         {
             // The color is captured first so the restore returns the label's own color.
+            if (Colors.Transparent.Equals(label.TextColor))
+                return;
             var originalColor = label.TextColor;
 
             label.TextColor = Colors.Transparent;
