@@ -68,7 +68,7 @@ public static class DateTimeExtensions
             }
             else
             {
-                dateTime = TimeZoneInfo.ConvertTimeBySystemTimeZoneId(dateTime, timeZone.Id);
+                dateTime = TimeZoneInfo.ConvertTimeBySystemTimeZoneId(dateTime.Kind == DateTimeKind.Unspecified ? DateTime.SpecifyKind(dateTime, DateTimeKind.Utc) : dateTime, timeZone.Id);
             }
         }
 
