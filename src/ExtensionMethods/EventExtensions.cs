@@ -63,7 +63,7 @@ public static class EventExtensions
         string timeString;
         if (dateTime.Value.Minute == 0)
         {
-            var hour = dateTime.Value.Hour > 12 ? (dateTime.Value.Hour - 12) : dateTime.Value.Hour;
+            var hour = dateTime.Value.Hour % 12 == 0 ? 12 : dateTime.Value.Hour % 12;
             timeString = $"{hour}";
         }
         else
@@ -138,7 +138,7 @@ public static class EventExtensions
         {
             if (startTime.Value.Minute == 0)
             {
-                var hourStr = startTime.Value.Hour;
+                var hourStr = startTime.Value.Hour == 0 ? 12 : startTime.Value.Hour;
                 if (hourStr > 12)
                 {
                     hourStr -= 12;

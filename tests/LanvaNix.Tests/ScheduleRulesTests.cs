@@ -23,6 +23,7 @@ public class ScheduleRulesTests
 		Assert.Equal(AppResources.Postponed, new Event { EventStatus = EventStatus.Postponed, StartDateTime = start }.EventTimeFormatted());
 		Assert.Equal("7 - 8:30 PM", new Event { StartDateTime = start, EndDateTime = end }.EventTimeFormatted());
 		Assert.Equal("9:15 - 11 AM", new Event { StartDateTime = LocalAsUtc(9, 15), EndDateTime = LocalAsUtc(11, 0) }.EventTimeFormatted());
+		Assert.Equal("12 - 1:30 AM", new Event { StartDateTime = LocalAsUtc(0, 0), EndDateTime = LocalAsUtc(1, 30) }.EventTimeFormatted());
 	}
 
 	[Theory]
