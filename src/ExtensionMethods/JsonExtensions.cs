@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 using System.Text.Json;
 
 namespace LanvaNix.ExtensionMethods;
@@ -14,14 +15,14 @@ public static class JsonExtensions
 
     public static object GetJsonValue<T>(T value)
     {
-        var type = typeof(T);
+        var type = value == null ? typeof(T) : value.GetType();
         if (type.IsPrimitive || type == typeof(string) || type == typeof(decimal) || value == null)
         {
             return value;
         }
-        else if (type.IsArray || typeof(IEnumerable<T>).IsAssignableFrom(type))
+        else if (value is System.Collections.IList items)
         {
-            return ToJsonArray(value as IEnumerable<T>);
+            return ToJsonArray(items.Cast<object>());
         }
         else if (type.IsClass)
         {
@@ -34,7 +35,7 @@ public static class JsonExtensions
     public static Dictionary<object, object> ToJsonDictionary<T>(this T value) where T : class
     {
         var json = JsonSerializer.Serialize(value);
-        var document = JsonDocument.Parse(json);
+        using var document = JsonDocument.Parse(json);
         
         if (document is null)
         {
