@@ -12,7 +12,7 @@ public static class PersonaExtensions
         {
             list.Add(persona.FirstName.ToLower().CapitalizeFirstLetter());
         }
-        if (!string.IsNullOrWhiteSpace(persona?.FirstLastName))
+        if (!string.IsNullOrWhiteSpace(persona?.LastName))
         {
             var lastName = string.Empty;
             if (list.Count > 0)
