@@ -10,7 +10,7 @@ public static class DateTimeUtil
 
     public static string DateTimeToApiString(this DateTime dateTime)
     {
-        return dateTime.ToString("yyyy-MM-ddTHH:mm:ss.zzz");
+        return dateTime.ToString("yyyy-MM-ddTHH:mm:ss.fffzzz");
     }
 
     public static DateTime? ApiStringToLocalDateTime(this string value)
