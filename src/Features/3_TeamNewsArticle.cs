@@ -5,6 +5,7 @@ using System.Threading.Tasks;
 using CommunityToolkit.Mvvm.ComponentModel;
 using CommunityToolkit.Mvvm.Input;
 
+using Microsoft.Maui.ApplicationModel;
 using Microsoft.Maui.Controls;
 
 using LanvaNix._Common;
@@ -63,7 +64,7 @@ namespace LanvaNix.Features
 
         public virtual void Load()
         {
-            Task.Run(async () => await LoadAsync());
+            MainThread.BeginInvokeOnMainThread(async () => await LoadAsync());
         }
 
         [RelayCommand]
