@@ -148,7 +148,7 @@ namespace LanvaNix.Features.Account
                     fileResult = await Utils.MediaSelectionUtil.GetSelectedMediaFileResultAsync();
                 });
 
-                if (fileResult == null && string.IsNullOrWhiteSpace(fileResult?.FullPath))
+                if (fileResult == null || string.IsNullOrWhiteSpace(fileResult?.FullPath))
                 {
                     return;
                 }
@@ -194,7 +194,7 @@ namespace LanvaNix.Features.Account
                 primaryEmailAddressItem
             };
 
-            if (UserPersona?.EmailAddresses?.Count >= 1)
+            if (UserPersona?.EmailAddresses?.Count > 1)
             {
                 var altPrimaryEmailAddress =
                     UserPersona?.EmailAddresses?.FirstOrDefault(x => !x.IsPrimary ?? false)?.Address;
