@@ -158,9 +158,17 @@ public partial class AddAGuardianViewModel : BaseViewModel
 
     protected virtual async Task PostGuardianToHouseHoldMemberAsync()
     {
-        var addingGuardianTasks = this.addedGuardiansEmails.Select(this.GetPersonaListeneesAsyncTask).ToList();
+        var addingGuardianTasks = this.addedGuardiansEmails?.Select(this.GetPersonaListeneesAsyncTask).ToList() ?? new List<Task<PersonaListener>>();
 
-        var personaListenees = await Task.WhenAll(addingGuardianTasks);
+        try
+        {
+            await Task.WhenAll(addingGuardianTasks);
+        }
+        catch (Exception) when (addingGuardianTasks.Any(x => x.IsCompletedSuccessfully))
+        {
+        }
+
+        var personaListenees = addingGuardianTasks.Where(x => x.IsCompletedSuccessfully).Select(x => x.Result).ToArray();
 
         var hasEmailSend = addingGuardianTasks.Any(x => x.IsFaulted is false);
 
