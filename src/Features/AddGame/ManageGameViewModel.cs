@@ -272,7 +272,7 @@ public partial class ManageGameViewModel : BaseViewModel
         }
         else
         {
-            var apiTimeZone = seTimeZones?.FirstOrDefault(x => 
+            var apiTimeZone = TimeZoneViewItem?.TimeZone is null ? null : seTimeZones?.FirstOrDefault(x => 
                 x.Identifier.EqualsIgnoreCase(TimeZoneViewItem.TimeZone.Identifier) ||
                 x.Name.EqualsIgnoreCase(TimeZoneViewItem.TimeZone.Name));
             if (apiTimeZone is not null && TimeSpan.TryParse(apiTimeZone.Offset, out TimeSpan offset))
@@ -286,7 +286,14 @@ public partial class ManageGameViewModel : BaseViewModel
 
     protected virtual GameRequest CreateGameRequest()
     {
-        TimeZoneInfo timeZone = TimeZoneInfo.FindSystemTimeZoneById(TimeZoneViewItem.TimeZone.Identifier);
+        TimeZoneInfo timeZone = null;
+        string timeZoneId = TimeZoneViewItem?.TimeZone?.Identifier;
+        if (!string.IsNullOrEmpty(timeZoneId))
+        {
+            try { timeZone = TimeZoneInfo.FindSystemTimeZoneById(timeZoneId); }
+            catch (TimeZoneNotFoundException) { }
+            catch (InvalidTimeZoneException) { }
+        }
 
         DateTime startDate = new(StartDateTimeViewItem.DateTime.Year, StartDateTimeViewItem.DateTime.Month, StartDateTimeViewItem.DateTime.Day, 0, 0, 0);
         startDate = startDate.Add(StartDateTimeViewItem.DateTimeSpan);
@@ -374,15 +381,21 @@ public partial class ManageGameViewModel : BaseViewModel
         {
             var gameRequest = CreateGameRequest();
             Event createdEvent = await CalendarProvider.CreateGameAsync(Team.Id, gameRequest);
+            if (createdEvent is null)
+            {
+                Alerts.DisplayAlert(AppResources.SomethingWentWrong);
+                IsLoading = false;
+                return;
+            }
 
             WeakReferenceMessenger.Default.Send(new EventAddedMessage(createdEvent));
+            Navigation.NavigateBack();
         }
         catch (Exception e)
         {
             HandleError(e);
         }
 
-        Navigation.NavigateBack();
         IsLoading = false;
     }
 
@@ -467,7 +480,11 @@ public partial class ManageGameViewModel : BaseViewModel
                 TeamName = newOpponent.Name,
             };
 
-            await MainThread.InvokeOnMainThreadAsync(() => OpponentOptions.Add(newOpponentOption));
+            await MainThread.InvokeOnMainThreadAsync(() =>
+            {
+                OpponentOptions ??= new ObservableCollection<TeamSelector>();
+                OpponentOptions.Add(newOpponentOption);
+            });
         });
     }
 
