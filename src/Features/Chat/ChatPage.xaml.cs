@@ -70,16 +70,19 @@ public partial class ChatPage : MauiContentPage<ChatPageViewModel>, IChatViewMan
     {
         var isAdmin = await ViewModel.IsTeamAdminAsync();
 
-        ViewModel.SelectedMessage = message;
-        chatEditView.Close -= ChatEditViewClose;
-        chatEditView.Close += ChatEditViewClose;
-        chatEditView.IsReactionSelected = ViewModel.DidCurrentUserReactTo(message);
-        chatEditView.IsAdmin = isAdmin;
-        
-        chatEditWrapper.OnClosedBottomSheet -= ChatEditWrapperOnClosedBottomSheet;
-        chatEditWrapper.OnClosedBottomSheet += ChatEditWrapperOnClosedBottomSheet;
-        chatEditWrapper.SheetHeight = isAdmin ? 250 : 200;
-        await MainThread.InvokeOnMainThreadAsync(chatEditWrapper.OpenBottomSheetAsync);
+        await MainThread.InvokeOnMainThreadAsync(async () =>
+        {
+            ViewModel.SelectedMessage = message;
+            chatEditView.Close -= ChatEditViewClose;
+            chatEditView.Close += ChatEditViewClose;
+            chatEditView.IsReactionSelected = ViewModel.DidCurrentUserReactTo(message);
+            chatEditView.IsAdmin = isAdmin;
+            
+            chatEditWrapper.OnClosedBottomSheet -= ChatEditWrapperOnClosedBottomSheet;
+            chatEditWrapper.OnClosedBottomSheet += ChatEditWrapperOnClosedBottomSheet;
+            chatEditWrapper.SheetHeight = isAdmin ? 250 : 200;
+            await chatEditWrapper.OpenBottomSheetAsync();
+        });
     }
 
     public virtual void NavigateToSettings(ChannelViewItem channel)
