@@ -131,14 +131,18 @@ public partial class ChatPageViewModel : BaseViewModel
 
         if (results is not null)
         {
-            var oldestMessage = Chats.FirstOrDefault(x => x is MessageViewItem messageViewItem && messageViewItem.Value?.MessageId == oldestMessageId);
+            var previousOldestId = oldestMessageId;
+            MainThread.BeginInvokeOnMainThread(() =>
+            {
+                var oldestMessage = Chats.FirstOrDefault(x => x is MessageViewItem messageViewItem && messageViewItem.Value?.MessageId == previousOldestId);
 
-            if (oldestMessage is not null)
-                MainThread.BeginInvokeOnMainThread(() => Chats.Remove(oldestMessage));
+                if (oldestMessage is not null)
+                    Chats.Remove(oldestMessage);
 
-            var loadMore = Chats.FirstOrDefault(x => x is LoadMoreViewItem);
-            if (loadMore is not null)
-                MainThread.BeginInvokeOnMainThread(() => Chats.Remove(loadMore));
+                var loadMore = Chats.FirstOrDefault(x => x is LoadMoreViewItem);
+                if (loadMore is not null)
+                    Chats.Remove(loadMore);
+            });
 
             var previousChats = results.Items?.Where(x => !IsHiddenMessage(x)).Select(CreateMessageViewItem).ToList().Cast<ViewItem>().ToList() ?? new();
 
@@ -372,8 +376,10 @@ public partial class ChatPageViewModel : BaseViewModel
                         Stream = stream
                     });
                 }
-                catch (Exception)
+                catch (Exception ex)
                 {
+                    HandleError(ex);
+                    return;
                 }
             }
 
@@ -406,8 +412,11 @@ public partial class ChatPageViewModel : BaseViewModel
 
             if (selectedFile != null)
             {
-                var stream = await selectedFile.OpenReadAsync();
-                UnsentImage = new Microsoft.Maui.Controls.Image { Source = ImageSource.FromStream(() => stream) };
+                using var stream = await selectedFile.OpenReadAsync();
+                using var buffer = new System.IO.MemoryStream();
+                await stream.CopyToAsync(buffer);
+                var bytes = buffer.ToArray();
+                UnsentImage = new Microsoft.Maui.Controls.Image { Source = ImageSource.FromStream(() => new System.IO.MemoryStream(bytes)) };
             }
         }
         catch (Exception ex)
@@ -506,13 +515,13 @@ public partial class ChatPageViewModel : BaseViewModel
 
             if (target is not null)
             {
-                var index = Chats.IndexOf(target);
+                var original = target;
 
                 if (IsHiddenMessage(e.NewMessage))
                 {
                     MainThread.BeginInvokeOnMainThread(() =>
                     {
-                        Chats.RemoveAt(index);
+                        Chats.Remove(original);
                     });
                     return;
                 }
@@ -521,7 +530,9 @@ public partial class ChatPageViewModel : BaseViewModel
 
                 MainThread.BeginInvokeOnMainThread(() =>
                 {
-                    Chats[index] = target;
+                    var index = Chats.IndexOf(original);
+                    if (index >= 0)
+                        Chats[index] = target;
                 });
             }
         }
