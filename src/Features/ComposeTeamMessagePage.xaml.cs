@@ -17,7 +17,8 @@ public partial class ComposeTeamMessagePage : ContentPage
 	{
 		base.OnAppearing();
 		Shell.SetTabBarIsVisible(this, false);
-		ViewModel.Load();
+		if (ViewModel.SubjectEntryItem == null)
+			ViewModel.Load();
     }
     public virtual async Task ShowEmailBottomViewAsync()
     {
