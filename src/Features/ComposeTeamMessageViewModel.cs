@@ -237,6 +237,9 @@ public partial class ComposeTeamMessageViewModel : BaseViewModel
     [RelayCommand]
     protected virtual async Task SendClickedAsync()
     {
+        if (SubjectEntryItem == null || MessageEntryItem == null)
+            return;
+
         bool subjectData = !string.IsNullOrWhiteSpace(SubjectEntryItem.Value);
         bool messageData = !string.IsNullOrWhiteSpace(MessageEntryItem.Value);
         bool selectedEmailsData = selectedEmails.Count > 0;
