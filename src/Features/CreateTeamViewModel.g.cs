@@ -377,7 +377,7 @@ namespace LanvaNix.Features {
             var selectedSport = sportsList?.FirstOrDefault(x => x.SportKey.EqualsIgnoreCase(teamSportKey));
             var selectedSportName = selectedSport?.Name ?? string.Empty;
             SportsViewItem.Value = selectedSportName;
-            if (SportsCollectionViewItems != null && SportsCollectionViewItems.Count > 1) {
+            if (SportsCollectionViewItems != null && SportsCollectionViewItems.Count > 0) {
                 this.selectedSport = SportsCollectionViewItems?.FirstOrDefault(x => x.Key.EqualsIgnoreCase(teamSportKey));
                 if (this.selectedSport != null) {
                     this.selectedSport.IsSelected = true;
@@ -476,7 +476,7 @@ namespace LanvaNix.Features {
                 if (isDelete) {
                     ExecuteTaskWithLoading(async () => {
                         await TeamService.DeleteTeamAsync(Team.Id);
-                        Auth.RefreshUserPermissionAsync();
+                        await Auth.RefreshUserPermissionAsync();
                         WeakReferenceMessenger.Default.Send(new TeamListDeleteItemMessage(Team));
                         Navigation.NavigateTo(Common.Routes.Instance.HomeRoute, animate: true);
                     });
