@@ -240,7 +240,7 @@ public partial class EditProfileViewModel : BaseViewModel
     {
         if (viewItem!.IsRemovable)
         {
-            Task.Run(async () => await DeleteViewItemAsync(viewItem));
+            _ = MainThread.InvokeOnMainThreadAsync(async () => await DeleteViewItemAsync(viewItem));
         }
         else
         {
