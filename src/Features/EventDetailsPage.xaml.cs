@@ -67,7 +67,7 @@ namespace LanvaNix.Features
                 playersBtn.TextColor = Colors.White;
                 staffBtn.TextColor = Colors.Black;
                 allBtn.TextColor = Colors.Black;
-                Task.Run(async () =>
+                Dispatcher.Dispatch(async () =>
                 {
                     await bgSelectionBox.TranslateTo(bgSelectionBox.Width + bgSelectionBox.Margin.Left + bgSelectionBox.Margin.Right, 0, 300, Easing.Linear);
                     ViewModel.IsPlayersShowing = true;
@@ -86,7 +86,7 @@ namespace LanvaNix.Features
                 staffBtn.TextColor = Colors.White;
                 playersBtn.TextColor = Colors.Black;
                 allBtn.TextColor = Colors.Black;
-                Task.Run(async () =>
+                Dispatcher.Dispatch(async () =>
                 {
                     await bgSelectionBox.TranslateTo((2 * bgSelectionBox.Width) + (2 * bgSelectionBox.Margin.Left) + (2 * bgSelectionBox.Margin.Right), 0, 300, Easing.Linear);
                     ViewModel.IsStaffShowing = true;
@@ -105,7 +105,7 @@ namespace LanvaNix.Features
                 allBtn.TextColor = Colors.White;
                 playersBtn.TextColor = Colors.Black;
                 staffBtn.TextColor = Colors.Black;
-                Task.Run(async () =>
+                Dispatcher.Dispatch(async () =>
                 {
                     await bgSelectionBox.TranslateTo(0, 0, 300, Easing.Linear);
                     ViewModel.IsAllShowing = true;
