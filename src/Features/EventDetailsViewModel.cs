@@ -612,6 +612,10 @@ public partial class EventDetailsViewModel : BaseViewModel, IRecipient<EventChan
             }
 
             attendeeItem.InitializeResponseOption();
+            if (result is null)
+            {
+                return;
+            }
 
             var fullAttendee = Event?.EventAttendees?.FirstOrDefault(x => x.Id.Equals(result.Id, StringComparison.InvariantCultureIgnoreCase));
             if (fullAttendee is not null)
@@ -635,9 +639,12 @@ public partial class EventDetailsViewModel : BaseViewModel, IRecipient<EventChan
                 if (SelectedRosterRole is null)
                 {
                     rsvpsItems = new List<ViewItem>(Items.ToList());
-                    var attendeeItemRosterRole = attendeeItem.RosterRole is RosterRole.Player ? rsvpsPlayerItems : rsvpsStaffItems;
-                    await UpdateRsvpsListAsync(attendeeItemRosterRole, attendeeItem, response, oldResponse);
-                    UpdateRsvpsSummaryItem(attendeeItemRosterRole);
+                    var attendeeItemRosterRole = attendeeItem.RosterRole is RosterRole.Player ? rsvpsPlayerItems : attendeeItem.RosterRole is RosterRole.Staff ? rsvpsStaffItems : null;
+                    if (attendeeItemRosterRole is not null)
+                    {
+                        await UpdateRsvpsListAsync(attendeeItemRosterRole, attendeeItem, response, oldResponse);
+                        UpdateRsvpsSummaryItem(attendeeItemRosterRole);
+                    }
                 }
                 else
                 {
@@ -763,7 +770,7 @@ public partial class EventDetailsViewModel : BaseViewModel, IRecipient<EventChan
     /// <param name="tab">Tab to switch to</param>
     protected virtual void SwitchTab(string tab)
     {
-        if (!SelectedTab.Equals(tab, StringComparison.CurrentCultureIgnoreCase))
+        if (SelectedTab is not null && !SelectedTab.Equals(tab, StringComparison.CurrentCultureIgnoreCase))
         {
             switch (tab.ToLowerInvariant())
             {
