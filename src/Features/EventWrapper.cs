@@ -87,7 +87,7 @@ namespace LanvaNix.Features
         public virtual bool IsPastEvent => Event?.StartDateTime < DateTime.Now.Date;
         public virtual bool ShowAttendeeLink => Event?.EventAttendees?.Any(x => x.IsMyPersona) ?? false;
         public List<AttendeeWrapper> Attendees { get; private set; }
-        public virtual bool ShowScore => Event.GetEventType() == ExtensionMethods.EventType.Game && (Event.GameDetails.GameStatus == EventGameStatus.InProgress || Event.GameDetails.GameStatus == EventGameStatus.Final);
+        public virtual bool ShowScore => Event != null && Event.GetEventType() == ExtensionMethods.EventType.Game && (Event.GameDetails?.GameStatus == EventGameStatus.InProgress || Event.GameDetails?.GameStatus == EventGameStatus.Final);
 
         public virtual void OnEventTapped()
         {
