@@ -346,6 +346,9 @@ namespace LanvaNix.Features
                 {
                 }
 
+                if (!IsOneMoreStepVisible)
+                    Alerts.DisplayAlert("Unable to create your account", "Something went wrong while creating your account.\nPlease check your connection and try again.");
+
             }
         }
 
