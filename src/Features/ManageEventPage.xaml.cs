@@ -48,7 +48,9 @@ public partial class ManageEventPage : BaseContentPage
         await MainThread.InvokeOnMainThreadAsync(frequencyBottomSheet.OpenBottomSheetAsync);
         MainThread.BeginInvokeOnMainThread(() =>
         {
+            var endsFrequency = ViewModel.EndsFrequency;
             FrequencyPicker_SelectedIndexChanged(null, EventArgs.Empty);
+            ViewModel.EndsFrequency = endsFrequency;
         });
     }
 
