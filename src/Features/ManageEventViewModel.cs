@@ -516,8 +516,8 @@ namespace LanvaNix.Features
                 if (!firtsTime || Event == null)
                 {
                     UpdatedFrecuencyEndDate();
-                    firtsTime = false;
                 }
+                firtsTime = false;
 
                 FrequencyViewItem.Value = FrequencyToString(Frequency);
             }
@@ -800,7 +800,7 @@ namespace LanvaNix.Features
         public virtual async Task UpdateSeriesEventToEventAsync()
         {
             var principalTeamId = Event.GetEventTeamPrincipal()?.id;
-            TimeZoneInfo timeZoneInfo = TimeZoneInfo.FindSystemTimeZoneById(TimeZoneViewItem.TimeZone.Identifier);
+            TimeZoneInfo timeZoneInfo = FindTimeZoneOrNull(TimeZoneViewItem.TimeZone.Identifier);
             var sDate = StartDateTimeViewItem.DateTime;
             DateTime sTime = new DateTime(sDate.Year, sDate.Month, sDate.Day, 0, 0, 0);
             sTime = sTime.Add(StartDateTimeViewItem.DateTimeSpan);
@@ -829,7 +829,7 @@ namespace LanvaNix.Features
                 LocationDescription = LocationDetails,
                 LocationName = LocationName,
                 VenueId = !string.IsNullOrWhiteSpace(Venue?.Id.ToString()) ? Venue?.Id.ToString() : Event?.VenueId,
-                SubvenueId = !string.IsNullOrWhiteSpace(Subvenue?.Id.ToString()) ? Subvenue?.Id.ToString() : Event?.VenueId,
+                SubvenueId = Subvenue?.Id.ToString(),
                 Description = DescriptionViewItem?.Value ?? string.Empty,
             };
 
@@ -883,6 +883,18 @@ namespace LanvaNix.Features
             return dateTime;
         }
 
+        private static TimeZoneInfo FindTimeZoneOrNull(string identifier)
+        {
+            try
+            {
+                return TimeZoneInfo.FindSystemTimeZoneById(identifier);
+            }
+            catch (TimeZoneNotFoundException)
+            {
+                return null;
+            }
+        }
+
         public virtual async Task CreateEventAsync()
         {
             try
@@ -899,7 +911,7 @@ namespace LanvaNix.Features
                 EventNameViewItem.ShowMessageError = false;
 
                 var isSeasonTeam = Team.IsSeasonTeam();
-                TimeZoneInfo timeZoneInfo = TimeZoneInfo.FindSystemTimeZoneById(TimeZoneViewItem.TimeZone.Identifier);
+                TimeZoneInfo timeZoneInfo = FindTimeZoneOrNull(TimeZoneViewItem.TimeZone.Identifier);
                 var sDate = StartDateTimeViewItem.DateTime;
                 var eDate = StartDateTimeViewItem.DateTime;
                 DateTime sTime = new DateTime(sDate.Year, sDate.Month, sDate.Day, 0, 0, 0);
@@ -927,10 +939,10 @@ namespace LanvaNix.Features
                         InitialStartDateTime = startTime,
                         Type = "event",
                         Status = status,
-                        LocationAddress = Venue?.Address?.ShortAddress(),
-                        LocationDescription = Subvenue?.Name,
-                        LocationName = Venue?.Name,
-                        VenueId = Venue?.Id.ToString(),
+                        LocationAddress = Venue is not null ? Venue.Address?.ShortAddress() : Event?.LocationAddress,
+                        LocationDescription = Venue is not null ? Subvenue?.Name : Event?.LocationDescription,
+                        LocationName = Venue is not null ? Venue.Name : Event?.LocationName,
+                        VenueId = Venue is not null ? Venue.Id.ToString() : Event?.VenueId,
                         SubvenueId = Subvenue?.Id.ToString(),
                         Description = DescriptionViewItem?.Value ?? string.Empty,
                     };
@@ -980,7 +992,7 @@ namespace LanvaNix.Features
                         LocationDescription = LocationDetails,
                         LocationName = LocationName,
                         VenueId = !string.IsNullOrWhiteSpace(Venue?.Id.ToString()) ? Venue?.Id.ToString() : Event?.VenueId,
-                        SubvenueId = !string.IsNullOrWhiteSpace(Subvenue?.Id.ToString()) ? Subvenue?.Id.ToString() : Event?.VenueId,
+                        SubvenueId = Subvenue?.Id.ToString(),
                         Description = DescriptionViewItem?.Value ?? string.Empty,
                         RecurInfo = new RecurInfo
                         {
