@@ -202,7 +202,7 @@ public partial class RosterMemberDetailsViewModel : BaseViewModel,
         {
             var statType = statModule?.StatTypes?.FirstOrDefault(x => x.Key.EqualsIgnoreCase(value.Key));
             if (statType is null)
-                return new PlayerStatsListModel();
+                return null;
 
             var resultGameStats = new List<PlayerStatsHeaderModel>
             {
@@ -716,7 +716,7 @@ public partial class RosterMemberDetailsViewModel : BaseViewModel,
                 };
 
                 var viewItemToRemove = Items?
-                    .OfType<RosterActiveMemberItem>()
+                    .OfType<RosterPendingMemberItem>()
                     .FirstOrDefault(x => x.PersonaId == persona.Id);
 
                 if (isAddingEmail)
@@ -789,11 +789,16 @@ public partial class RosterMemberDetailsViewModel : BaseViewModel,
         {
             ExecuteTaskWithLoading(async () =>
             {
-                _ = await RosterService.DeleteRosteredPersonaByIdAsync(RosterMemberPersona?.Id);
+                var deleted = await RosterService.DeleteRosteredPersonaByIdAsync(RosterMemberPersona?.Id);
+                if (!deleted)
+                {
+                    Alerts.DisplayAlert(AppResources.SomethingWentWrong);
+                    return;
+                }
                 _ = await RosterService.GetTeamRosterByIdAsync(Team?.Rosters?.FirstOrDefault()?.Id, true);
+                WeakReferenceMessenger.Default.Send(new TeamRosterDeleteItemMessage(RosterMemberPersona));
+                Navigation.NavigateBack();
             });
-            WeakReferenceMessenger.Default.Send(new TeamRosterDeleteItemMessage(RosterMemberPersona));
-            Navigation.NavigateBack();
         }
     }
 
