@@ -15,6 +15,7 @@ using LanvaNix._Common.Utils;
 using Keyboard = Microsoft.Maui.Keyboard;
 using LanvaNix.ExtensionMethods;
 using CommunityToolkit.Mvvm.Messaging;
+using System.Globalization;
 
 namespace LanvaNix.Features.Roster;
 
@@ -346,9 +347,16 @@ public partial class RosterMemberInputViewModel : BaseViewModel
             var positionsModel = new BottomSheetPickerModel()
             {
                 Title = AppResources.Positions,
-                ShowPickerBottomSheet = new Command(() =>
+                ShowPickerBottomSheet = new Command(async () =>
                 {
-                    Task.Run(() => GetandOpenPositionsAsync());
+                    try
+                    {
+                        await GetandOpenPositionsAsync();
+                    }
+                    catch (Exception ex)
+                    {
+                        System.Diagnostics.Debug.WriteLine(ex);
+                    }
                 }),
                 SelectedItemText = selectedItemText,
             };
@@ -475,7 +483,7 @@ public partial class RosterMemberInputViewModel : BaseViewModel
         {
             var dateOfBirth = EditingPersona?.ExtendedAttributes?.FirstOrDefault(x => string.Equals(x.Key, AppResources.DateOfBirth, StringComparison.InvariantCultureIgnoreCase))?.Value ?? string.Empty;
 
-            if (DateTime.TryParse(dateOfBirth, out var sameDate))
+            if (DateTime.TryParse(dateOfBirth, CultureInfo.InvariantCulture, DateTimeStyles.None, out var sameDate))
             {
                 dateTimeSelected = sameDate;
             }
@@ -586,7 +594,7 @@ public partial class RosterMemberInputViewModel : BaseViewModel
             attrs.Add(new ExtendedAttribute
             {
                 Key = AppResources.DateOfBirth,
-                Value = birthDatePicker?.SelectedDate.ToString("MM/dd/yyyy")
+                Value = birthDatePicker?.SelectedDate.ToString("MM/dd/yyyy", CultureInfo.InvariantCulture)
             });
         }
 
