@@ -27,7 +27,7 @@ public partial class RosterPage : ContentPage
         {
             playersBtn.TextColor = Colors.White;
             staffBtn.TextColor = Colors.Black;
-            Task.Run(async () =>
+            Dispatcher.Dispatch(async () =>
             {
                 await bgSelectionBox.TranslateTo(0, 0, 300, Easing.Linear);
                 ViewModel.IsStaffView = false;
@@ -42,7 +42,7 @@ public partial class RosterPage : ContentPage
         {
             playersBtn.TextColor = Colors.Black;
             staffBtn.TextColor = Colors.White;
-            Task.Run(async () =>
+            Dispatcher.Dispatch(async () =>
             {
                 await bgSelectionBox.TranslateTo(
                     bgSelectionBox.Width +
