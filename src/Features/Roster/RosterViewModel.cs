@@ -216,7 +216,7 @@ public partial class RosterViewModel : BaseViewModel,
         var personaEmail = rosterPersona?.Invitation?.EmailAddress ?? string.Empty;
 
         var cellOnClickCommand = new Command(() => NavigateToMemberDetails(rosterPersona));
-        var editEmailOnClickCommand = new Command(() => EditEmail(rosterPersona));
+        var editEmailOnClickCommand = new Command(() => EditEmail(rosterPersona, string.IsNullOrWhiteSpace(personaEmail)));
 
         return new RosterPersonaViewItemRecord(avatar, personaName, personaId, rosterPersona, personaSecondaryText, personaEmail, cellOnClickCommand, editEmailOnClickCommand);
     }
