@@ -18,6 +18,7 @@ public partial class ScheduleViewModel : IDisposable
     protected ConcurrentBag<EventWrapper>? eventList;
     protected TimeSpan cacheTimeSpan = new(0, 2, 0);
     protected ConcurrentDictionary<string, WrapperFetchDataInfo> fetchDataInfos = new();
+    private readonly object eventListLock = new();
 
     protected virtual async Task FetchDataIfNeededAsync()
     {
@@ -102,18 +103,21 @@ public partial class ScheduleViewModel : IDisposable
                             .GetListOfEventByTeam(TeamId!, firstDay!.Value, lastDay!.Value);
                     }
 
-                    eventList ??= new ConcurrentBag<EventWrapper>();
-                    var currentEvents = eventList.ToList();
-                    if (isCacheExpired)
+                    lock (eventListLock)
                     {
-                        currentEvents.RemoveAll(x =>
-                            x.Event?.StartDateTime >= firstDay && x.Event?.StartDateTime <= lastDay);
-                    }
+                        eventList ??= new ConcurrentBag<EventWrapper>();
+                        var currentEvents = eventList.ToList();
+                        if (isCacheExpired)
+                        {
+                            currentEvents.RemoveAll(x =>
+                                x.Event?.StartDateTime >= firstDay && x.Event?.StartDateTime <= lastDay);
+                        }
 
-                    var newEvents = localData?.Select(GetEventWrapper).ToList() ?? new List<EventWrapper>();
-                    currentEvents.AddRange(newEvents);
-                    var allEvents = currentEvents.OrderBy(x => x.Event.StartDateTime).ToList();
-                    eventList = new ConcurrentBag<EventWrapper>(allEvents);
+                        var newEvents = localData?.Select(GetEventWrapper).ToList() ?? new List<EventWrapper>();
+                        currentEvents.AddRange(newEvents);
+                        var allEvents = currentEvents.OrderBy(x => x.Event.StartDateTime).ToList();
+                        eventList = new ConcurrentBag<EventWrapper>(allEvents);
+                    }
                 }
                 catch (Exception)
                 {
@@ -264,26 +268,36 @@ public partial class ScheduleViewModel : IDisposable
 
         if (needToFetchMore && hasLoadedData)
         {
-            var localData = new List<Event>();
-            if (!IsTeamSchedule)
+            try
             {
-                localData = await CalendarService
-                    .GetListOfEvents(startDateTime, endDateTime);
-            }
-            else
-            {
-                localData = await CalendarService
-                    .GetListOfEventByTeam(TeamId!, startDateTime, endDateTime);
-            }
+                var localData = new List<Event>();
+                if (!IsTeamSchedule)
+                {
+                    localData = await CalendarService
+                        .GetListOfEvents(startDateTime, endDateTime);
+                }
+                else
+                {
+                    localData = await CalendarService
+                        .GetListOfEventByTeam(TeamId!, startDateTime, endDateTime);
+                }
             
-            var events = localData?.Select(GetEventWrapper).ToList() ?? new List<EventWrapper>();
-            var currentEvents = eventList!.ToList();
-            currentEvents.RemoveAll(x =>
-                x.Event?.StartDateTime >= startDateTime &&
-                x.Event?.StartDateTime <= endDateTime);
-            currentEvents.AddRange(events);
-            var allEvents = currentEvents.OrderBy(x => x.Event.StartDateTime).ToList();
-            eventList = new ConcurrentBag<EventWrapper>(allEvents);
+                var events = localData?.Select(GetEventWrapper).ToList() ?? new List<EventWrapper>();
+                lock (eventListLock)
+                {
+                    var currentEvents = eventList?.ToList() ?? new List<EventWrapper>();
+                    currentEvents.RemoveAll(x =>
+                        x.Event?.StartDateTime >= startDateTime &&
+                        x.Event?.StartDateTime <= endDateTime);
+                    currentEvents.AddRange(events);
+                    var allEvents = currentEvents.OrderBy(x => x.Event.StartDateTime).ToList();
+                    eventList = new ConcurrentBag<EventWrapper>(allEvents);
+                }
+            }
+            catch (Exception ex)
+            {
+                ex.ReportNonFatalException();
+            }
         }
 
         if (token.IsCancellationRequested)
