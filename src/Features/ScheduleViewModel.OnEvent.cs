@@ -19,8 +19,14 @@ public partial class ScheduleViewModel
             var startDate = value.StartDateTime!.Value.Date;
             var endDate = startDate.AddDays(1).AddMinutes(-1);
             var currentList = eventList?.ToList() ?? new List<EventWrapper>();
+            var movedCount = currentList.RemoveAll(x => x.Event?.Id == value.Id && !(x.Event?.StartDateTime >= startDate && x.Event?.StartDateTime <= endDate));
             var eventsToUpdate = currentList.Where(x => x.Event?.StartDateTime >= startDate && x.Event?.StartDateTime <= endDate).ToList() ?? new List<EventWrapper>();
             currentList = currentList.Except(eventsToUpdate).ToList();
+            if (movedCount > 0)
+            {
+                eventsToUpdate.Add(GetEventWrapper(value, 0));
+            }
+
             for (var i = 0; i < eventsToUpdate.Count; i++)
             {
                 var eventToUpdate = eventsToUpdate[i];
@@ -125,7 +131,7 @@ public partial class ScheduleViewModel
 
         try
         {
-            var currentList = eventList?.ToList();
+            var currentList = eventList?.ToList() ?? new List<EventWrapper>();
             foreach (var item in currentList)
             {
                 item.LastUpdate = DateTime.Now.AddDays(-30);
@@ -149,7 +155,7 @@ public partial class ScheduleViewModel
 
         try
         {
-            var currentList = eventList?.ToList();
+            var currentList = eventList?.ToList() ?? new List<EventWrapper>();
             foreach (var item in currentList)
             {
                 item.LastUpdate = DateTime.Now.AddDays(-30);

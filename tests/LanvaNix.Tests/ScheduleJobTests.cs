@@ -314,10 +314,18 @@ public class ScheduleJobTests : IClassFixture<ServerFixture>
 		await app.OnUiAsync(() =>
 		{
 			form.EventNameViewItem.Value = "Scrimmage";
+			form.StartDateTimeViewItem.DateTime = Day(2, 0);
 			form.CreateEventCommand.Execute(null);
 		});
 		await app.WaitUntilAsync(() => ServerJson.S(server.Store.Where("events", "teamId", session.TeamId).Single(), "title") == "Scrimmage", "the edit in the backend");
 		await app.WaitUntilAsync(() => details.Items?.OfType<EventHeaderViewItem>().SingleOrDefault()?.Title == "Scrimmage", "the edit on the details page");
+
+		// The schedule moves the event to its new day.
+		await app.GoToAsync("..");
+		var page = await app.WaitForPageAsync<SchedulesPage>();
+		await DayAsync(app, page, Day(1, 0));
+		await DayAsync(app, page, Day(2, 0), "Scrimmage");
+		details = await DetailsAsync(session, Day(2, 0), "Scrimmage");
 
 		await TapAsync(app, details.TabBarItems, AppResources.Edit);
 		form = await EventFormAsync(app);
