@@ -94,6 +94,9 @@ public partial class LocationDetailsViewModel : BaseViewModel
 	[RelayCommand]
 	void SelectLocation()
 	{
+		if (GooglePlaceDetails?.Geometry?.Location == null)
+			return;
+
 		var venue = BuildVenueFromGooglePlace(GooglePlaceDetails);
 		Navigation.NavigateBack(ManageEventQueryProperty.Create(null, null, venue, selectedSubVenue), "../../");
 	}
@@ -136,7 +139,7 @@ public partial class LocationDetailsViewModel : BaseViewModel
 	{
 		selectedSubVenue = new SubVenue()
 		{
-			Name = (item as GenericSimpleViewItem)?.Title
+			Name = (item as GenericSimpleViewItem)?.Title is string title ? RemoveCheckMarks(title) : null
 		};
 
 		for (int i = 0; i < SubVenues.Count; i++)
