@@ -177,7 +177,7 @@ public partial class LocationSearchViewModel : BaseViewModel
         var myLocationsViewItems = new List<SELocationsViewItem>();
         if (MyLocations?.Count > 0)
              myLocationsViewItems = MyLocations
-            .Where(x => x.Name.Contains(query,StringComparison.InvariantCultureIgnoreCase))
+            .Where(x => x.Name?.Contains(query ?? string.Empty,StringComparison.InvariantCultureIgnoreCase) == true)
             .Select(BuildLocationViewItem).ToList();
 
         var finalResult = new List<ViewItem>();
