@@ -99,10 +99,17 @@ public partial class ScoreGameViewModel : BaseViewModel
                 // Send message so calendar updates.
                 WeakReferenceMessenger.Default.Send(new EventChangedMessage(Event));
             }
+            else
+            {
+                IsLoading = false;
+                return;
+            }
         }
         catch (Exception e)
         {
             e.ReportNonFatalException();
+            IsLoading = false;
+            return;
         }
 
         Navigation.NavigateBack();
