@@ -16,7 +16,7 @@ namespace LanvaNix.Features.Settings.DeveloperMode
         public virtual void Load()
         {
             DeveloperModeSettings.Clear();
-            Task.Run(LoadDeveloperModeSettingsAsync);
+            _ = LoadDeveloperModeSettingsAsync();
         }
 
         protected virtual async Task LoadDeveloperModeSettingsAsync()
