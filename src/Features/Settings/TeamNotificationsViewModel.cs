@@ -127,6 +127,7 @@ public partial class TeamNotificationsViewModel : BaseViewModel
     protected virtual void ProcessTeamSettingItems(List<TeamSettingItem> newItems)
     {
         // NOTE: process the newItems on the MainThread instead of asynchronously using Parallel/Linq.
+        Items.Clear();
         foreach (var item in newItems ?? [])
         {
             // NOTE: it is possible that we get settings that are not part of our items (due to paging on the teams request)
