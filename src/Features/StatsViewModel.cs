@@ -158,7 +158,7 @@ public partial class StatsViewModel : BaseViewModel
                     var currentTeamStatValue = currentTeamStat.Values.FirstOrDefault(x => x.Key.Equals(statType.Key));
                     if (!string.IsNullOrWhiteSpace(currentTeamStatValue.Key))
                     {
-                        var opponentStatValue = opponentStat.Values.FirstOrDefault(x => x.Key.Equals(statType.Key));
+                        var opponentStatValue = (opponentStat?.Values?.FirstOrDefault(x => x.Key.Equals(statType.Key))).GetValueOrDefault();
 
                         string currentTeamValue = Math.Round(currentTeamStatValue.Value, 1, MidpointRounding.AwayFromZero).ToString();
                         string opponentValue = Math.Round(opponentStatValue.Value, 1, MidpointRounding.AwayFromZero).ToString();
