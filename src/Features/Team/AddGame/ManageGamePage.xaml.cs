@@ -35,6 +35,7 @@ public partial class ManageGamePage : BaseContentPage
     [RelayCommand]
     private async Task SelectDuration()
     {
+        this.durationSelectionView.Close -= DurationSelection_Close;
         this.durationSelectionView.Close += DurationSelection_Close;
         await this.durationWrapper.OpenBottomSheetAsync();
     }
@@ -49,6 +50,7 @@ public partial class ManageGamePage : BaseContentPage
     [RelayCommand]
     private async Task SelectOpponent()
     {
+        this.opponentSelectionView.Close -= OpponentSelection_Close;
         this.opponentSelectionView.Close += OpponentSelection_Close;
         await this.opponentWrapper.OpenBottomSheetAsync();
     }
@@ -63,6 +65,7 @@ public partial class ManageGamePage : BaseContentPage
     [RelayCommand]
     private async Task SelectArrivalTime()
     {
+        this.arrivalTimeSelectionView.Close -= ArrivalTimeSelection_Close;
         this.arrivalTimeSelectionView.Close += ArrivalTimeSelection_Close;
         await this.arrivalTimeWrapper.OpenBottomSheetAsync();
     }
