@@ -467,7 +467,7 @@ public partial class TeamDetailsViewModel : BaseViewModel, IRecipient<EventChang
             };
             var action = await Alerts.DisplayActionSheetAsync(null, null, null, options.ToArray());
 
-            if(action != AppResources.Cancel)
+            if(action is not null && action != AppResources.Cancel)
                 Navigation.NavigateTo(Common.Routes.Instance.CreateOrEditMemberRoute, RosterMemberCreateQueryProperty.Create(Team, teamInfo, isStaff: action.EqualsIgnoreCase(AppResources.Staff), rosterId: Team?.Rosters?.FirstOrDefault()?.Id));
         });
     }
@@ -621,7 +621,7 @@ public partial class TeamDetailsViewModel : BaseViewModel, IRecipient<EventChang
 
         if (attendees.Count > 4)
         {
-            attendeeMainView.Plus = $"+{attendees.Count - 4}";
+            attendeeMainView.Plus = $"+{attendees.Count - 3}";
             var attendeeView = new AvatarImageComponentModel()
             {
                 HasShadow = false,
@@ -986,7 +986,7 @@ public partial class TeamDetailsViewModel : BaseViewModel, IRecipient<EventChang
 
     public virtual void Receive(EventChangedMessage message)
     {
-        if (message.Value != null)
+        if (message.Value != null && Items is not null)
         {
             var item = Items.FirstOrDefault(x => x is BaseCalendarEventItem bItem && bItem?.Event?.Id.EqualsIgnoreCase(message?.Value?.Id) is true);
             if (item is not null)
