@@ -187,7 +187,7 @@ namespace LanvaNix.Features
                         MainThread.BeginInvokeOnMainThread(delegate { Items.Remove(last); });
                     }
 
-                    AddAdsToListIfNeeded(Items);
+                    MainThread.BeginInvokeOnMainThread(delegate { AddAdsToListIfNeeded(Items); });
                 }
             }
             catch (Exception ex)
@@ -201,7 +201,7 @@ namespace LanvaNix.Features
                     MainThread.BeginInvokeOnMainThread(delegate { Items.Remove(last); });
                 }
 
-                AddAdsToListIfNeeded(Items);
+                MainThread.BeginInvokeOnMainThread(delegate { AddAdsToListIfNeeded(Items); });
             }
 
             IsLoadingMoreItems = false;
