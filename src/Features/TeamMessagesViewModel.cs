@@ -127,6 +127,8 @@ public partial class TeamMessagesViewModel : BaseViewModel, IRecipient<TeamMessa
         IsSentSelected = false;
         IsTrashSelected = false;
 
+        try
+        {
         switch (tabTitle.ToLower())
         {
             case "sent":
@@ -180,6 +182,12 @@ public partial class TeamMessagesViewModel : BaseViewModel, IRecipient<TeamMessa
         }
 
         Items = new ObservableCollection<TeamMessageItem>(Messages!);
+        }
+        catch (Exception ex)
+        {
+            HandleError(ex);
+        }
+
         IsLoading = false;
     }
 
@@ -243,6 +251,11 @@ public partial class TeamMessagesViewModel : BaseViewModel, IRecipient<TeamMessa
                     MainThread.InvokeOnMainThreadAsync(() =>
                     {
                         SentMessages.Insert(0, message.Value);
+
+                        if (IsSentSelected)
+                        {
+                            Items = new ObservableCollection<TeamMessageItem>(SentMessages);
+                        }
                     });
                 }
             }
