@@ -48,6 +48,8 @@ namespace LanvaNix.Features
         [ObservableProperty]
         bool hasMediaOptions;
 
+        private TaskCompletionSource<bool>? saveImageCompletion;
+
         public TeamService TeamService { get; }
 
         public ViewMediaPageViewModel(TeamService teamService)
@@ -113,14 +115,17 @@ namespace LanvaNix.Features
                 byte[] imageBytes = await httpClient.GetByteArrayAsync(MediaViewItem?.MediaSource ?? MediaViewItem?.MediaThumbnail);
 
                 bool imageSaved = false;
+                var saveCompletion = new TaskCompletionSource<bool>();
+                saveImageCompletion = saveCompletion;
 
                 MainThread.BeginInvokeOnMainThread(() =>
                 {
                     imageSaved = SaveImageToiOSGallery(imageBytes);
+                    if (!imageSaved) saveCompletion.TrySetResult(false);
                 });
 
 
-                if (imageSaved)
+                if (await saveCompletion.Task)
                 {
                     await Toast.Make("Media Saved", CommunityToolkit.Maui.Core.ToastDuration.Short, 14).Show();
                 }
@@ -136,9 +141,12 @@ namespace LanvaNix.Features
             try
             {
                 var image = new UIImage(NSData.FromArray(imageBytes));
+                if (image == null) return false;
+                var completion = saveImageCompletion;
 
                 image?.SaveToPhotosAlbum((image, error) =>
                 {
+                    completion?.TrySetResult(error == null);
                 });
             }
             catch (Exception)
