@@ -90,7 +90,7 @@ public partial class ViewTeamMessageViewModel : LanvaNix._Common.BaseViewModel {
                 tabBarItems.Add(new _Common.Components.TabBarActionItem {
                     ActionItemImage = ImageResourceManager.TrashFillBlue,
                     ActionItemTitle = Strings.AppResources.Trash,
-                    ActionItemCommand = new Command(() => _ = Task.Run(MoveMessageToTrashAsync))
+                    ActionItemCommand = new Command(() => _ = Task.Run(async () => { try { await MoveMessageToTrashAsync(); } catch ( Exception e ) { HandleError(e); } }))
                 });
             }
             _ = MainThread.InvokeOnMainThreadAsync(() => {
@@ -119,6 +119,10 @@ public partial class ViewTeamMessageViewModel : LanvaNix._Common.BaseViewModel {
         if ( areYouSure ) {
             var request = new Services.Models.UpdateTeamMessage { MailFolderName = Strings.AppResources.Trash, Read = true };
             var udatedEmailMessage = new TeamMessageItem() { Value = await TeamService.UpdateTeamMessageAsync(TeamMessageItem?.Value?.Id ?? 0, request)! };
+            if ( udatedEmailMessage.Value is null ) {
+                Utils.Alerts.DisplayAlert(Strings.AppResources.SomethingWentWrong);
+                return;
+            }
             _ = WeakReferenceMessenger.Default.Send(new TeamMessagesUpdateItemMessage(udatedEmailMessage));
             Utils.Navigation.NavigateBack();
         }
