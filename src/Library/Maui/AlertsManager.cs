@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Threading;
 using System.Threading.Tasks;
 using Microsoft.Maui.ApplicationModel;
 using Microsoft.Maui.Controls;
@@ -24,6 +25,7 @@ public sealed class AlertsManager
 
     private readonly Queue<Func<Task>> alertQueue = new();
     private readonly object alertLock = new();
+    private readonly SemaphoreSlim processLock = new(1, 1);
 
     private AlertsManager()
     {
@@ -68,8 +70,15 @@ public sealed class AlertsManager
         {
             await MainThread.InvokeOnMainThreadAsync(async () =>
             {
-                bool resultBool = await Shell.Current.CurrentPage.DisplayAlert(title, message, accept, cancel);
-                alertTaskSource?.TrySetResult(resultBool);
+                try
+                {
+                    bool resultBool = await Shell.Current.CurrentPage.DisplayAlert(title, message, accept, cancel);
+                    alertTaskSource?.TrySetResult(resultBool);
+                }
+                catch (Exception ex)
+                {
+                    alertTaskSource?.TrySetException(ex);
+                }
             });
         };
         lock (this.alertLock)
@@ -92,8 +101,15 @@ public sealed class AlertsManager
         {
             await MainThread.InvokeOnMainThreadAsync(async () =>
             {
-                string resultString = await Shell.Current.CurrentPage.DisplayActionSheet(title, cancel, destruction, buttons);
-                alertTaskSource?.TrySetResult(resultString);
+                try
+                {
+                    string resultString = await Shell.Current.CurrentPage.DisplayActionSheet(title, cancel, destruction, buttons);
+                    alertTaskSource?.TrySetResult(resultString);
+                }
+                catch (Exception ex)
+                {
+                    alertTaskSource?.TrySetException(ex);
+                }
             });
         };
         lock (this.alertLock)
@@ -110,21 +126,35 @@ public sealed class AlertsManager
 
     public async Task ProcessAlertQueueAsync()
     {
-        // Copy requests and clear
-        Queue<Func<Task>> localQueue;
-        lock (this.alertLock)
+        await this.processLock.WaitAsync();
+        try
         {
-            localQueue = new Queue<Func<Task>>(this.alertQueue);
-            this.alertQueue.Clear();
-        }
-        await MainThread.InvokeOnMainThreadAsync(async () =>
+            // Copy requests and clear
+            Queue<Func<Task>> localQueue;
+            lock (this.alertLock)
             {
-                // List display alert requests in order.
-                while (localQueue.Count > 0)
+                localQueue = new Queue<Func<Task>>(this.alertQueue);
+                this.alertQueue.Clear();
+            }
+            await MainThread.InvokeOnMainThreadAsync(async () =>
                 {
-                    var alert = localQueue.Dequeue();
-                    await alert();
-                }
-            });
+                    // List display alert requests in order.
+                    while (localQueue.Count > 0)
+                    {
+                        var alert = localQueue.Dequeue();
+                        try
+                        {
+                            await alert();
+                        }
+                        catch (Exception)
+                        {
+                        }
+                    }
+                });
+        }
+        finally
+        {
+            this.processLock.Release();
+        }
     }
 }

@@ -199,6 +199,9 @@ public sealed class AppHost : IDisposable
 		{
 			LanvaNix.Library.Maui.ProgressIndicator.Instance.HideProgress();
 		}
+		// An alert pass of the left app that waits for its stopped UI thread would hold the next app's alerts.
+		typeof(LanvaNix.Library.Maui.AlertsManager).GetField("processLock", BindingFlags.NonPublic | BindingFlags.Instance)
+			.SetValue(LanvaNix.Library.Maui.AlertsManager.Instance, new SemaphoreSlim(1, 1));
 		typeof(MauiUIApplicationDelegate).GetProperty(nameof(MauiUIApplicationDelegate.Current)).SetValue(null, previousDelegate);
 		IPlatformApplication.Current = previousApplication;
 	}
