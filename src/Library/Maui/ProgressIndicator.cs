@@ -109,7 +109,7 @@ namespace LanvaNix.Library.Maui {
                             MainThread.BeginInvokeOnMainThread(() => {
                                 var currentPage = Shell.Current.CurrentPage;
                                 
-                                if ( currentPage is not null ) {
+                                if ( currentPage is not null && ! gradePeriodToken.IsCancellationRequested ) {
                                     spinnerPopup ??= new SpinnerPopup();
                                     currentPage.ShowPopup(spinnerPopup);
                                 }
@@ -145,14 +145,16 @@ namespace LanvaNix.Library.Maui {
         /// A task representing the asynchronous operation of hiding the progress indicator.
         /// </returns>
         public async Task HideProgressAsync() {
+            bool reachedZero;
             lock (counterLock) {
                 counter--;
                 if ( counter < 0 ) {
                     counter = 0;
                 }
+                reachedZero = counter == 0;
             }
 
-            if ( counter == 0 ) {
+            if ( reachedZero ) {
                 timeoutCancellationSource?.Cancel();
                 watchdogCancellationSource?.Cancel();
                 gracePeriodCancellationSource?.Cancel();
