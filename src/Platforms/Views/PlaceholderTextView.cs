@@ -199,8 +199,16 @@ namespace LanvaNix.Platforms.Views
 
         public override bool BecomeFirstResponder()
         {
+            _keyboardWillChangeFrame?.Dispose();
             _keyboardWillChangeFrame = UIKeyboard.Notifications.ObserveWillChangeFrame(KeyboardWillChangeFrame);
-            return base.BecomeFirstResponder();
+            var became = base.BecomeFirstResponder();
+            if (!became)
+            {
+                _keyboardWillChangeFrame.Dispose();
+                _keyboardWillChangeFrame = null;
+            }
+
+            return became;
         }
 
         public override bool ResignFirstResponder()
