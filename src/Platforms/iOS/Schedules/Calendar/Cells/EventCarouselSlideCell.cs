@@ -75,7 +75,7 @@ namespace LanvaNix.Platforms.iOS.Schedules.Calendar.Cells
                 dateLabel.Text = item.Date.Day.ToString();
             }
 
-			loadingView.Hidden = true;
+			loadingView.Hidden = false;
 			item.RefreshItemInPositionAction = new Action<int>(RefreshItemInPosition);
 			item?.UpdateEvents?.Invoke(item, UpdateEventList, cancellationTokenSource.Token, firstLoading);
 		}
@@ -96,6 +96,8 @@ namespace LanvaNix.Platforms.iOS.Schedules.Calendar.Cells
             scheduleDayCollectionView.ReloadData();
             scheduleDayCollectionView.SetContentOffset(new CGPoint(0, 0), false);
             scheduleDayCollectionView.CollectionViewLayout.InvalidateLayout();
+            activityIndicatorView.StopAnimating();
+            loadingView.Hidden = true;
 		}
 
 		void ReleaseDesignerOutlets()
