@@ -159,7 +159,7 @@ public static void DrawIc_in_progress(CGRect targetFrame, ResizingBehavior resiz
 
 	var actuallyGreen = UIColor.FromRGBA((nfloat)0.196, (nfloat)0.843, (nfloat)0.294, 1);
 
-	var ovalPath = UIBezierPath.FromOval(new CGRect(2.5f, 2, 7, 7));
+	var ovalPath = UIBezierPath.FromOval(new CGRect(2.5f, 2.5f, 7, 7));
 	actuallyGreen.SetFill();
 	ovalPath.Fill();
 
