@@ -57,7 +57,9 @@ namespace LanvaNix.Services
                         }
                         catch (Exception ex)
                         {
-                            _timeZonesTask.SetException(ex);
+                            var failedTask = _timeZonesTask;
+                            _timeZonesTask = null;
+                            failedTask.SetException(ex);
                         }
                     });
                 }
