@@ -131,8 +131,9 @@ namespace LanvaNix.Services
                 var result = await this.CalendarProviderServices.UpadteEventAttendeeAsync(eventAttendeeRequest);
                 return result;
             }
-            catch (Exception)
+            catch (Exception e)
             {
+                e.ReportNonFatalException();
             }
 
             return null;
@@ -149,7 +150,7 @@ namespace LanvaNix.Services
         protected virtual async Task FetchEventExtraDataAsync(Event item)
         {
             var teamPrincipal = item.Principals?.FirstOrDefault(x => x.Type.Equals("team", StringComparison.CurrentCultureIgnoreCase));
-            if (teamPrincipal != null)
+            if (teamPrincipal?.id != null)
                 teamPrincipal.Team = await this.TryToFetchTeamAsync(teamPrincipal.id);
         }
 
@@ -278,7 +279,7 @@ namespace LanvaNix.Services
                 item.DisplayName = GetTimeZoneCode(item.Identifier);
             }
 
-            return timeZones;
+            return validTimeZones;
         }
 
         public virtual async Task<List<SETimeZone>> GetTimeZonesAsync(bool forceUpdate = false)
