@@ -41,7 +41,10 @@ namespace LanvaNix.Services.Firebase
         }
         public override Task SignOutAsync()
         {
-            _ = FAuth.DefaultInstance.SignOut(out Foundation.NSError error);
+            if (!FAuth.DefaultInstance.SignOut(out Foundation.NSError error))
+            {
+                return Task.FromException(new AuthenticationException(error?.LocalizedDescription ?? "Unable to sign out of firebase"));
+            }
             SignOutCompleted();
             return Task.CompletedTask;
         }
