@@ -56,7 +56,7 @@ namespace LanvaNix.Services.Firebase
                             case 'c':
                                 return nsNumber.BoolValue;
                             case 'B':
-                                return nsNumber.ByteValue;
+                                return nsNumber.BoolValue;
                             case 's':
                                 return nsNumber.Int16Value;
                             case 'i':
