@@ -43,7 +43,7 @@ namespace LanvaNix.Services
                 result.AddRange(fromEndpoints);
                 result.AddRange(cachedVenues);
 
-                _ = UpdateCachedVenuesAsync(result);
+                _ = UpdateCachedVenuesAsync(cachedVenues);
             }
             catch (Exception ex)
             {
