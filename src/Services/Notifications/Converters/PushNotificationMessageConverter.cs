@@ -86,7 +86,7 @@ namespace LanvaNix.Services.Notifications.Converters
 
         public override void Write(Utf8JsonWriter writer, PushNotificationMessage value, JsonSerializerOptions options)
         {
-            JsonSerializer.Serialize(writer, value, options);
+            JsonSerializer.Serialize(writer, value, value.GetType(), options);
         }
     }
 }
