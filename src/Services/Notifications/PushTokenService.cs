@@ -175,7 +175,8 @@ namespace LanvaNix.Services.Notifications
 
 		protected virtual Task<bool> RequestNotificationPermissionIfNeededAsync()
 		{
-			permissionTaskCompletionSource = new TaskCompletionSource<bool>();
+			var tcs = new TaskCompletionSource<bool>();
+			permissionTaskCompletionSource = tcs;
 
 			MainThread.BeginInvokeOnMainThread(() =>
 			{
@@ -183,7 +184,7 @@ namespace LanvaNix.Services.Notifications
 				{
 					if (settings.AuthorizationStatus == UNAuthorizationStatus.Authorized)
 					{
-						permissionTaskCompletionSource.TrySetResult(true);
+						tcs.TrySetResult(true);
 						return;
 					}
 
@@ -194,14 +195,14 @@ namespace LanvaNix.Services.Notifications
 						{
 							error.ToException()?.ReportNonFatalException();
 						}
-						permissionTaskCompletionSource?.TrySetResult(granted);
+						tcs.TrySetResult(granted);
 					});
 				});
 
 				UIApplication.SharedApplication.RegisterForRemoteNotifications();
 			});
 
-			return permissionTaskCompletionSource.Task;
+			return tcs.Task;
 		}
 
 		protected virtual Task UpdatePushTokenAsync(bool register, PushNotificationToken token)
