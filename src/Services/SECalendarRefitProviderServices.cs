@@ -129,7 +129,8 @@ namespace LanvaNix.Services
             }
             catch
             {
-                // Do nothing
+                // Let the caller know the event was not deleted
+                throw;
             }
         }
 
@@ -168,7 +169,8 @@ namespace LanvaNix.Services
             }
             catch
             {
-                // do nothing
+                // let the caller know the game was not deleted
+                throw;
             }
         }
 
