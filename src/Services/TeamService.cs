@@ -206,7 +206,7 @@ namespace LanvaNix.Services
             {
                 var result = await this.teamRefitProvider.GetTeamInfoAsync(nginteamId);
 
-                if (result != null && !TeamInfoCache.ContainsKey(nginteamId))
+                if (result != null)
                     TeamInfoCache[nginteamId] = result;
 
                 return result;
@@ -223,7 +223,7 @@ namespace LanvaNix.Services
             {
                 var result = await this.teamRefitProvider.TeamDetailsMenuItemsAsync(teamId);
 
-                if (result != null && !TeamDetailsMenuCache.ContainsKey(teamId))
+                if (result != null)
                     TeamDetailsMenuCache[teamId] = result;
 
                 return result;
@@ -240,7 +240,7 @@ namespace LanvaNix.Services
 
                 try
                 {
-                    teamStats = await this.memoryCache.GetObject<TeamStats>($"{CacheTeamStatsKey}{teamId}");
+                    teamStats = await this.memoryCache.GetObject<TeamStats>($"{CacheTeamStatsKey}{teamId}_{teamInsId}_{subseasonId}");
                 }
                 catch
                 {
@@ -251,7 +251,7 @@ namespace LanvaNix.Services
                 {
                     teamStats = await this.teamRefitProvider.GetTeamStatsAsync(requestModules, teamInsId, subseasonId);
 
-                    await this.memoryCache.InsertObject($"{CacheTeamStatsKey}{teamId}", teamStats, TimeSpan.FromMinutes(SEConfigConstant.CacheTeamStatsForXMinutes));
+                    await this.memoryCache.InsertObject($"{CacheTeamStatsKey}{teamId}_{teamInsId}_{subseasonId}", teamStats, TimeSpan.FromMinutes(SEConfigConstant.CacheTeamStatsForXMinutes));
                 }
 
                 return teamStats;
@@ -270,7 +270,7 @@ namespace LanvaNix.Services
 
                 try
                 {
-                    playerStats = await this.memoryCache.GetObject<List<Stat>>($"{CachePlayerStatsKey}{teamId}");
+                    playerStats = await this.memoryCache.GetObject<List<Stat>>($"{CachePlayerStatsKey}{teamId}_{teamInsId}_{subseasonId}");
                 }
                 catch
                 {
@@ -281,7 +281,7 @@ namespace LanvaNix.Services
                 {
                     playerStats = await this.teamRefitProvider.GetPlayerStatsAsync(requestModules, teamInsId, subseasonId);
 
-                    await this.memoryCache.InsertObject($"{CachePlayerStatsKey}{teamId}", playerStats, TimeSpan.FromMinutes(SEConfigConstant.CachePlayerStatsForXMinutes));
+                    await this.memoryCache.InsertObject($"{CachePlayerStatsKey}{teamId}_{teamInsId}_{subseasonId}", playerStats, TimeSpan.FromMinutes(SEConfigConstant.CachePlayerStatsForXMinutes));
                 }
 
                 return playerStats;
@@ -377,7 +377,7 @@ namespace LanvaNix.Services
         {
             List<SeasonedTeamMember> teamMembers = null;
 
-            string cacheKey = $"{CacheSeasonedTeamMembersKey}{teamId}{seasonId}";
+            string cacheKey = $"{CacheSeasonedTeamMembersKey}{teamId}_{seasonId}";
 
             try
             {
@@ -652,11 +652,11 @@ namespace LanvaNix.Services
             await this.memoryCache.InvalidateObject<IList<TSTeam>>(TeamService.CacheMyTeamsKey);
             await this.memoryCache.InvalidateObject<IList<TeamInfo>>(TeamService.CacheMyTeamsKey);
 
-            await this.memoryCache.InvalidateObject<IList<List<TeamPhotoGallery>>>(TeamService.CacheTeamPhotoGalleriesKey);
-            await this.memoryCache.InvalidateObject<IList<List<TeamGalleryPhoto>>>(TeamService.CacheTeamPhotoGalleryKey);
+            await this.memoryCache.InvalidateAllObjects<List<TeamPhotoGallery>>();
+            await this.memoryCache.InvalidateAllObjects<List<TeamGalleryPhoto>>();
 
-            await this.memoryCache.InvalidateObject<IList<List<TeamVideoGallery>>>(TeamService.CacheTeamVideoGalleriesKey);
-            await this.memoryCache.InvalidateObject<IList<List<TeamGalleryVideo>>>(TeamService.CacheTeamVideoGalleryKey);
+            await this.memoryCache.InvalidateAllObjects<List<TeamVideoGallery>>();
+            await this.memoryCache.InvalidateAllObjects<List<TeamGalleryVideo>>();
         }
 
         protected virtual List<string> GetDefaultSearchOriginatorSystems()

@@ -41,14 +41,19 @@ namespace Akavache
 
 	sealed class InMemoryBlobCache : ISecureBlobCache
 	{
-		readonly Dictionary<string, (byte[] Data, DateTimeOffset? Expiry)> entries = new();
+		readonly Dictionary<string, (byte[] Data, DateTimeOffset? Expiry, Type Type)> entries = new();
 
 		public IObservable<Unit> Insert(string key, byte[] data, DateTimeOffset? absoluteExpiration = null)
+		{
+			return Insert(key, data, absoluteExpiration, null);
+		}
+
+		internal IObservable<Unit> Insert(string key, byte[] data, DateTimeOffset? absoluteExpiration, Type type)
 		{
 			ArgumentNullException.ThrowIfNull(key);
 			lock (entries)
 			{
-				entries[key] = (data, absoluteExpiration);
+				entries[key] = (data, absoluteExpiration, type);
 			}
 			return Observable.Return(Unit.Default);
 		}
@@ -75,6 +80,18 @@ namespace Akavache
 			lock (entries)
 			{
 				entries.Remove(key);
+			}
+			return Observable.Return(Unit.Default);
+		}
+
+		internal IObservable<Unit> InvalidateAll(Type type)
+		{
+			lock (entries)
+			{
+				foreach (var key in entries.Where(entry => entry.Value.Type == type).Select(entry => entry.Key).ToList())
+				{
+					entries.Remove(key);
+				}
 			}
 			return Observable.Return(Unit.Default);
 		}

@@ -1,5 +1,5 @@
 // Stands in for Akavache's object extension methods (GetObject, InsertObject with or without expiry, GetOrFetchObject,
-// InvalidateObject): objects are kept as System.Text.Json bytes in an IBlobCache.
+// InvalidateObject, InvalidateAllObjects): objects are kept as System.Text.Json bytes in an IBlobCache, each with its type.
 using System.Reactive;
 using System.Reactive.Linq;
 using System.Reactive.Threading.Tasks;
@@ -11,7 +11,7 @@ namespace Akavache
 	{
 		public static IObservable<Unit> InsertObject<T>(this IBlobCache blobCache, string key, T value, DateTimeOffset? absoluteExpiration = null)
 		{
-			return blobCache.Insert(key, JsonSerializer.SerializeToUtf8Bytes(value), absoluteExpiration);
+			return ((InMemoryBlobCache)blobCache).Insert(key, JsonSerializer.SerializeToUtf8Bytes(value), absoluteExpiration, typeof(T));
 		}
 
 		public static IObservable<T> GetObject<T>(this IBlobCache blobCache, string key)
@@ -27,6 +27,11 @@ namespace Akavache
 		public static IObservable<Unit> InvalidateObject<T>(this IBlobCache blobCache, string key)
 		{
 			return blobCache.Invalidate(key);
+		}
+
+		public static IObservable<Unit> InvalidateAllObjects<T>(this IBlobCache blobCache)
+		{
+			return ((InMemoryBlobCache)blobCache).InvalidateAll(typeof(T));
 		}
 
 		static async Task<T> GetOrFetchAsync<T>(IBlobCache blobCache, string key, Func<Task<T>> fetchFunc, DateTimeOffset? absoluteExpiration)
