@@ -206,11 +206,14 @@ namespace LanvaNix._Common
                 return false;
             }
 
+            var showLoading = !_pageWasLoaded;
+            IsBusy = true;
+
             _ = Task.Run(async () =>
             {
                 try
                 {
-                    if(!_pageWasLoaded)
+                    if(showLoading)
                     {
                         IsLoading = true; 
                     }
@@ -224,7 +227,14 @@ namespace LanvaNix._Common
                 }
                 finally
                 {
-                    IsLoading = false;
+                    if(showLoading)
+                    {
+                        IsLoading = false;
+                    }
+                    else
+                    {
+                        IsBusy = false;
+                    }
                 }
             });
 
