@@ -23,6 +23,11 @@ namespace LanvaNix._Common
 
         protected override void OnDetached()
         {
+            if(Control == null || tapGestureRecognizer == null)
+            {
+                return;
+            }
+
             Control.RemoveGestureRecognizer(tapGestureRecognizer);
         }
 
