@@ -11,6 +11,8 @@ namespace LanvaNix._Common
     {
         bool _pageLoaded;
 
+        StatusBarBehavior _statusBarBehavior;
+
         protected TViewModel ViewModel { get; set; }
 
         protected bool IsLightTheme
@@ -61,11 +63,17 @@ namespace LanvaNix._Common
 
         public virtual void SetStatusBar()
         {
+            if (_statusBarBehavior != null)
+            {
+                Behaviors.Remove(_statusBarBehavior);
+            }
+
             var statusBarBehavior = new StatusBarBehavior
             {
                 StatusBarStyle = GetStatusBarStyle(),
                 StatusBarColor = GetStatusBarColor(),
             };
+            _statusBarBehavior = statusBarBehavior;
             Behaviors.Add(statusBarBehavior);
         }
 
