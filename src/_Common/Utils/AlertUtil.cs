@@ -77,7 +77,7 @@ namespace LanvaNix._Common.Utils
 		{
 			var selectedButton = string.Empty;
 
-			_ = Task.Run (async () =>
+			var task = Task.Run (async () =>
 			{
 				cancel = !string.IsNullOrWhiteSpace (cancel) ? cancel : AppResources.Cancel;
 				buttons = buttons ?? new[] { AppResources.OK };
@@ -87,6 +87,9 @@ namespace LanvaNix._Common.Utils
 																															   destruction,
 																															   buttons));
 			});
+
+			if (!MainThread.IsMainThread)
+				task.GetAwaiter ().GetResult ();
 
 			return selectedButton;
 		}
