@@ -74,6 +74,7 @@ namespace LanvaNix._Common.Utils
 
 			var resizeInfo = new SKImageInfo (newWidth, newHeight);
 			var resizedBitmap = bitmap.Resize (resizeInfo, SKFilterQuality.Medium);
+			bitmap.Dispose ();
 
 			return CompressImage (resizedBitmap, quality, exifSub);
 		}
@@ -108,12 +109,21 @@ namespace LanvaNix._Common.Utils
 						? exifOrientationParsed
 						: ExifOrientation.Unspecified;
 
-					var rotated = new SKBitmap (bitmap.Width, bitmap.Height, isOpaque: false);
+					var swapDimensions = exifOrientation is ExifOrientation.Rotated90CounterClockwiseFlippedHorizontally
+						or ExifOrientation.Rotated90CounterClockwise
+						or ExifOrientation.Rotated90ClockwiseFlippedHorizontally
+						or ExifOrientation.Rotated90Clockwise;
+
+					var rotated = swapDimensions
+						? new SKBitmap (bitmap.Height, bitmap.Width, isOpaque: false)
+						: new SKBitmap (bitmap.Width, bitmap.Height, isOpaque: false);
 
 					using (var surface = new SKCanvas (rotated))
 					{
 						var middleX = bitmap.Width / 2f;
 						var middleY = bitmap.Height / 2f;
+
+						surface.Translate (rotated.Width / 2f - middleX, rotated.Height / 2f - middleY);
 
 						switch (exifOrientation)
 						{
@@ -150,6 +160,7 @@ namespace LanvaNix._Common.Utils
 						surface.DrawBitmap (bitmap, 0, 0);
 					}
 
+					bitmap.Dispose ();
 					bitmap = rotated;
 				}
 			}
