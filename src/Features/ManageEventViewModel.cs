@@ -835,7 +835,13 @@ namespace LanvaNix.Features
 
             var deleteTask = CalendarProvider.DeleteEventAsync(principalTeamId, Event.Id);
             var createTask = CalendarProvider.CreateSingleEventAsync(principalTeamId, singleEventRequest);
-            await Task.WhenAll(deleteTask, createTask);
+            try
+            {
+                await Task.WhenAll(deleteTask, createTask);
+            }
+            catch when (createTask.IsCompletedSuccessfully)
+            {
+            }
 
             if (deleteTask != null && deleteTask.IsCompletedSuccessfully)
             {
