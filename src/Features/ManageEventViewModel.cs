@@ -800,7 +800,7 @@ namespace LanvaNix.Features
         public virtual async Task UpdateSeriesEventToEventAsync()
         {
             var principalTeamId = Event.GetEventTeamPrincipal()?.id;
-            TimeZoneInfo timeZoneInfo = FindTimeZoneOrNull(TimeZoneViewItem.TimeZone.Identifier);
+            TimeZoneInfo.TryFindSystemTimeZoneById(TimeZoneViewItem.TimeZone.Identifier, out TimeZoneInfo timeZoneInfo);
             var sDate = StartDateTimeViewItem.DateTime;
             DateTime sTime = new DateTime(sDate.Year, sDate.Month, sDate.Day, 0, 0, 0);
             sTime = sTime.Add(StartDateTimeViewItem.DateTimeSpan);
@@ -889,18 +889,6 @@ namespace LanvaNix.Features
             return dateTime;
         }
 
-        private static TimeZoneInfo FindTimeZoneOrNull(string identifier)
-        {
-            try
-            {
-                return TimeZoneInfo.FindSystemTimeZoneById(identifier);
-            }
-            catch (TimeZoneNotFoundException)
-            {
-                return null;
-            }
-        }
-
         public virtual async Task CreateEventAsync()
         {
             try
@@ -917,7 +905,7 @@ namespace LanvaNix.Features
                 EventNameViewItem.ShowMessageError = false;
 
                 var isSeasonTeam = Team.IsSeasonTeam();
-                TimeZoneInfo timeZoneInfo = FindTimeZoneOrNull(TimeZoneViewItem.TimeZone.Identifier);
+                TimeZoneInfo.TryFindSystemTimeZoneById(TimeZoneViewItem.TimeZone.Identifier, out TimeZoneInfo timeZoneInfo);
                 var sDate = StartDateTimeViewItem.DateTime;
                 var eDate = StartDateTimeViewItem.DateTime;
                 DateTime sTime = new DateTime(sDate.Year, sDate.Month, sDate.Day, 0, 0, 0);

@@ -289,11 +289,7 @@ public partial class ManageGameViewModel : BaseViewModel
         TimeZoneInfo timeZone = null;
         string timeZoneId = TimeZoneViewItem?.TimeZone?.Identifier;
         if (!string.IsNullOrEmpty(timeZoneId))
-        {
-            try { timeZone = TimeZoneInfo.FindSystemTimeZoneById(timeZoneId); }
-            catch (TimeZoneNotFoundException) { }
-            catch (InvalidTimeZoneException) { }
-        }
+            TimeZoneInfo.TryFindSystemTimeZoneById(timeZoneId, out timeZone);
 
         DateTime startDate = new(StartDateTimeViewItem.DateTime.Year, StartDateTimeViewItem.DateTime.Month, StartDateTimeViewItem.DateTime.Day, 0, 0, 0);
         startDate = startDate.Add(StartDateTimeViewItem.DateTimeSpan);
