@@ -229,6 +229,13 @@ public class AppLinkAndPushJobTests : IClassFixture<ServerFixture>
 		Assert.Contains("main", Messaging.SharedInstance.SubscribedTopics);
 		Assert.Contains("[badge] 0", console);
 
+		// A launch that finds Firebase's user kept from before has no custom-token sign-in to wait for.
+		using (var relaunched = new FirebaseAuthImpl())
+		{
+			relaunched.Initialize();
+			Assert.True(relaunched.WaitUntilAuthenticated().IsCompletedSuccessfully);
+		}
+
 		await app.Get<AuthenticationService>().LogOutAsync();
 		await app.WaitForLocationAsync("//login");
 		Assert.Null((await record.GetAsync("deviceMetaData")).Token);

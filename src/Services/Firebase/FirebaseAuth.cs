@@ -25,6 +25,10 @@ namespace LanvaNix.Services.Firebase
             _authStateListener = FAuth.DefaultInstance.AddAuthStateDidChangeListener((sender, user) =>
             {
                 FirebaseUser? firebaseUser = user == null ? null : user.AsUser();
+                if (firebaseUser != null)
+                {
+                    SignInCompleted();
+                }
                 AuthChanged?.Invoke(this, new FirebaseUserEventArgs(firebaseUser));
             });
         }
