@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Threading;
 using System.Threading.Tasks;
 using Microsoft.Maui.ApplicationModel;
 using Microsoft.Maui.Controls;
@@ -24,6 +25,7 @@ public sealed class NavigationManager
 
     private readonly Queue<Func<Task>> navigationQueue = new();
     private readonly object navigationLock = new();
+    private readonly SemaphoreSlim processLock = new(1, 1);
 
     private NavigationManager()
     {
@@ -67,20 +69,28 @@ public sealed class NavigationManager
 
     public async Task ProcessNavigationQueueAsync()
     {
-        // Copy requests and clear
-        Queue<Func<Task>> localQueue;
-        lock (this.navigationLock)
+        await this.processLock.WaitAsync();
+        try
         {
-            localQueue = new Queue<Func<Task>>(this.navigationQueue);
-            this.navigationQueue.Clear();
-        }
-        await MainThread.InvokeOnMainThreadAsync(async () =>
-        {
-            while (localQueue.Count > 0)
+            // Copy requests and clear
+            Queue<Func<Task>> localQueue;
+            lock (this.navigationLock)
             {
-                var navigation = localQueue.Dequeue();
-                await navigation();
+                localQueue = new Queue<Func<Task>>(this.navigationQueue);
+                this.navigationQueue.Clear();
             }
-        });
+            await MainThread.InvokeOnMainThreadAsync(async () =>
+            {
+                while (localQueue.Count > 0)
+                {
+                    var navigation = localQueue.Dequeue();
+                    await navigation();
+                }
+            });
+        }
+        finally
+        {
+            this.processLock.Release();
+        }
     }
 }

@@ -25,6 +25,7 @@ public sealed class AppHost : IDisposable
 	readonly Thread mainThread;
 	readonly MauiUIApplicationDelegate previousDelegate = MauiUIApplicationDelegate.Current;
 	readonly IPlatformApplication previousApplication = IPlatformApplication.Current;
+	readonly Application previousControlsApplication = Application.Current;
 	Exception mainError;
 
 	AppHost(string server)
@@ -199,10 +200,14 @@ public sealed class AppHost : IDisposable
 		{
 			LanvaNix.Library.Maui.ProgressIndicator.Instance.HideProgress();
 		}
-		// An alert pass of the left app that waits for its stopped UI thread would hold the next app's alerts.
+		// An alert or navigation pass of the left app that waits for its stopped UI thread would hold the next app's.
 		typeof(LanvaNix.Library.Maui.AlertsManager).GetField("processLock", BindingFlags.NonPublic | BindingFlags.Instance)
 			.SetValue(LanvaNix.Library.Maui.AlertsManager.Instance, new SemaphoreSlim(1, 1));
+		typeof(LanvaNix.Library.Maui.NavigationManager).GetField("processLock", BindingFlags.NonPublic | BindingFlags.Instance)
+			.SetValue(LanvaNix.Library.Maui.NavigationManager.Instance, new SemaphoreSlim(1, 1));
 		typeof(MauiUIApplicationDelegate).GetProperty(nameof(MauiUIApplicationDelegate.Current)).SetValue(null, previousDelegate);
 		IPlatformApplication.Current = previousApplication;
+		// The next app's launch would otherwise navigate the left app's Shell, whose UI thread has stopped.
+		Application.Current = previousControlsApplication;
 	}
 }
