@@ -69,13 +69,13 @@ public static class JsonElementExtensions
         {
             return ulongValue;
         }
-        if (element.TryGetSingle(out float floatValue))
-        {
-            return floatValue;
-        }
         if (element.TryGetDouble(out double doubleValue))
         {
             return doubleValue;
+        }
+        if (element.TryGetSingle(out float floatValue))
+        {
+            return floatValue;
         }
 
         return null;

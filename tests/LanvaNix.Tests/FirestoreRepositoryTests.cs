@@ -1,3 +1,4 @@
+using LanvaNix.ExtensionMethods;
 using LanvaNix.Services.Notifications;
 
 namespace LanvaNix.Tests;
@@ -41,5 +42,11 @@ public class FirestoreRepositoryTests
 		var record = await repository.GetAsync("deviceMetaData");
 		Assert.Equal(("deviceMetaData", "t1", "2.0"), (record.Id, record.Token, record.Version));
 		Assert.Empty(await NewRepository().GetAllAsync());
+	}
+
+	[Fact]
+	public void A_fractional_number_is_written_at_double_precision()
+	{
+		Assert.Equal<object>(0.1, new { Lat = 0.1 }.ToJsonDictionary()["Lat"]);
 	}
 }
